@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIBossnimator : MonoBehaviour
+{
+	void des()
+	{
+		Time.timeScale = 1f;
+		Destroy(gameObject);
+	}
+}
