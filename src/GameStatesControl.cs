@@ -1,5 +1,4 @@
 using UnityEngine;
-using Michsky.UI.ModernUIPack;
 using System;
 public class GameStatesControl : MonoBehaviour
 {

@@ -181,7 +181,7 @@ public class PlayerControl : MonoBehaviour {
         countDownSkill2 = PlayerPrefs.GetFloat("skill2countdown");
         countDownSkill3 = PlayerPrefs.GetFloat("skill3countdown");
 
-        if (GameStatesControl.Instance.gameType == GameStatesControl.GameType.endless || GameStatesControl.Instance.gameType == GameStatesControl.GameType.normal || GameStatesControl.Instance.gameType == GameStatesControl.GameType.tower) {
+        if (GameStatesControl.Instance.gameType == GameStatesControl.GameType.endless || GameStatesControl.Instance.gameType == GameStatesControl.GameType.campaign || GameStatesControl.Instance.gameType == GameStatesControl.GameType.tower) {
             if (PlayerPrefs.GetInt("ulskill1") > 0 ) {
                 unlockSk1 = true;
             }
@@ -286,7 +286,7 @@ public class PlayerControl : MonoBehaviour {
     }
     public void ChangePush() {
         if (playerState == PlayerState.idle) {
-            if (GameStatesControl.Instance.gameState == GameStatesControl.GameState.win || GameStatesControl.Instance.gameState == GameStatesControl.GameState.free) {
+            if (GameStatesControl.Instance.gameState == GameStatesControl.GameState.win || GameStatesControl.Instance.gameState == GameStatesControl.GameState.menu) {
                 playerState = PlayerState.spawm;
 			    anim.Play("Victory",0,0);
             }
@@ -318,7 +318,7 @@ public class PlayerControl : MonoBehaviour {
     public void TimeScale1()
     {
         Time.timeScale = 1;
-        if (GameStatesControl.Instance.gameState != GameStatesControl.GameState.free) InitUIPlayerControl.Instance.textAnim.init(0);
+        if (GameStatesControl.Instance.gameState != GameStatesControl.GameState.menu) InitUIPlayerControl.Instance.textAnim.init(0);
     }
 
     public virtual void Des() {
@@ -348,7 +348,7 @@ public class PlayerControl : MonoBehaviour {
         }
     }
     protected virtual void DoEnable() {
-        if (GameStatesControl.Instance.gameState == GameStatesControl.GameState.free && shadow != null) {
+        if (GameStatesControl.Instance.gameState == GameStatesControl.GameState.menu && shadow != null) {
             shadow.gameObject.SetActive(false);
         }
     }

@@ -21,7 +21,7 @@ public class TutorialMenu : MonoBehaviour
         }
         else
         {
-            if (GameStatesControl.Instance.gameState != GameState.StartMenu)
+            if (GameStatesControl.Instance.gameState != GameStatesControl.GameState.menu)
             {
                 Init3();
             }

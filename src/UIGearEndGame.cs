@@ -9,7 +9,7 @@ public class UIGearEndGame : MonoBehaviour
     public GameObject levelObj;
     public Text levelTxt;
     public Sprite spr;
-    public void Init(GearBase g, bool isFree)
+    public void Init(GearBase g, bool isFree = false)
     {
         isfree = isFree;
         if (isFree)

@@ -40,7 +40,7 @@ public class WaveManager : MonoBehaviour {
 
     public void delEnemy(Vector3 t)
     {
-        if (GameStatesControl.Instance.gameType == GameStatesControl.GameType.stage)
+        if (GameStatesControl.Instance.gameType == GameStatesControl.GameType.campaign)
         {
             indexE++;
             for (int i = 0; i < indexdo.Length; i++)
@@ -58,7 +58,7 @@ public class WaveManager : MonoBehaviour {
 	void Start () {
         totalKill = 0;
 		ListEBase = new List<EnemyBase> ();
-        if (GameStatesControl.Instance.gameType == GameStatesControl.GameType.stage)
+        if (GameStatesControl.Instance.gameType == GameStatesControl.GameType.campaign)
         {
             int sum = 0;
             indexdo = new int[3];

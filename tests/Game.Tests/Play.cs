@@ -1,0 +1,40 @@
+// Test helper: boots the engine stand-in with fresh PlayerPrefs in a temporary folder and drives
+// the real content as a player would.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+    protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected Play()
+    {
+        Debug.Sink = null;
+        Engine.Boot(Data, 7);
+    }
+
+    /// <summary>Ends this run as the host's quit does and starts the game again on the same data.</summary>
+    protected void Restart(string scene = "Title")
+    {
+        PlayerPrefs.Save();
+        Engine.Boot(Data, 7);
+        Engine.LoadScene(scene);
+    }
+
+    protected static T Find<T>(string objectName = null) where T : Component
+        => Engine.FindAll<T>().FirstOrDefault(c => objectName == null || c.name == objectName);
+
+    protected static void Tap(string target, string method, string arg = null)
+        => Assert.StartsWith("tapped", Engine.Tap(target, method, arg));
+
+    public void Dispose()
+    {
+        Assert.Equal(0, Engine.ExceptionCount);
+        try { Directory.Delete(Data, true); } catch (IOException) { }
+    }
+}
