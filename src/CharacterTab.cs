@@ -1,0 +1,11 @@
+// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CharacterTab : MonoBehaviour {
+  public bool CheckSkill() { return default;}
+  public bool CheckUpgrade() { return default;}
+  public void Open(int index) {}
+}

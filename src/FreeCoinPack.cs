@@ -1,0 +1,9 @@
+// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FreeCoinPack : MonoBehaviour {
+  public bool checkGet() { return default;}
+}

@@ -1,0 +1,11 @@
+// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SpinControl : MonoBehaviour {
+  public void Init() {}
+  public Sprite[] Itemspr;
+  public void close() {}
+}

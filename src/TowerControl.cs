@@ -1,0 +1,11 @@
+// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TowerControl : MonoBehaviour {
+  public void ClickFloor(int level) {}
+  public static TowerControl Instance;
+  void Awake() { Instance = this; }
+}
