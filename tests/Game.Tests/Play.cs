@@ -1,6 +1,7 @@
 // Test helper: boots the engine stand-in with fresh PlayerPrefs in a temporary folder and drives
 // the real content as a player would.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,8 +15,19 @@ public abstract class Play : IDisposable
 
     protected Play()
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Debug.Sink = null;
         Engine.Boot(Data, 7);
+    }
+
+    /// <summary>Launches the game (the Title scene and its persistent objects) and goes straight
+    /// to a scene, as a player arriving there from the title would.</summary>
+    protected static void StartIn(string scene)
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        Engine.LoadScene(scene);
+        Engine.Frames(1);
     }
 
     /// <summary>Ends this run as the host's quit does and starts the game again on the same data.</summary>
