@@ -347,6 +347,7 @@ public class PopUpSlLevelControl : MonoBehaviour {
         }
         if (PlayerPrefs.GetInt("powerupAttack") > 0) {
             ImgEff[0].SetActive(true);
+            PowerUpControl.powerUpAttack = true;
             textItemPowerUp[0].SetActive(true);
         }
     }
@@ -358,6 +359,7 @@ public class PopUpSlLevelControl : MonoBehaviour {
         }
         if (PlayerPrefs.GetInt("powerupDefense") > 0) {
             ImgEff[1].SetActive(true);
+            PowerUpControl.powerUpDefense = true;
             textItemPowerUp[1].SetActive(true);
         }
     }
@@ -369,6 +371,7 @@ public class PopUpSlLevelControl : MonoBehaviour {
         }
         if (PlayerPrefs.GetInt("powerupHealths") > 0) {
             ImgEff[2].SetActive(true);
+            PowerUpControl.powerUpHealths = true;
             textItemPowerUp[2].SetActive(true);
         }
     } 
@@ -380,6 +383,7 @@ public class PopUpSlLevelControl : MonoBehaviour {
         }
         if (PlayerPrefs.GetInt("autoplay") > 0) {
             ImgEff[3].SetActive(true);
+            PowerUpControl.AutoPlay = true;
             textItemPowerUp[3].SetActive(true);
         }
     }

@@ -229,7 +229,7 @@ public class SelectLevelControl : MonoBehaviour
 		{
 			lvControl[i].Init(_modemap);
 
-			if (PlayerPrefs.GetString("selectmap") == ("map" + _modemap + indexSlmap))
+			if (PlayerPrefs.GetString("selectmap") == ("map" + _modemap + (indexSlmap * 10 + i + 1)))
 			{
 				MenuControl.Instance.EffXoay.SetActive(true);
 				MenuControl.Instance.EffXoay.transform.parent = lvControl[i].transform;

@@ -1,0 +1,237 @@
+// The level select (jobs J06-J08): the campaign map with its locks, stars and rewards, the level
+// popup, arming power-ups and Fight; and the tower data TowerBase keeps.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelSelectTests : Play
+{
+    /// <summary>A player past the tutorial, with the given progress, launches the game and reaches
+    /// the menu through the loading screen.</summary>
+    static void ToMenu(int unlocklevelnormal = 1, string selectmap = "mapnormal1")
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        PlayerPrefs.SetInt("unlocklevelnormal", unlocklevelnormal);
+        PlayerPrefs.SetString("selectmap", selectmap);
+        PlayerPrefs.SetInt("rate", 1);
+        PlayerPrefs.SetInt("ftur", 7);
+        PlayerPrefs.SetInt("tur", 2);
+        Engine.LoadScene("spl");
+        Engine.Wait(2);
+        Assert.Equal("Menu", Engine.SceneName);
+    }
+
+    static void OpenLevel(int button = 1)
+    {
+        Tap("levelControl@level" + button, "ClickMe");
+        Engine.Frames(1);
+    }
+
+    static levelControl Level(int button) => SelectLevelControl.Instance.lvControl[button - 1];
+    static PopUpSlLevelControl Popup => MenuControl.Instance.popup;
+    static string[] Shown(Component c) => Engine.Texts(c.gameObject).Select(t => t.text).ToArray();
+    static bool Locked(int button) => Level(button).lockImg.activeSelf;
+
+    [Fact]
+    public void CampaignOpensTheMapAndALevelOpensItsPopup()
+    {
+        ToMenu();
+        Tap("MenuControl", "Campain", "true");
+        Assert.True(MenuControl.Instance.sllv.activeSelf);
+        Assert.Equal("1-1", Level(1).t.text);
+        Assert.True(Locked(2));
+
+        OpenLevel();
+        Assert.True(Popup.gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("Fight"));
+        Assert.Equal(new[] { "LEVEL 1-1", "+ 110 金币", "+ 105 经验" },
+            new[] { Popup.txtLevel.text, Popup.goldreward.text, Popup.expreward.text });
+        Assert.Equal(new[] { "通关.", "120秒内通关.", "受到伤害少于15%HP." }, Popup.textMission.Select(t => t.text));
+        Assert.Equal("mapnormal1", PlayerPrefs.GetString("selectmap"));
+        Assert.Equal("GamePlay", PlayerPrefs.GetString("nextscenes"));
+    }
+
+    [Fact]
+    public void ArmedPowerUpsAreHandedToTheNextFight()
+    {
+        ToMenu();
+        foreach (var key in new[] { "powerupAttack", "powerupDefense", "powerupHealths", "autoplay" }) PlayerPrefs.SetInt(key, 2);
+        Tap("MenuControl", "Campain", "true");
+        OpenLevel();
+        foreach (var m in new[] { "OnPOwerAttack", "OnPOwerDefense", "OnPOwerHealths", "OnPOwerAutoplay" }) Tap("PopUpSlLevelControl", m);
+        Assert.All(Popup.ImgEff, e => Assert.True(e.activeSelf));
+
+        Tap("SelectLevelControl", "Play", "true");
+        Assert.True(PowerUpControl.powerUpAttack && PowerUpControl.powerUpDefense && PowerUpControl.powerUpHealths && PowerUpControl.AutoPlay);
+        Assert.Equal(2, PlayerPrefs.GetInt("powerupAttack"));
+    }
+
+    [Fact]
+    public void PowerUpsArmOnlyFromStockAndATapOrAnotherLevelDisarmsThem()
+    {
+        ToMenu();
+        PlayerPrefs.SetInt("powerupAttack", 3);
+        Tap("MenuControl", "Campain", "true");
+        OpenLevel();
+        Assert.Equal(new[] { "3", "+", "+", "+" }, Popup.textCountItem.Select(t => t.text));
+        Tap("PopUpSlLevelControl", "OnPOwerDefense");
+        Assert.False(PowerUpControl.powerUpDefense);
+        Assert.False(Popup.ImgEff[1].activeSelf);
+
+        Tap("PopUpSlLevelControl", "OnPOwerAttack");
+        Assert.True(PowerUpControl.powerUpAttack);
+        Tap("PopUpSlLevelControl", "OnPOwerAttack");
+        Assert.False(PowerUpControl.powerUpAttack);
+        Tap("PopUpSlLevelControl", "OnPOwerAttack");
+        OpenLevel();
+        Assert.False(PowerUpControl.powerUpAttack);
+        Assert.False(Popup.ImgEff[0].activeSelf);
+    }
+
+    [Fact]
+    public void FightPaysTenStaminaAndStartsTheLoadingScreen()
+    {
+        ToMenu();
+        Tap("MenuControl", "Campain", "true");
+        OpenLevel();
+        Tap("SelectLevelControl", "Play", "true");
+        Assert.Equal(140f, PlayerPrefs.GetFloat("stamina"));
+        Assert.True(LoadingControl.Instance.gameObject.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("GamePlay", PlayerPrefs.GetString("nextscenes"));
+    }
+
+    [Theory]
+    [InlineData(150, "mapnormal3", 0)]
+    [InlineData(150, "mapnormal1", 2)]
+    [InlineData(5, "mapnormal3", 0)]
+    public void FightResetsTheLossCountOnANewMapAndNeedsTenStamina(int stamina, string lastMap, int countlose)
+    {
+        ToMenu();
+        StaminaControl.Instance.changeStamina(stamina - 150);
+        PlayerPrefs.SetString("lose3times", lastMap);
+        PlayerPrefs.SetInt("countlose", 2);
+        Tap("MenuControl", "Campain", "true");
+        OpenLevel();
+        Tap("SelectLevelControl", "Play", "true");
+        Assert.Equal(countlose, PlayerPrefs.GetInt("countlose"));
+        Assert.Equal("mapnormal1", PlayerPrefs.GetString("lose3times"));
+        Assert.Equal(stamina >= 10 ? stamina - 10 : stamina, PlayerPrefs.GetFloat("stamina"));
+        Assert.Equal(stamina >= 10, LoadingControl.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LevelsPastTheUnlockedOneAreLockedInEveryWorldAndMode()
+    {
+        ToMenu(12);
+        Tap("MenuControl", "Campain", "true");
+        Assert.All(Enumerable.Range(1, 10), b => Assert.False(Locked(b)));
+        Assert.False(SelectLevelControl.Instance.previous.activeSelf);
+
+        Tap("SelectLevelControl", "Next");
+        Assert.Equal(new[] { false, false, true }, new[] { Locked(1), Locked(2), Locked(3) });
+        Assert.Equal("2-2", Level(2).t.text);
+        Tap("SelectLevelControl", "Next");
+        Assert.False(SelectLevelControl.Instance.next.activeSelf);
+        Assert.True(Locked(1));
+
+        Tap("SelectLevelControl", "openWorld", "0");
+        Tap("SelectLevelControl", "OpenMode", "hard");
+        Assert.Equal(new[] { false, true }, new[] { Locked(1), Locked(2) });
+        Assert.Equal("hard", Level(1).modeMap);
+        Tap("SelectLevelControl", "OpenMode", "easy");
+        Tap("SelectLevelControl", "openWorld", "2");
+        Assert.False(Locked(10));
+        Assert.Equal("3-10", Level(10).t.text);
+    }
+
+    [Fact]
+    public void StarsShowOnTheLevelThePopupAndTheWorldsChests()
+    {
+        PlayerPrefs.SetInt("countStarmapnormal1-1", 1);
+        PlayerPrefs.SetInt("countStarmapnormal1-3", 1);
+        PlayerPrefs.SetInt("countStarnormal1", 3);
+        PlayerPrefs.SetInt("countStarnormal5", 9);
+        ToMenu();
+        Tap("MenuControl", "Campain", "true");
+        var lv = Level(1);
+        Assert.Equal(new[] { lv.StarSpr[0], lv.StarSpr[0], lv.StarSpr[1] }, lv.StarImg.Select(i => i.sprite));
+        var ui = SelectLevelControl.Instance.startStarUi;
+        Assert.Equal("12/30", ui.t.text);
+        Assert.Equal(0.4f, ui.bar.value, 3);
+        Assert.Equal(new[] { 1, 0, 0 }, ui.boxStar.Select(b => System.Array.IndexOf(b.spr, b.img.sprite)));
+
+        OpenLevel();
+        Assert.Equal(new[] { true, false, true }, Popup.starMission.Select(s => s.activeSelf));
+        Assert.Equal(new[] { Color.yellow, Color.white, Color.yellow }, Popup.textMission.Select(t => t.color));
+    }
+
+    [Fact]
+    public void EveryLevelOfEveryModeShowsItsRewardKind()
+    {
+        ToMenu();
+        Tap("MenuControl", "Campain", "true");
+        foreach (var mode in new[] { "easy", "normal", "hard", "god", "hellgate" })
+        {
+            Tap("SelectLevelControl", "OpenMode", mode);
+            for (int world = 0; world < 3; world++)
+            {
+                if (world > 0) Tap("SelectLevelControl", "Next");
+                // gold, weapon, exp, helmet, armor, ring, then again
+                for (int b = 1; b <= 10; b++)
+                    Assert.Same(Level(b).rewardedSpr[new[] { 0, 2, 1, 3, 4, 5 }[(world * 10 + b - 1) % 6]], Level(b).rewaredImg.sprite);
+            }
+            Tap("SelectLevelControl", "openWorld", "0");
+        }
+        OpenLevel();
+        Assert.All(Popup.rewardedMap, r => Assert.False(r.gameObject.activeSelf));
+    }
+
+    [Theory]
+    [InlineData("hard", 0, "LEVEL 1-1", "+ 410 金币", "+ 4905 经验")]
+    [InlineData("easy", 2, "LEVEL 3-1", "+ 310 金币", "+ 2305 经验")]
+    public void ThePopupShowsTheLevelsGoldAndExpByMode(string mode, int worlds, string level, string gold, string exp)
+    {
+        ToMenu();
+        Tap("MenuControl", "Campain", "true");
+        Tap("SelectLevelControl", "OpenMode", mode);
+        for (int i = 0; i < worlds; i++) Tap("SelectLevelControl", "Next");
+        OpenLevel();
+        Assert.Equal(new[] { level, gold, exp }, new[] { Popup.txtLevel.text, Popup.goldreward.text, Popup.expreward.text });
+        Assert.Equal("map" + mode + (worlds * 10 + 1), PlayerPrefs.GetString("selectmap"));
+    }
+
+    [Fact]
+    public void TheSelectedLevelKeepsItsMarkerWhenItsModeIsTappedAgain()
+    {
+        ToMenu(12, "mapnormal12");
+        Tap("MenuControl", "Campain", "true");
+        Assert.Same(Level(2).transform, MenuControl.Instance.EffXoay.transform.parent);
+        Tap("SelectLevelControl", "OpenMode", "normal");
+        Assert.True(MenuControl.Instance.EffXoay.activeSelf);
+        Assert.Same(Level(2).transform, MenuControl.Instance.EffXoay.transform.parent);
+    }
+
+    [Fact]
+    public void TowerProgressIsSavedAndTheTablesOutliveTheMenu()
+    {
+        ToMenu();
+        var tower = TowerBase.Instance;
+        tower.listItemTower.itemTowers[4].star[2] = 1;
+        tower.listItemTower.indexTower = 5;
+        tower.SaveDatatower();
+        Engine.LoadScene("Menu");
+        Engine.Frames(1);
+        Assert.Same(tower, TowerBase.Instance);
+        Assert.Single(Engine.FindAll<TowerBase>());
+
+        PlayerPrefs.Save();
+        Engine.Boot(Data, 7);
+        ToMenu();
+        Assert.Equal(5, TowerBase.Instance.listItemTower.indexTower);
+        Assert.Equal(new[] { 0, 0, 1 }, TowerBase.Instance.listItemTower.itemTowers[4].star);
+        Assert.Equal(30, TowerBase.Instance.hellgateReward.Length);
+    }
+}
