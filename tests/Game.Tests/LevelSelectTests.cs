@@ -131,6 +131,8 @@ public class LevelSelectTests : Play
         Assert.False(SelectLevelControl.Instance.previous.activeSelf);
 
         Tap("SelectLevelControl", "Next");
+        var bg = SelectLevelControl.Instance.bgimg;
+        Assert.Same(bg.spr[1], bg.img.sprite);
         Assert.Equal(new[] { false, false, true }, new[] { Locked(1), Locked(2), Locked(3) });
         Assert.Equal("2-2", Level(2).t.text);
         Tap("SelectLevelControl", "Next");
