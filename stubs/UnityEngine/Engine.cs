@@ -83,18 +83,10 @@ namespace UnityEngine
             foreach (var (f, v) in staticSnapshot) f.SetValue(null, Copy(v));
         }
 
-        /// <summary>A collection is copied, so that what a run adds to it is gone at the next Boot.</summary>
+        /// <summary>A collection or a [Serializable] object is copied deeply, so that what a run
+        /// changes in it is gone at the next Boot.</summary>
         private static object Copy(object v)
-        {
-            if (v is Array a) return a.Clone();
-            if (v is IList list && v.GetType().IsGenericType)
-            {
-                var copy = (IList)Activator.CreateInstance(v.GetType());
-                foreach (var x in list) copy.Add(x);
-                return copy;
-            }
-            return v;
-        }
+            => v is Object || v == null || v is string || v.GetType().IsValueType ? v : CloneValue(v, new Dictionary<object, object>(ReferenceEqualityComparer.Instance), 0);
 
         /// <summary>The types of the assemblies that build on this one (the game, a test's own scripts
         /// when withTests).</summary>

@@ -14,12 +14,16 @@ namespace UnityEngine
         public static IEnumerable<T> FindAll<T>() => AllObjects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.components).Where(c => !c.destroyed && c is T).Cast<T>();
 
-        /// <summary>The first live component whose type is named typeName, on an object named
-        /// objectName when one is given.</summary>
+        /// <summary>The first component whose type is named typeName, on an object named objectName
+        /// when one is given: an active one first, else one on an inactive object (a UI button's
+        /// listener may target a closed panel).</summary>
         public static Component Find(string typeName, string objectName = null)
-            => AllObjects().Where(g => g.activeInHierarchy && (objectName == null || g.name == objectName))
+        {
+            var all = AllObjects().Where(g => objectName == null || g.name == objectName)
                 .SelectMany(g => g.components)
-                .FirstOrDefault(c => !c.destroyed && TypeChain(c.GetType()).Any(t => t.Name == typeName || t.FullName == typeName));
+                .Where(c => !c.destroyed && TypeChain(c.GetType()).Any(t => t.Name == typeName || t.FullName == typeName)).ToList();
+            return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+        }
 
         private static IEnumerable<Type> TypeChain(Type t)
         {

@@ -33,6 +33,7 @@ public abstract class Play : IDisposable
     /// <summary>Ends this run as the host's quit does and starts the game again on the same data.</summary>
     protected void Restart(string scene = "Title")
     {
+        Assert.Equal(0, Engine.ExceptionCount);
         PlayerPrefs.Save();
         Engine.Boot(Data, 7);
         Engine.LoadScene(scene);
