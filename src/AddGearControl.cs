@@ -1,6 +1,13 @@
-// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
+/*
+ * The player's gear inventory: one list per type (weapon, helmet, body, ring, wing), each kept best
+ * first (base value plus upgrade, as the inventory's "+diff" and AutoEquid compare them) and saved
+ * to PlayerPrefs as JSON under its own name on every change, so it survives scene loads and restarts.
+ * Equipping writes the index keys that pick the hero's models (100 = none).
+ */
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
+using UnityEngine;
 
 public static class AddGearControl
 {
@@ -16,15 +23,104 @@ public static class AddGearControl
     public static ListRing listring = new ListRing();
     public static ListWing listwing = new ListWing();
 
-    public static void Init() {}
-    public static void AddGear(GearBase g) {}
-    public static bool CheckCount(int typeGear) { return default; }
-    public static void EquidBody(GearBase newGear, GearBase oldGear) {}
-    public static void EquidHelmet(GearBase newGear, GearBase oldGear) {}
-    public static void EquidRing(GearBase newGear, GearBase oldGear) {}
-    public static void EquidWeapon(GearBase newGear, GearBase oldGear) {}
-    public static void EquidWing(GearBase newGear, GearBase oldGear) {}
-    public static void LockGear(GearBase g) {}
-    public static void RemoveGear(GearBase g) {}
-    public static void UpgradeGear(GearBase g) {}
+    const int MaxCount = 15;
+    static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+
+    public static void Init()
+    {
+        listweapon = Load<ListWeapon>("listweapon");
+        listhelmet = Load<ListHelmet>("listhelmet");
+        listbody = Load<ListBody>("listbody");
+        listring = Load<ListRing>("listring");
+        listwing = Load<ListWing>("listwing");
+    }
+
+    static T Load<T>(string key) where T : new()
+    {
+        string s = PlayerPrefs.GetString(key);
+        return s == string.Empty ? new T() : JsonSerializer.Deserialize<T>(s, json);
+    }
+
+    static void Save(int typeGear)
+    {
+        switch (typeGear)
+        {
+            case 0: PlayerPrefs.SetString("listweapon", JsonSerializer.Serialize(listweapon, json)); break;
+            case 1: PlayerPrefs.SetString("listhelmet", JsonSerializer.Serialize(listhelmet, json)); break;
+            case 2: PlayerPrefs.SetString("listbody", JsonSerializer.Serialize(listbody, json)); break;
+            case 3: PlayerPrefs.SetString("listring", JsonSerializer.Serialize(listring, json)); break;
+            case 4: PlayerPrefs.SetString("listwing", JsonSerializer.Serialize(listwing, json)); break;
+        }
+    }
+
+    static List<GearBase> GetList(int typeGear)
+    {
+        switch (typeGear)
+        {
+            case 0: return listweapon.listweapon;
+            case 1: return listhelmet.listhelmet;
+            case 2: return listbody.listbody;
+            case 3: return listring.listring;
+            default: return listwing.listwing;
+        }
+    }
+
+    // Puts g before the first item worth less, so the list stays best first.
+    static void Place(List<GearBase> list, GearBase g)
+    {
+        int i = 0;
+        while (i < list.Count && list[i].OriValue + list[i].valueUpgrade >= g.OriValue + g.valueUpgrade) i++;
+        list.Insert(i, g);
+    }
+
+    public static void AddGear(GearBase g)
+    {
+        if (g == null) return;
+        if (g.levelGear > 0 && g.valueUpgrade == 0)
+        {
+            g.valueUpgrade = g.levelGear * g.speedUpgrade;
+        }
+        Place(GetList(g.TypeGear), g);
+        PlayerPrefs.SetInt("newgear", 1);
+        Save(g.TypeGear);
+    }
+
+    public static void RemoveGear(GearBase g)
+    {
+        if (g.isSelect || g.isLock) return;
+        GetList(g.TypeGear).Remove(g);
+        Save(g.TypeGear);
+    }
+
+    public static bool CheckCount(int typeGear)
+    {
+        return GetList(typeGear).Count >= MaxCount;
+    }
+
+    static void Equid(int typeGear, GearBase newGear, GearBase oldGear, string indexKey)
+    {
+        if (oldGear != null) oldGear.isSelect = false;
+        if (newGear != null) newGear.isSelect = true;
+        if (indexKey != null) PlayerPrefs.SetInt(indexKey, newGear != null ? newGear.indexImage : 100);
+        Save(typeGear);
+    }
+
+    public static void EquidWeapon(GearBase newGear, GearBase oldGear) { Equid(0, newGear, oldGear, "indexweapon"); }
+    public static void EquidHelmet(GearBase newGear, GearBase oldGear) { Equid(1, newGear, oldGear, "indexhelmet"); }
+    public static void EquidBody(GearBase newGear, GearBase oldGear) { Equid(2, newGear, oldGear, "indexbody"); }
+    public static void EquidRing(GearBase newGear, GearBase oldGear) { Equid(3, newGear, oldGear, null); }
+    public static void EquidWing(GearBase newGear, GearBase oldGear) { Equid(4, newGear, oldGear, "indexwing"); }
+
+    public static void UpgradeGear(GearBase g)
+    {
+        g.valueUpgrade += g.speedUpgrade;
+        List<GearBase> list = GetList(g.TypeGear);
+        if (list.Remove(g)) Place(list, g);
+        Save(g.TypeGear);
+    }
+
+    public static void LockGear(GearBase g)
+    {
+        Save(g.TypeGear);
+    }
 }

@@ -1,11 +1,29 @@
-// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
-using System;
-using System.Collections.Generic;
+/*
+ * The character panel: tab 0 the bought stat upgrades (UpgradeControl), tab 1 the skills
+ * (SkillUIControl). CheckUpgrade / CheckSkill tell the menu's red dot whether something can be
+ * bought now.
+ */
 using UnityEngine;
-using UnityEngine.UI;
 
-public class CharacterTab : MonoBehaviour {
-  public bool CheckSkill() { return default;}
-  public bool CheckUpgrade() { return default;}
-  public void Open(int index) {}
+public class CharacterTab : MonoBehaviour
+{
+    public UpgradeControl upgradeControl;
+    public SkillUIControl skillUI;
+
+    public void Open(int index)
+    {
+        upgradeControl.gameObject.SetActive(index == 0);
+        skillUI.gameObject.SetActive(index == 1);
+        gameObject.SetActive(true);
+    }
+
+    public bool CheckUpgrade()
+    {
+        return upgradeControl.Check();
+    }
+
+    public bool CheckSkill()
+    {
+        return skillUI.Check();
+    }
 }

@@ -707,12 +707,12 @@ public class InfoGearUIControl : MonoBehaviour
                 GearUIControl.Instance.ChangeLvText(_g);
                 GearUIControl.Instance.inforGear.Close();
             }
+            else
+            {
+                MenuControl.Instance.outOff.InitGameObj(1);
+            }
             AudioControl.Instance.OnButton(1);
             GearUIControl.Instance.ChangeTextInfo();
-        }
-        else
-        {
-            MenuControl.Instance.outOff.InitGameObj(1);
         }
     }
     public void LockG()

@@ -31,10 +31,10 @@ public class SkillObjControl : MonoBehaviour
 				{
 					value1[i] = value[i];
 				}
-				PlayerPrefs.SetFloat(name + "value", value[level]);
+				PlayerPrefs.SetFloat(name + "value", value[level - 1]);
 				if (!isPassive)
 				{
-					PlayerPrefs.SetFloat(name + "countdown", countDown[level]);
+					PlayerPrefs.SetFloat(name + "countdown", countDown[level - 1]);
 				}
 			}
 			else
@@ -44,7 +44,7 @@ public class SkillObjControl : MonoBehaviour
 				{
 					value1[i] = value[i] / (float)10f;
 				}
-				PlayerPrefs.SetFloat(name + "value", value[level] / 10f);
+				PlayerPrefs.SetFloat(name + "value", value[level - 1] / 10f);
 			}
 		}
 	}
