@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public abstract class MenuPlay : Play
+public abstract class ProgressionPlay : Play
 {
     /// <summary>A returning player (first launch done) with these prefs enters the menu.</summary>
     protected void EnterMenu(Action prefs = null)
@@ -38,7 +38,7 @@ public abstract class MenuPlay : Play
     protected static System.Collections.Generic.List<GearBase> Rings => AddGearControl.listring.listring;
 }
 
-public class CharacterTests : MenuPlay
+public class CharacterTests : ProgressionPlay
 {
     [Theory]
     [InlineData(0, 0, false)]
@@ -168,7 +168,7 @@ public class CharacterTests : MenuPlay
     }
 }
 
-public class InventoryTests : MenuPlay
+public class GearInventoryTests : ProgressionPlay
 {
     [Fact]
     public void TheInventoryListsTheUnequippedItemsOfATabAndClearsTheRedDot()
@@ -339,7 +339,7 @@ public class InventoryTests : MenuPlay
     }
 }
 
-public class GearRuleTests : MenuPlay
+public class GearRuleTests : ProgressionPlay
 {
     [Theory]
     [InlineData(0, 76, 0)]
