@@ -56,7 +56,7 @@ public class SaleInventoryIngame : MonoBehaviour
                 {
                     case 0:
                         imgDo.sprite = CreateGearControl.Instance.ListImgWeapon[0];
-                        tms.text = "您想要蓝色套装的盔甲吗";
+                        tms.text = "您想要蓝色套装的武器吗";
                         idProduct = "saleweapon1";
                         // A null from getPrice makes the label fall back to a fixed price string;
                         // the three tiers fall back to 0.99, 1.99 and 3.99.
@@ -107,7 +107,7 @@ public class SaleInventoryIngame : MonoBehaviour
                 {
                     case 0:
                         imgDo.sprite = CreateGearControl.Instance.ListImgHelmet[0];
-                        tms.text = "您想要红色套装的头盔吗";
+                        tms.text = "您想要蓝色套装的头盔吗";
                         idProduct = "salehelmet1";
                         var priceStr = IapControl.Instance.getPrice(idProduct);
                         if (priceStr != null)
@@ -171,7 +171,7 @@ public class SaleInventoryIngame : MonoBehaviour
                     case 1:
                         imgDo.sprite = CreateGearControl.Instance.ListImgBody[4];
                         tms.text = "您想要黄色套装的盔甲吗";
-                        priceText.text = "1.99 $";
+                        idProduct = "salearmor2";
                         var priceStr2 = IapControl.Instance.getPrice(idProduct);
                         if (priceStr2 != null)
                         {

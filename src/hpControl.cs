@@ -1,7 +1,7 @@
 /*
  * Sets up a floating combat number at a world position shifted 3 units along negative z, with text
  * for damage or a block, gold, experience or healing. Init also stores a hit's value under the
- * MaxCritDamage preference when it beats GameManager.Instance.damageCrital.
+ * MaxCritDamage preference when it beats the value stored there.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,7 +23,7 @@ public class hpControl : MonoBehaviour
         }
 
         // Only hits flagged isCreat that are not on the player are recorded.
-        if (!isPlayer & isCreat && value > GameManager.Instance.damageCrital)
+        if (!isPlayer & isCreat && value > PlayerPrefs.GetFloat("MaxCritDamage"))
         {
             PlayerPrefs.SetFloat("MaxCritDamage", value);
         } 

@@ -90,7 +90,7 @@ namespace UnityEngine
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-        private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        private static HashSet<(Collider, Collider, bool)> touching = new HashSet<(Collider, Collider, bool)>();
 
         private static bool Overlap(Collider a, Collider b)
         {
@@ -113,7 +113,7 @@ namespace UnityEngine
                 rb.transform.position += move;
                 Rest(rb, colliders);
             }
-            var now = new HashSet<(Collider, Collider)>();
+            var now = new HashSet<(Collider, Collider, bool)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
@@ -125,8 +125,8 @@ namespace UnityEngine
                     if (!Overlap(a, b)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && (ra == null || ra.isKinematic) && (rbb == null || rbb.isKinematic)) continue;
-                    now.Add((a, b));
-                    bool entered = !touching.Contains((a, b));
+                    now.Add((a, b, trigger));
+                    bool entered = !touching.Contains((a, b, trigger));
                     if (trigger)
                     {
                         if (!entered) continue;
@@ -143,7 +143,7 @@ namespace UnityEngine
             touching = now;
         }
 
-        internal static void Reset() => touching = new HashSet<(Collider, Collider)>();
+        internal static void Reset() => touching = new HashSet<(Collider, Collider, bool)>();
 
         /// <summary>A physics message goes to the scripts on the collider's object and on its body's.</summary>
         private static void Send(Collider c, string message, object arg)

@@ -1,0 +1,457 @@
+// The battle (issue 7): set-up, controls, waves, hits, kills and drops, level-up, win and lose, the
+// end panels, the sale offer, the boss, the intro tutorial and try mode, played through the HUD.
+using System;
+using System.Linq;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests : Play
+{
+    static PlayerControl Hero => PlayerControl.Instance;
+    static GameStatesControl.GameState State => GameStatesControl.Instance.gameState;
+
+    /// <summary>Comes into a battle scene as a player who finished the intro tutorial does: title,
+    /// the loading scene, then the scene the menu chose (nextscenes, selectmap, prefs).</summary>
+    static void Arrive(string scene, string map = "mapnormal1", Action prefs = null)
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        PlayerPrefs.SetInt("tur", 2);
+        PlayerPrefs.SetInt("ftur", 7);
+        Engine.LoadScene("spl");
+        Engine.Frames(1);
+        prefs?.Invoke();
+        PlayerPrefs.SetString("nextscenes", scene);
+        PlayerPrefs.SetString("selectmap", map);
+        Engine.Wait(2.2f);
+        Assert.Equal(scene, Engine.SceneName);
+    }
+
+    static EnemyBase Nearest() => WaveManager.Instance.ListEBase
+        .Where(e => e.gameObject.activeInHierarchy && e.enemyState != EnemyBase.EnemyState.die && e.gameObject.layer == LayerMask.NameToLayer("enemy"))
+        .OrderBy(e => Math.Abs(e.transform.position.x - Hero.transform.position.x)).FirstOrDefault();
+
+    /// <summary>Plays through the HUD as a player would: holds attack and the move button toward the
+    /// nearest enemy (or on while the "go" arrow shows) until done, for at most that many seconds.</summary>
+    static void Fight(Func<bool> done, float seconds = 90, bool attack = true)
+    {
+        if (attack) Tap("InitUIPlayerControl", "OnAttackBt");
+        string held = null;
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+        {
+            var e = Nearest();
+            float dx = e != null ? e.transform.position.x - Hero.transform.position.x : GameManager.Instance.go.activeInHierarchy ? 9 : 0;
+            string want = dx > 1 ? "Right" : dx < -1 ? "Left" : dx * Hero.transform.right.x < -0.3f ? (dx > 0 ? "Right" : "Left") : null;
+            if (want != held)
+            {
+                if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
+                if (want != null) Tap("InitUIPlayerControl", "On" + want + "Bt");
+                held = want;
+            }
+            Engine.Frame();
+        }
+        if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
+        Tap("InitUIPlayerControl", "OutAttackBt");
+    }
+
+    static void Walk(string dir, float seconds)
+    {
+        Tap("InitUIPlayerControl", "On" + dir + "Bt");
+        Engine.Wait(seconds);
+        Tap("InitUIPlayerControl", "Out" + dir + "Bt");
+        Engine.Frame();
+    }
+
+    /// <summary>Walks on until the first wave has come; its nearest enemy.</summary>
+    static EnemyBase FirstWave()
+    {
+        Walk("Right", 1.8f);
+        Engine.Wait(3);
+        return Nearest();
+    }
+
+    /// <summary>Walks up to the enemy and turns to face it, without attacking.</summary>
+    static void Reach(EnemyBase e) => Fight(() => Math.Abs(e.transform.position.x - Hero.transform.position.x) < 1.5f
+        && (e.transform.position.x - Hero.transform.position.x) * Hero.transform.right.x > 0, 10, false);
+
+    static string Label(string path) => Engine.Texts(GameObject.Find("Canvas")).First(t => t.path == "/Canvas/" + path).text;
+
+    [Fact]
+    public void BattleStartsWithTheSelectedMapAndTheSavedHero()
+    {
+        Arrive("GamePlay", "mapnormal12", () => { PlayerPrefs.SetInt("indexbody", 2); PlayerPrefs.SetFloat("attacks", 2); });
+        Assert.Equal("Player2", Hero.name);
+        Assert.IsType<HeroControl>(Hero);
+        Assert.Equal(new Vector3(-5, -1.7f, -1), Hero.transform.position);
+        Assert.Equal(20 + 2 * 5 + 2 * 3 * 1 / 2f, Hero.OriDamage);
+        Assert.Equal((12, "normal", 12), (WaveInfo.Instace.indexMap, WaveInfo.Instace.modeMap, WaveManager.Instance.level));
+        Assert.Equal("普通 2-2", Label("TopUi/modeplay"));
+        Assert.Equal("Dark Legend", Label("TopUi/name"));
+        Assert.Equal("血量: 200/200", Label("TopUi/hp/text"));
+        Assert.Equal("mapnormal12", PlayerPrefs.GetString("lose3times"));
+        Assert.Equal(GameStatesControl.GameState.playing, State);
+        Assert.Equal(HeroControl.PlayerState.idle, Hero.playerState);
+    }
+
+    [Fact]
+    public void HudButtonsMoveJumpDashAndCastTheUnlockedSkills()
+    {
+        Arrive("GamePlay", prefs: () => PlayerPrefs.SetInt("ulskill2", 0));
+        Walk("Right", 1);
+        Assert.InRange(Hero.transform.position.x, -0.2f, 0.1f);
+        Assert.Equal(HeroControl.PlayerState.idle, Hero.playerState);
+        Tap("InitUIPlayerControl", "OnJumpBt");
+        Engine.Wait(0.3f);
+        Assert.True(Hero.transform.position.y > -1);
+        Engine.Wait(2);
+        Assert.Equal(-1.7f, Hero.transform.position.y, 2);
+        Tap("InitUIPlayerControl", "DashBt");
+        Engine.Wait(0.5f);
+        Assert.Equal(3, Hero.transform.position.x, 0);
+        Tap("InitUIPlayerControl", "DashBt");
+        Assert.Equal(1, Hero.countDash);
+        Engine.Wait(3);
+        Tap("InitUIPlayerControl", "DashBt");
+        Assert.Equal(2, Hero.countDash);
+        Engine.Wait(1);
+        Tap("InitUIPlayerControl", "OnSkill2");
+        Assert.NotEqual("Skill2", Hero.anim.currentState);
+        Tap("InitUIPlayerControl", "OnSkill1");
+        Assert.Equal("Skill1", Hero.anim.currentState);
+        Assert.Equal(20 * 3, Hero.CurrentDame);
+        Engine.Wait(1);
+        Tap("InitUIPlayerControl", "OnSkill1");
+        Assert.NotEqual("Skill1", Hero.anim.currentState);
+    }
+
+    [Fact]
+    public void WavesStartAsTheHeroAdvancesAndTheTimerRuns()
+    {
+        Arrive("GamePlay");
+        Engine.Wait(1);
+        Assert.Empty(WaveManager.Instance.ListEBase);
+        Assert.True(GameManager.Instance.go.activeSelf);
+        Walk("Right", 1.8f);
+        Assert.False(GameManager.Instance.go.activeSelf);
+        Assert.Equal((3f, 4f), (CameraControl.Instance.minX, CameraControl.Instance.MaxX));
+        Engine.Wait(3);
+        Assert.Equal(4, WaveManager.Instance.ListEBase.Count);
+        Assert.All(WaveManager.Instance.ListEBase, e => Assert.InRange(e.transform.position.x, 3 - 3.375f + 1, 4 + 3.375f - 1));
+        Assert.Equal("波次 1/2", Label("TopUi/wave"));
+        Assert.Equal("击杀敌人: 0/4", Label("TopUi/misson"));
+        Assert.Equal("2:57", Label("TopUi/Timeobj"));
+        Walk("Right", 2);
+        Assert.Equal(4 + 3.375f - 0.5f, Hero.transform.position.x);
+    }
+
+    [Fact]
+    public void HitsDealComboDamageWithCritsAndTheComboCounter()
+    {
+        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("attack1value", 50));
+        var e = FirstWave();
+        Reach(e);
+        Tap("InitUIPlayerControl", "OnAttackBt");
+        Engine.Frame();
+        Assert.Equal(20 * 1f * 1.5f, Hero.CurrentDame);
+        Assert.Equal(e.OriHp - 30, e.hp);
+        Assert.Equal("30", Engine.FindAll<hpControl>().Last(h => h.name == "TextHpnormal").t.text);
+        Engine.Wait(0.4f);
+        Assert.Equal(20 * 1.1f * 1.5f, Hero.CurrentDame, 3);
+        Engine.Wait(0.35f);
+        Assert.Equal(20 * 1.5f * 1.5f, Hero.CurrentDame, 3);
+        Tap("InitUIPlayerControl", "OutAttackBt");
+        Assert.Matches("^[3-9] hit!$", Engine.Texts(GameObject.Find("HitText")).First().text);
+        PlayerPrefs.SetFloat("Passiveskill3value", 100);
+        Hero.GetInforPlayer();
+        Fight(() => Engine.FindAll<hpControl>().Any(h => h.name == "TextHpCrits"), 5);
+        Assert.Equal(Hero.CurrentDame * 2, float.Parse(Engine.FindAll<hpControl>().First(h => h.name == "TextHpCrits").t.text), 0);
+    }
+
+    [Fact]
+    public void TheLargestCritStaysTheProfilesMaxCritDamage()
+    {
+        Arrive("GamePlay", prefs: () => { PlayerPrefs.SetFloat("Passiveskill3value", 100); PlayerPrefs.SetFloat("attack1value", 100); });
+        FirstWave();
+        Fight(() => PlayerPrefs.HasKey("MaxCritDamage"), 10);
+        Assert.Equal(20 * 2 * 2, PlayerPrefs.GetFloat("MaxCritDamage"));
+        PlayerPrefs.SetFloat("attack1value", 0);
+        Fight(() => Engine.FindAll<hpControl>().Any(h => h.name == "TextHpCrits" && float.Parse(h.t.text) < 80), 10);
+        Assert.Equal(80, PlayerPrefs.GetFloat("MaxCritDamage"));
+    }
+
+    [Fact]
+    public void EnemyHitsTakeHpLessTheShieldUntilTheHeroDiesAndLoses()
+    {
+        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("countlose", 0));
+        Walk("Right", 1.8f);
+        Fight(() => Hero._hp < Hero.hp, 20, false);
+        Assert.Equal(200 - (10 - 5), Hero._hp);
+        Assert.Equal("血量: 195/200", Label("TopUi/hp/text"));
+        Fight(() => State != GameStatesControl.GameState.playing, 200, false);
+        Assert.Equal(GameStatesControl.GameState.gameover, State);
+        Assert.Equal("Die", Hero.anim.currentState);
+        Engine.Wait(2.5f);
+        Assert.True(Find<LoseUiControl>() != null);
+        Assert.Equal(1, PlayerPrefs.GetInt("countlose"));
+        Assert.Null(Find<notiEndgame>());
+    }
+
+    [Fact]
+    public void TheThirdLossInARowOnAMapShowsATipAndATimeOutLosesToo()
+    {
+        Arrive("GamePlay", prefs: () => PlayerPrefs.SetInt("countlose", 2));
+        Walk("Right", 1.8f);
+        WaveManager.Instance.timeCountDown = 2;
+        Engine.Wait(2.2f);
+        Assert.Equal(GameStatesControl.GameState.gameover, State);
+        Assert.Same(InitUIPlayerControl.Instance.textAnim.spr[2], Find<TextEndControl>().anh.sprite);
+        Engine.Wait(2.5f);
+        Assert.True(Find<LoseUiControl>() != null);
+        Assert.Equal(0, PlayerPrefs.GetInt("countlose"));
+        Assert.Equal("您好像不喜欢使用冲刺.冲刺可以躲避伤害,请多多使用.", Find<notiEndgame>().t.text);
+    }
+
+    [Fact]
+    public void AKillGivesExpASoulGoldAndTheFirstGearAndPickingThemUpPays()
+    {
+        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("Passiveskill1value", 50));
+        var e = FirstWave();
+        Fight(() => e.enemyState == EnemyBase.EnemyState.die, 20);
+        int kills = GameManager.Instance.countEDie;
+        Assert.Equal(kills * e.expValue, PlayerPrefs.GetFloat("exp"));
+        Assert.Equal("击杀敌人: " + kills + "/4", Label("TopUi/misson"));
+        Assert.NotEmpty(Engine.FindAll<soulControl>());
+        var r = WaveManager.Instance.rewaredNormal;
+        float coin = e.expValue * 0.05f * r.scalegold * r.scaleExp;
+        Assert.Equal(kills, Engine.FindAll<goldControl>().Count());
+        var drop = Find<GearInGameControl>();
+        Engine.Wait(1);
+        Assert.Equal("gold", LayerMask.LayerToName(drop.gameObject.layer));
+        Collect();
+        Assert.Equal(kills * coin * 1.5f, PlayerPrefs.GetFloat("gold"), 3);
+        Assert.Equal(kills * coin * 1.5f, GameManager.Instance.goldLevel, 3);
+        Assert.Single(GameManager.Instance.gbase);
+        Assert.Equal((0, 1), (GameManager.Instance.gbase[0].TypeGear, GameManager.Instance.gbase[0].indexImage));
+    }
+
+    [Fact]
+    public void ExpPastTheThresholdLevelsUpAndUnlocksTheNextSkill()
+    {
+        Arrive("GamePlay", prefs: () => { PlayerPrefs.SetInt("levelnv", 5); PlayerPrefs.SetFloat("exp", 2124); PlayerPrefs.SetInt("skillpoint", 1); });
+        Assert.Equal("经验: 2124/2127", Label("TopUi/exp/text"));
+        Walk("Right", 1.8f);
+        Fight(() => GameManager.Instance.countEDie > 0, 20);
+        Assert.Equal(6, PlayerPrefs.GetInt("levelnv"));
+        Assert.Equal((3, 1), (PlayerPrefs.GetInt("skillpoint"), PlayerPrefs.GetInt("ulskill2")));
+        Assert.Equal(2124 + GameManager.Instance.exp - 2127, PlayerPrefs.GetFloat("exp"));
+        Assert.Equal("6", Label("TopUi/ava/level"));
+        Assert.Equal("LEVEL UP", Label("levelup(Clone)"));
+        Assert.Null(Find<LevelUpControl>());
+    }
+
+    /// <summary>The saved stars of a normal level: each mission's, then the total.</summary>
+    static int[] Stars(int n) => new[] { "countStarmapnormal" + n + "-1", "countStarmapnormal" + n + "-2", "countStarmapnormal" + n + "-3", "countStarnormal" + n }
+        .Select(k => PlayerPrefs.GetInt(k)).ToArray();
+
+    static void Win(string map = "mapnormal1", Action prefs = null)
+    {
+        Arrive("GamePlay", map, prefs);
+        Fight(() => State != GameStatesControl.GameState.playing);
+        Assert.Equal(GameStatesControl.GameState.win, State);
+        Engine.Wait(5);
+    }
+
+    [Fact]
+    public void ClearingTheLastWavePaysTheMapUnlocksTheNextLevelAndSavesTheStars()
+    {
+        Win();
+        var panel = Find<winUiControl>();
+        Assert.Equal(3, panel.Star.Count(s => s.activeSelf));
+        Assert.Equal(110 + GameManager.Instance.goldLevel, PlayerPrefs.GetFloat("gold"), 3);
+        Assert.EndsWith("(+105)", Label("Win/exp"));
+        Assert.EndsWith("(+110)", Label("Win/gold"));
+        Assert.Equal(3, PlayerPrefs.GetInt("levelnv"));
+        Assert.Equal(2, PlayerPrefs.GetInt("unlocklevelnormal"));
+        Assert.Equal("mapnormal2", PlayerPrefs.GetString("selectmap"));
+        Assert.Equal(new[] { 1, 1, 1, 3 }, Stars(1));
+        Assert.Equal(8, PlayerPrefs.GetFloat("enemykilled"));
+        Assert.InRange(PlayerPrefs.GetFloat("timeplayed"), 10, 60);
+        Assert.Equal("幻影之剑", Label("Win/do1/name"));
+        Assert.Equal("免费道具", Label("Win/do2/name"));
+    }
+
+    [Fact]
+    public void SlowOrCostlyWinsMissThoseStarsButKeepTheBestEarned()
+    {
+        Arrive("GamePlay", "mapnormal3", () => { PlayerPrefs.SetInt("levelnv", 3); PlayerPrefs.SetInt("unlocklevelnormal", 7); PlayerPrefs.SetInt("countStarmapnormal3-2", 1); });
+        Engine.Wait(121);
+        Walk("Right", 1.8f);
+        Fight(() => Hero._hp <= Hero.hp * 0.85f, 60, false);
+        Fight(() => State != GameStatesControl.GameState.playing);
+        Engine.Wait(5);
+        Assert.Equal(new[] { true, false, false }, Find<winUiControl>().Star.Select(s => s.activeSelf));
+        Assert.Equal(new[] { 1, 1, 0, 2 }, Stars(3));
+        Assert.Equal(7, PlayerPrefs.GetInt("unlocklevelnormal"));
+        Assert.Equal("mapnormal4", PlayerPrefs.GetString("selectmap"));
+    }
+
+    [Theory]
+    [InlineData("Next", 2)]
+    [InlineData("RePlay", 1)]
+    public void NextAndReplayPayStaminaAndLoadTheirLevel(string button, int level)
+    {
+        Win();
+        Tap("GameManager", button, button == "RePlay" ? "GamePlay" : null);
+        Assert.Equal(140, PlayerPrefs.GetFloat("stamina"));
+        Engine.Wait(2);
+        Assert.Equal(("GamePlay", level), (Engine.SceneName, WaveInfo.Instace.indexMap));
+    }
+
+    [Fact]
+    public void EndPanelButtonsGoBackToTheMenuPanelTheyName()
+    {
+        Arrive("GamePlay", prefs: () => { PlayerPrefs.SetFloat("stamina", 5); PlayerPrefs.SetString("TimeStamina", DateTime.UtcNow.ToString()); });
+        Tap("GameManager", "Next");
+        Engine.Wait(1.5f);
+        Assert.Equal(("GamePlay", 5f, "GamePlay"), (Engine.SceneName, PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetString("nextscenes")));
+        Assert.Equal(1, Time.timeScale);
+        foreach (var b in new[] { "Home", "Upgrade", "Skill", "Inventory" }) Tap("GameManager", b);
+        Assert.Equal((true, true, true, true), (MenuControl.slm, MenuControl.openUpgrade, MenuControl.openskill, MenuControl.openinventory));
+        Assert.Equal(("Menu", 0f), (PlayerPrefs.GetString("nextscenes"), Time.timeScale));
+    }
+
+    [Fact]
+    public void TheSaleOfferNamesItsGearAndBuysItsOwnProductUnpaid()
+    {
+        Arrive("GamePlay");
+        var sale = Find<SaleInventoryIngame>();
+        sale.Init(0, 0);
+        Assert.Equal(("您想要蓝色套装的武器吗", "saleweapon1", "0.99 $"), (sale.tms.text, sale.idProduct, sale.priceText.text));
+        sale.Init(1, 0);
+        Assert.Equal("您想要蓝色套装的头盔吗", sale.tms.text);
+        sale.Init(2, 1);
+        Assert.Equal(("您想要黄色套装的盔甲吗", "salearmor2", "1.99 $"), (sale.tms.text, sale.idProduct, sale.priceText.text));
+        Tap("SaleInventoryIngame", "Buy");
+        Assert.Empty(AddGearControl.listbody.listbody);
+        Assert.False(sale.rewardedObj.activeSelf);
+    }
+
+    [Fact]
+    public void TheBossComesWithItsBannerAndBarAndItsGrabHoldsTheHero()
+    {
+        Arrive("GamePlay", "mapnormal5", () => PlayerPrefs.SetInt("levelnv", 10));
+        Fight(() => Find<Boss3Control>() != null);
+        var boss = Find<Boss3Control>();
+        Assert.Equal((0f, "BOSS"), (Time.timeScale, Label("UIBoss(Clone)")));
+        Assert.Equal(boss.OriHp + "/" + boss.OriHp, Label("BossHp/text"));
+        Engine.Wait(1.6f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(GameObject.Find("UIBoss(Clone)"));
+        float before = 0;
+        Fight(() => { if (Hero.playerState == HeroControl.PlayerState.stun) return true; before = Hero._hp; return false; }, 30, false);
+        Assert.Equal(before - Mathf.Round(boss.damage * 2 - Hero.shield), Hero._hp);
+        Walk("Left", 0.5f);
+        Assert.Equal(boss.skill3.transform.position.x, Hero.transform.position.x);
+        Engine.Wait(1.2f);
+        Assert.NotEqual(HeroControl.PlayerState.stun, Hero.playerState);
+        Fight(() => State != GameStatesControl.GameState.playing);
+        Assert.Equal(GameStatesControl.GameState.win, State);
+        Assert.Null(Find<BossHp>());
+    }
+
+    [Fact]
+    public void GearDropsOnTheScheduledKillsAtTheTablesOdds()
+    {
+        Win("mapnormal2", () => PlayerPrefs.SetFloat("enemykilled", 1));
+        var due = WaveManager.Instance.indexdo.Where(i => i >= 1 && i <= 8).Distinct().Count();
+        Assert.Equal(due, GameManager.Instance.gbase.Count + Engine.FindAll<GearInGameControl>().Count());
+        var imgs = CreateGearControl.Instance.ListImgWeapon.ToList();
+        int[] Lying() => new[] { 0, 1, 2, 3 }.Select(k => Engine.FindAll<GearInGameControl>().Count(g => imgs.IndexOf(g.spr.sprite) == k)).ToArray();
+        var before = Lying();
+        for (int i = 0; i < 400; i++) GameManager.Instance.CreateDo(Vector3.zero);
+        var made = Lying().Zip(before, (a, b) => a - b).ToArray();
+        Assert.Equal(400, made.Sum());
+        Assert.InRange(made[0], 210, 270);
+        Assert.InRange(made[1], 95, 145);
+        Assert.InRange(made[2], 20, 60);
+    }
+
+    [Fact]
+    public void TheIntroTutorialWalksThroughItsStepsToTheMenu()
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        Engine.LoadScene("spl");
+        Engine.Wait(2.2f);
+        Assert.Equal(("GamePlayTur", "Player11", "weapon11"), (Engine.SceneName, Hero.name, Hero.Sword.GetChild(0).name));
+        string Say() => TutorialControl.Instance.tttt.text;
+        for (int i = 0; i < 7; i++) Tap("TutorialControl", "ClickSkip");
+        Assert.True(GameObject.Find("MoveTor") != null);
+        Walk("Right", 2);
+        Assert.StartsWith("干得好", Say());
+        for (int i = 0; i < 5; i++) Tap("TutorialControl", "ClickSkip");
+        Fight(() => Say().StartsWith("酷"), 20);
+        Tap("TutorialControl", "ClickSkip");
+        Fight(() => Say().StartsWith("哇"), 20);
+        Tap("TutorialControl", "ClickSkip");
+        Tap("TutorialControl", "ClickSkip");
+        Engine.Wait(1.5f);
+        Assert.Equal("Demon", Nearest().name);
+        Fight(() => Say().StartsWith("哦，不"), 60, false);
+        Tap("TutorialControl", "ClickSkip");
+        Assert.Equal(("Menu", 1, 0f), (PlayerPrefs.GetString("nextscenes"), PlayerPrefs.GetInt("tur"), Time.timeScale));
+    }
+
+    [Fact]
+    public void TryModeLendsTheSetsHeroAgainstEndlessEnemiesUntilHome()
+    {
+        Arrive("GamePlayTry", prefs: () => { MenuControl.indexGeartry = 1; GameStatesControl.Instance.gameType = GameStatesControl.GameType.trymode; });
+        Assert.Equal(("Player13", 13), (Hero.name, Hero.wp.indexImage));
+        Fight(() => Nearest() != null && Nearest().enemyState != EnemyBase.EnemyState.spawn, 10, false);
+        var first = Nearest();
+        Fight(() => first.enemyState == EnemyBase.EnemyState.die, 20);
+        Engine.Wait(2);
+        Assert.NotNull(Nearest());
+        Assert.Equal("", Label("TopUi/Timeobj"));
+        Tap("InitUIPlayerControl", "OnSkill2");
+        Assert.Equal("Skill2", Hero.anim.currentState);
+        Tap("GameManager", "HomeNotSL");
+        Assert.Equal(("Menu", 1), (PlayerPrefs.GetString("nextscenes"), MenuControl.indexGeartry));
+    }
+
+    [Fact(Skip = "waits on AdsControl (h1): its ShowReward is still a skeleton that never calls back")]
+    public void ARewardedAdOnTheWinPanelMultipliesTheGoldAndTheExp()
+    {
+        Win();
+        var panel = Find<winUiControl>();
+        int scale = Array.IndexOf(panel.spr, panel.btx2exp.sprite) + 2;
+        float gold = PlayerPrefs.GetFloat("gold"), coins = (int)GameManager.Instance.goldLevel, exp = GameManager.Instance.exp;
+        int battleExp = int.Parse(Label("Win/exp").Split(' ')[0]);
+        Tap("winUiControl", "showAdGold");
+        Assert.Equal(gold + coins * (scale - 1), PlayerPrefs.GetFloat("gold"));
+        Tap("winUiControl", "showAdExp");
+        Assert.Equal(exp + battleExp * (scale - 1), GameManager.Instance.exp);
+    }
+
+    [Fact(Skip = "waits on AdsControl (h1): its ShowReward is still a skeleton that never calls back")]
+    public void AnAdOnTheEndPanelsFreeSlotGivesAGear()
+    {
+        Win("mapnormal1", () => PlayerPrefs.SetFloat("enemykilled", 1));
+        var slot = Find<winUiControl>().doG[GameManager.Instance.gbase.Count];
+        Tap("UIGearEndGame@" + slot.name, "ShowAds");
+        Assert.NotEqual("免费道具", slot.t.text);
+    }
+
+    /// <summary>Walks over every coin and gear drop lying on the ground.</summary>
+    static void Collect()
+    {
+        for (int i = 0; i < 600; i++)
+        {
+            var item = Engine.FindAll<goldControl>().Select(g => g.transform).Concat(Engine.FindAll<GearInGameControl>().Select(g => g.transform)).FirstOrDefault();
+            if (item == null) return;
+            Walk(item.position.x > Hero.transform.position.x ? "Right" : "Left", Math.Abs(item.position.x - Hero.transform.position.x) / 5);
+            Engine.Frame();
+        }
+    }
+}
