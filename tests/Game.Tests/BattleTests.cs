@@ -254,12 +254,24 @@ public class BattleTests : Play
     static int[] Stars(int n) => new[] { "countStarmapnormal" + n + "-1", "countStarmapnormal" + n + "-2", "countStarmapnormal" + n + "-3", "countStarnormal" + n }
         .Select(k => PlayerPrefs.GetInt(k)).ToArray();
 
+    [Fact]
+    public void AnArmedAutoPlayFightsTheLevelAndItsButtonSwitchesItOff()
+    {
+        Arrive("GamePlay", prefs: () => { PowerUpControl.AutoPlay = true; PlayerPrefs.SetInt("autoplay", 1); });
+        Assert.True(InitUIPlayerControl.Instance.AutoPlayBt.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("autoplay"));
+        for (int i = 0; i < 90 * 60 && State == GameStatesControl.GameState.playing; i++) Engine.Frame();
+        Assert.Equal(GameStatesControl.GameState.win, State);
+        Tap("InitUIPlayerControl", "ChangeAutoPlay");
+        Assert.False(Hero.AutoPlay);
+    }
+
     static void Win(string map = "mapnormal1", Action prefs = null)
     {
         Arrive("GamePlay", map, prefs);
         Fight(() => State != GameStatesControl.GameState.playing);
         Assert.Equal(GameStatesControl.GameState.win, State);
-        Engine.Wait(5);
+        Engine.Wait(6);
     }
 
     [Fact]
@@ -272,6 +284,7 @@ public class BattleTests : Play
         Assert.EndsWith("(+105)", Label("Win/exp"));
         Assert.EndsWith("(+110)", Label("Win/gold"));
         Assert.Equal(3, PlayerPrefs.GetInt("levelnv"));
+        Assert.Equal("Lv.3", Label("LevelUp/obj/lv"));
         Assert.Equal(2, PlayerPrefs.GetInt("unlocklevelnormal"));
         Assert.Equal("mapnormal2", PlayerPrefs.GetString("selectmap"));
         Assert.Equal(new[] { 1, 1, 1, 3 }, Stars(1));
