@@ -324,7 +324,7 @@ public class BattleTests : Play
     [Fact]
     public void EndPanelButtonsGoBackToTheMenuPanelTheyName()
     {
-        Arrive("GamePlay", prefs: () => { PlayerPrefs.SetFloat("stamina", 5); PlayerPrefs.SetString("TimeStamina", DateTime.UtcNow.ToString()); });
+        Arrive("GamePlay", prefs: () => StaminaControl.Instance.changeStamina(-145));
         Tap("GameManager", "Next");
         Engine.Wait(1.5f);
         Assert.Equal(("GamePlay", 5f, "GamePlay"), (Engine.SceneName, PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetString("nextscenes")));
@@ -447,12 +447,13 @@ public class BattleTests : Play
         Assert.Equal(exp + battleExp * (scale - 1), GameManager.Instance.exp);
     }
 
-    [Fact(Skip = "waits on AdsControl (h1): its ShowReward is still a skeleton that never calls back")]
+    [Fact(Skip = "waits on AdsControl (h1), whose video must report on a later frame: showVideoGetGear keeps the panel after ShowReward")]
     public void AnAdOnTheEndPanelsFreeSlotGivesAGear()
     {
         Win("mapnormal1", () => PlayerPrefs.SetFloat("enemykilled", 1));
         var slot = Find<winUiControl>().doG[GameManager.Instance.gbase.Count];
         Tap("UIGearEndGame@" + slot.name, "ShowAds");
+        Engine.Frames(2);
         Assert.NotEqual("免费道具", slot.t.text);
     }
 
