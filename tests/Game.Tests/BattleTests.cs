@@ -2,7 +2,6 @@
 // end panels, the sale offer, the boss, the intro tutorial and try mode, played through the HUD.
 using System;
 using System.Linq;
-using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
