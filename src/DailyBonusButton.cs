@@ -1,11 +1,28 @@
-// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
-using System;
-using System.Collections.Generic;
+/*
+ * The menu's daily bonus button: its red dot shows while today's tile of the calendar is not yet
+ * taken. Check runs at the start and again after each claim.
+ */
 using UnityEngine;
-using UnityEngine.UI;
 
-public class DailyBonusButton : MonoBehaviour {
-  public void Check() {}
-  public static DailyBonusButton Instance;
-  void Awake() { Instance = this; }
+public class DailyBonusButton : MonoBehaviour
+{
+    public static DailyBonusButton Instance;
+    public DailyBonusControl daily;
+    public GameObject redDot;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+        Check();
+    }
+
+    public void Check()
+    {
+        daily.CheckDay();
+        redDot.SetActive(PlayerPrefs.GetInt("CollectDay" + daily.indextime) == 0);
+    }
 }

@@ -165,7 +165,7 @@ public class ItemDailyBonusControl : MonoBehaviour {
                         AddGearControl.AddGear(gear);
                         MenuControl.Instance.Gold = PlayerPrefs.GetFloat("gold") + 10000;
                         PlayerPrefs.SetInt("powerupAttack", (PlayerPrefs.GetInt("powerupAttack") + 5));
-                        MenuControl.Instance.ShowAll(new int[] { 0, 4 }, new GearBase[] { gear }, new float[] { 10000, 5, 1});
+                        MenuControl.Instance.ShowAll(new int[] { 0, 3 }, new GearBase[] { gear }, new float[] { 10000, 5, 1});
                         break;
                     case 10:
                         gear = CreateGearControl.Instance.CreateGear(5, 3, 101, 0);
@@ -300,7 +300,7 @@ public class ItemDailyBonusControl : MonoBehaviour {
                 AddGearControl.AddGear(gear[1]);
                 MenuControl.Instance.Gold = PlayerPrefs.GetFloat("gold") + 20000;
                 PlayerPrefs.SetInt("powerupAttack", (PlayerPrefs.GetInt("powerupAttack") + 10));
-                MenuControl.Instance.ShowAll(new int[] { 0, 4 }, gear, new float[] { 20000, 10, 1, 1 });
+                MenuControl.Instance.ShowAll(new int[] { 0, 3 }, gear, new float[] { 20000, 10, 1, 1 });
                 break;
             case 10:
                 gear[0] = CreateGearControl.Instance.CreateGear(5, 3, 101, 0);

@@ -926,8 +926,8 @@ public void checkGalaxy()
         login7days.SetActive(true); 
     }
     /// <summary>
-    /// Slot i shows g[i] with count[i]; unlike ShowAllNormalItem, these slots are not activated, so
-    /// they must already be active to be seen.
+    /// Slot i shows g[i] with count[i] and is activated if hidden; every slot after the last used
+    /// one is hidden.
     /// </summary>
     public void ShowAllInventory(GearBase[] g,float[] count)
     {
@@ -935,6 +935,7 @@ public void checkGalaxy()
         
             for (int i = 0; i < g.Length; i++)
             {
+             itemShop[i].gameObject.SetActive(true);
              switch (g[i].TypeGear)
             {
                 case 0:
