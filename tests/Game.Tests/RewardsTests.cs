@@ -29,6 +29,7 @@ public class RewardsTests : Play
     /// <summary>The game is closed and started again on the same data, back to the menu.</summary>
     void Again(Action setup = null)
     {
+        Assert.Equal(0, Engine.ExceptionCount);
         setup?.Invoke();
         Restart();
         Engine.Frames(1);
@@ -295,6 +296,11 @@ public class RewardsTests : Play
         Assert.Equal(new[] { "3", "Dark Legend", "1234", "50.00%", "1 : 02 : 05", "99" },
             new[] { p.LEVEL, p.NAME, p.CRITDAM, p.GAMECOM, p.TIMEPLAY, p.ENEMYKILL }.Select(t => t.text));
         Assert.Equal(PlayerControl.Instance.hp.ToString(), p.HP.text);
+        Tap("infoGroundControl", "ClickMe");
+        Tap("infoGroundControl", "ChangeText");
+        Assert.Equal("infoOpen", M.infogroud.animator.currentState);
+        Assert.Equal(PlayerControl.Instance.hp.ToString("F"), M.infogroud.hp.text);
+        Assert.Equal("Lv 3|Dark Legend", M.infogroud.lvText.text + "|" + M.infogroud.nameText.text);
     }
 
     [Fact]
