@@ -1,14 +1,47 @@
-// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
-using System;
-using System.Collections.Generic;
+/*
+ * Facebook for the whole run: login state, login and logout (the settings button shows which),
+ * and sharing.
+ */
 using UnityEngine;
-using UnityEngine.UI;
+using Facebook;
 
-public class Fbcontrol : MonoBehaviour {
-  public bool CheckLogin() { return default;}
-  public void FbLogin() {}
-  public void FbLogout() {}
-  public static Fbcontrol Instance;
-  public void ShareFb() {}
-  void Awake() { Instance = this; DontDestroyOnLoad(gameObject); }
+public class Fbcontrol : MonoBehaviour
+{
+    public static Fbcontrol Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public bool CheckLogin()
+    {
+        return FB.IsLoggedIn;
+    }
+
+    public void FbLogin()
+    {
+        FB.LogIn(ok =>
+        {
+            if (MenuControl.Instance != null)
+            {
+                MenuControl.Instance.settingMenu.changeImg();
+            }
+        });
+    }
+
+    public void FbLogout()
+    {
+        FB.LogOut();
+        if (MenuControl.Instance != null)
+        {
+            MenuControl.Instance.settingMenu.ChangetoLogin();
+        }
+    }
+
+    public void ShareFb()
+    {
+        FB.Share();
+    }
 }

@@ -1,13 +1,30 @@
-// SKELETON: compiles only; to be written for real (issue "The game's missing own classes").
-using System;
-using System.Collections.Generic;
+/*
+ * Analytics for the whole run: events, ad rewards and user properties go to the analytics SDK.
+ */
 using UnityEngine;
-using UnityEngine.UI;
 
-public class FireBaseControl : MonoBehaviour {
-  public static FireBaseControl Instance;
-  public void LogEvent(string name) {}
-  public void LogEventAds(string name) {}
-  public void SetUserProperties(string name, string value) {}
-  void Awake() { Instance = this; DontDestroyOnLoad(gameObject); }
+public class FireBaseControl : MonoBehaviour
+{
+    public static FireBaseControl Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void LogEvent(string name)
+    {
+        Analytics.Events.LogEvent(name);
+    }
+
+    public void LogEventAds(string name)
+    {
+        Analytics.Events.LogEvent("ads_reward", "placement", name);
+    }
+
+    public void SetUserProperties(string name, string value)
+    {
+        Analytics.Events.SetUserProperty(name, value);
+    }
 }

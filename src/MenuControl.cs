@@ -324,7 +324,7 @@ public void checkGalaxy()
                 PlayerPrefs.SetInt("tur",2);
                 isFirst=true;
             }
-            else if(!isFirst&&gameObject.name=="hihihihi123")
+            else if(!isFirst&&gameObject.name=="hihihihihi123")
             {
                 isFirst=true;
                 HotPackMenuControl h=((GameObject)Instantiate(Resources.Load("HotSaleMenu"),Cv3)).GetComponent<HotPackMenuControl>();
