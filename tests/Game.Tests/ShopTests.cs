@@ -55,6 +55,12 @@ public class ShopTests : Play
         m.getToShop.Init(1);
         Tap("GetoShopMenu", "Gotoshop");
         Assert.True(store.panelList[2].activeSelf && !m.getToShop.gameObject.activeSelf);
+
+        MenuControl.openShop = 6;
+        Engine.LoadScene("Menu");
+        Engine.Frames(1);
+        Assert.True(StoreControl.Instance.panelList[6].activeSelf);
+        Assert.Equal(4, MenuControl.openShop);
     }
 
     [Fact]
