@@ -95,6 +95,13 @@ public class TitleMenuTests : Play
         Assert.Equal((1, 2), (PlayerPrefs.GetInt("ftur"), PlayerPrefs.GetInt("tur")));
         Assert.Contains("event endtutorial", Analytics.Events.Logged);
 
+        Tap("TutorialMenu", "ClickButton");
+        Assert.True(MenuControl.Instance.sllv.activeSelf);
+        Assert.Equal(GameObject.Find("level1").transform.position, tut.Effect.position);
+        Tap("TutorialMenu", "ClickButton");
+        Assert.True(MenuControl.Instance.popup.gameObject.activeSelf);
+        Assert.Equal(GameObject.Find("Fight").transform.position, tut.Effect.position);
+
         // While the tutorial is up the back key does nothing.
         Input.PressKey(KeyCode.Escape);
         Engine.Frames(1);
