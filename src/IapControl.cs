@@ -56,12 +56,12 @@ public class IapControl : MonoBehaviour
 
     void OnPurchase(string productId, bool paid)
     {
-        Product p = Array.Find(products, x => x.id == productId);
-        if (!paid || p == null)
+        if (!paid)
         {
             AndroidAgent.log("unity::iap::" + productId + "::not paid, nothing granted");
             return;
         }
+        Product p = Array.Find(products, x => x.id == productId);
         List<int> items = new List<int>();
         List<float> counts = new List<float>();
         if (p.gem > 0)
