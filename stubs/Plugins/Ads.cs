@@ -1,5 +1,5 @@
-// Stand-in for the ad network's SDK (what AdsControl calls): a rewarded video that plays and
-// reports that it was watched to the end, and an interstitial that is only logged.
+// Stand-in for the ad network's SDK (what AdsControl calls): a rewarded video that plays for a
+// frame and then reports that it was watched to the end, and an interstitial that is only logged.
 using System;
 using UnityEngine;
 
@@ -7,11 +7,25 @@ namespace Ads
 {
     public static class RewardedVideo
     {
-        /// <summary>Plays the video; onClosed gets true when it was watched to the end.</summary>
+        /// <summary>Plays the video; on the next frame onClosed gets true (watched to the end).</summary>
         public static void Show(Action<bool> onClosed)
         {
-            Debug.Log("[Ads] rewarded video played to the end");
-            onClosed(true);
+            Debug.Log("[Ads] rewarded video playing");
+            var go = new GameObject("RewardedVideo");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            go.AddComponent<Player>().onClosed = onClosed;
+        }
+
+        private class Player : MonoBehaviour
+        {
+            internal Action<bool> onClosed;
+
+            private void Update()
+            {
+                Destroy(gameObject);
+                Debug.Log("[Ads] rewarded video played to the end");
+                onClosed(true);
+            }
         }
     }
 

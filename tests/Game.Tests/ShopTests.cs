@@ -152,6 +152,7 @@ public class ShopTests : Play
     [InlineData(6, "InventoryInShop@sets", "BuyPurplePack", "setpurple")]
     [InlineData(6, "InventoryInShop@sets", "BuyGreenack", "setgreen")]
     [InlineData(6, "InventoryInShop@sets", "BuyPackack", "setblue")]
+    [InlineData(2, "ItemVipUi@vip1", "Clickme", "vippack11")]
     public void MoneyPurchasesGoToTheStoreWhichAnswersUnpaidSoNothingIsGranted(int tab, string button, string method, string product)
     {
         var log = new System.Collections.Generic.List<string>();
@@ -233,6 +234,26 @@ public class ShopTests : Play
     }
 
     [Fact]
+    public void OutOfStaminaInBattleLeadsBackToTheMenusStaminaTab()
+    {
+        PlayerPrefs.SetFloat("stamina", 5);
+        PlayerPrefs.SetString("TimeStamina", System.DateTime.UtcNow.ToString());
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        PlayerPrefs.SetInt("ftur", 7);
+        Engine.LoadScene("spl");
+        Engine.Frames(1);
+        PlayerPrefs.SetString("nextscenes", "GamePlay");
+        Engine.Wait(2.2f);
+        Tap("GameManager", "RePlay", "");
+        Assert.Equal("体力不足", Find<OutOffGoldControl>().t.text);
+        Tap("OutOffGoldControl", "GetMore");
+        Engine.Wait(2.2f);
+        Assert.Equal("Menu", Engine.SceneName);
+        Assert.True(StoreControl.Instance.panelList[3].activeSelf);
+    }
+
+    [Fact]
     public void TryingAHotSaleSetLoadsTryModeAndTheMenuReopensTheSetAfter()
     {
         Engine.LoadScene("Title");
@@ -255,5 +276,62 @@ public class ShopTests : Play
         Tap("HotPackMenuControl", "Disable");
         Assert.Equal(100, MenuControl.indexGeartry);
         Assert.True(MenuControl.Instance.moreGameGalaxy.activeSelf);
+    }
+
+    [Theory]
+    [InlineData("box1", "BuyFirstPack", 100, 0, 5)]
+    [InlineData("box2", "BuySecondPack", 300, 2, 7)]
+    [InlineData("box3", "BuyThirdPack", 800, 4, 9)]
+    [InlineData("box4", "BuyFourPack", 1700, 5, 10)]
+    public void AGearBoxForGemsGivesOnePieceOfItsBandOrWithTooFewGemsOnlyPrompts(string pack, string box, float price, int low, int high)
+    {
+        var m = Menu(price - 1);
+        Shop(6);
+        Tap("InventoryInShop@" + pack, box);
+        Assert.True(m.outOff.gameObject.activeSelf);
+        Assert.Equal(price - 1, PlayerPrefs.GetFloat("gem"));
+        m.Gem = price;
+        Tap("InventoryInShop@" + pack, box);
+        var all = AddGearControl.listweapon.listweapon.Concat(AddGearControl.listhelmet.listhelmet).Concat(AddGearControl.listbody.listbody).Concat(AddGearControl.listring.listring);
+        var g = Assert.Single(all);
+        Assert.InRange(g.indexImage, low, high);
+        Assert.Equal((0f, "1"), (PlayerPrefs.GetFloat("gem"), Popup(0)));
+        Assert.NotEqual("", m.itemShop[0].nameItem.text);
+    }
+
+    [Fact]
+    public void AWingWithAFullWingListGivesTheNoticeAndTakesNothing()
+    {
+        var m = Menu(1000);
+        for (int i = 0; i < 15; i++) AddGearControl.AddGear(CreateGearControl.Instance.CreateGear(0, 4));
+        Shop(6);
+        Tap("WingPackInshop", "Buy");
+        Assert.Equal("完整插槽资源清册", m.notiEndless.t.text);
+        Assert.Equal((1000f, 15), (PlayerPrefs.GetFloat("gem"), AddGearControl.listwing.listwing.Count));
+        Assert.False(m.rewaredObj.activeSelf);
+    }
+
+    [Fact]
+    public void PaidGearSetsAndAVipTierGrantWhatTheCatalogueSays()
+    {
+        var m = Menu();
+        Billing.Store.paid = true;
+        Shop(6);
+        Tap("InventoryInShop@sets", "BuyFivePack");
+        Assert.Equal(new[] { 13, 13, 13 }, new[] { AddGearControl.listweapon.listweapon, AddGearControl.listhelmet.listhelmet, AddGearControl.listbody.listbody }.Select(l => l.Single().indexImage));
+        Assert.Equal(rewaredSelectMapUI.replaceWord(CreateGearControl.Instance.ListNameWeapon[13]), m.itemShop[0].nameItem.text);
+        Assert.Equal(3, m.itemShop.Count(s => s.gameObject.activeSelf));
+
+        Tap("HotPackMenuControl", "Next");
+        Tap("HotPackMenuControl", "buy");
+        Assert.Equal(2, AddGearControl.listweapon.listweapon.Count);
+        Assert.Single(AddGearControl.listwing.listwing);
+
+        Tap("ItemVipUi@vip2", "Clickme");
+        Engine.Frames(1);
+        Assert.Equal(2, PlayerPrefs.GetInt("currentvip"));
+        Assert.Equal(2, GameStatesControl.Instance.vipCur.idVip);
+        Assert.Equal(7, AddGearControl.listweapon.listweapon.Count + AddGearControl.listhelmet.listhelmet.Count + AddGearControl.listbody.listbody.Count + AddGearControl.listring.listring.Count);
+        Assert.Equal("Shadow2", PlayerControl.Instance.shadow.name);
     }
 }

@@ -127,6 +127,48 @@ public class TitleMenuTests : Play
     }
 
     [Fact]
+    public void RatePromptComesOnTheFirstEntryFromLevelTenThenEverySixth()
+    {
+        StartIn("Menu");
+        PlayerPrefs.SetInt("unlocklevelnormal", 10);
+        var shown = new List<int>();
+        for (int entry = 1; entry <= 8; entry++)
+        {
+            EnterMenu();
+            if (MenuControl.Instance.ratenow.activeSelf) shown.Add(entry);
+        }
+        Assert.Equal(new[] { 1, 7 }, shown);
+        PlayerPrefs.SetInt("rate", 1);
+        for (int entry = 0; entry < 8; entry++)
+        {
+            EnterMenu();
+            Assert.False(MenuControl.Instance.ratenow.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void FirstLaunchHasNoGearAndGearBoughtIsKeptWithTheProgressAcrossARestart()
+    {
+        Title();
+        Assert.Equal(0, AddGearControl.listweapon.listweapon.Count + AddGearControl.listhelmet.listhelmet.Count
+            + AddGearControl.listbody.listbody.Count + AddGearControl.listring.listring.Count + AddGearControl.listwing.listwing.Count);
+        PlayerPrefs.SetFloat("gem", 650);
+        EnterMenu();
+        Tap("MenuControl", "storeBt");
+        Tap("StoreControl", "OpenPanel", "6");
+        Engine.Frames(1);
+        Tap("WingPackInshop", "Buy");
+        Assert.Equal(rewaredSelectMapUI.replaceWord("Demon Wing"), MenuControl.Instance.itemShop[0].nameItem.text);
+        PlayerPrefs.SetInt("levelnv", 3);
+
+        Restart();
+        Engine.Frames(1);
+        var wing = Assert.Single(AddGearControl.listwing.listwing);
+        Assert.Equal((4, 2), (wing.TypeGear, wing.indexImage));
+        Assert.Equal((50f, 3, 1), (PlayerPrefs.GetFloat("gem"), PlayerPrefs.GetInt("levelnv"), PlayerPrefs.GetInt("newgear")));
+    }
+
+    [Fact]
     public void StaminaStartsAt150AndComesBackAMinuteAPointUpTo150AlsoWhileTheGameWasClosed()
     {
         StartIn("Menu");
