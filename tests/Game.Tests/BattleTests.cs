@@ -432,7 +432,7 @@ public class BattleTests : Play
         Assert.Equal(("Menu", 1), (PlayerPrefs.GetString("nextscenes"), MenuControl.indexGeartry));
     }
 
-    [Fact(Skip = "waits on AdsControl (h1): its ShowReward is still a skeleton that never calls back")]
+    [Fact]
     public void ARewardedAdOnTheWinPanelMultipliesTheGoldAndTheExp()
     {
         Win();
@@ -441,12 +441,14 @@ public class BattleTests : Play
         float gold = PlayerPrefs.GetFloat("gold"), coins = (int)GameManager.Instance.goldLevel, exp = GameManager.Instance.exp;
         int battleExp = int.Parse(Label("Win/exp").Split(' ')[0]);
         Tap("winUiControl", "showAdGold");
+        Engine.Frames(1);
         Assert.Equal(gold + coins * (scale - 1), PlayerPrefs.GetFloat("gold"));
         Tap("winUiControl", "showAdExp");
+        Engine.Frames(1);
         Assert.Equal(exp + battleExp * (scale - 1), GameManager.Instance.exp);
     }
 
-    [Fact(Skip = "waits on AdsControl (h1), whose video must report on a later frame: showVideoGetGear keeps the panel after ShowReward")]
+    [Fact]
     public void AnAdOnTheEndPanelsFreeSlotGivesAGear()
     {
         Win("mapnormal1", () => PlayerPrefs.SetFloat("enemykilled", 1));
