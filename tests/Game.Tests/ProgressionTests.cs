@@ -215,6 +215,20 @@ public class GearInventoryTests : ProgressionPlay
     }
 
     [Fact]
+    public void AWornBodyIsTheHerosModelAtTheNextMenu()
+    {
+        EnterMenu();
+        Add(7, 2);
+        Tap("MenuControl", "InventoryBt", "true");
+        Tap("GearUIControl", "OpenArmorPopUp");
+        Tap("GearObjUI@s0", "ClickMe");
+        Tap("InfoGearUIControl@inforGear", "Equid");
+        Assert.Equal(7, PlayerPrefs.GetInt("indexbody"));
+        Restart(); StartIn("Menu");
+        Assert.Equal("Player7", Hero.name);
+    }
+
+    [Fact]
     public void WingsCanBeWornFromLevel15()
     {
         EnterMenu(() => PlayerPrefs.SetInt("levelnv", 14));
