@@ -274,6 +274,32 @@ public class BattleTests : Play
     }
 
     [Fact]
+    public void TheGuidedTutorialLeadsANewPlayerThroughTheFirstBattleToWearTheGearAndUpgrade()
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        PlayerPrefs.SetInt("tur", 1);
+        Tap("tabtostartControl", "DownNow");
+        Engine.Wait(3);
+        for (int i = 0; i < 3; i++) Tap("TutorialMenu", "ClickButton");
+        Engine.Wait(2.2f);
+        Assert.Equal(("GamePlay", 140f), (Engine.SceneName, PlayerPrefs.GetFloat("stamina")));
+        Fight(() => State != GameStatesControl.GameState.playing);
+        Engine.Wait(6);
+        Tap("TutorialMenu", "ClickButton");
+        Engine.Wait(2.2f);
+        Assert.Equal(("Menu", 4), (Engine.SceneName, PlayerPrefs.GetInt("ftur")));
+        Assert.True(MenuControl.Instance.UIInventory.activeInHierarchy);
+        Tap("TutorialMenu", "ClickButtonSkip");
+        for (int i = 0; i < 5; i++) Tap("TutorialMenu", "ClickButton");
+        Assert.True(AddGearControl.listweapon.listweapon[0].isSelect);
+        Assert.True(MenuControl.Instance.CharacterPanel.gameObject.activeSelf);
+        Tap("TutorialMenu", "ClickButtonSkip");
+        Engine.Frames(1);
+        Assert.Null(Find<TutorialMenu>());
+    }
+
+    [Fact]
     public void ClearingTheLastWavePaysTheMapUnlocksTheNextLevelAndSavesTheStars()
     {
         Win();
