@@ -1,4 +1,8 @@
+// The effect scripts (issue 9) on the content that shows them: the battle camera, the pooled
+// effects, the coin, skill 3 and the level-up text; the menu's spinning marker, gem label and
+// second level panel; the effect-pack demo scenes and the Spine constraint base.
 using System.Linq;
+using PathologicalGames;
 using Spine.Unity;
 using UnityEngine;
 using Xunit;
@@ -40,5 +44,100 @@ public class EffectTests : Play
         Assert.Equal(new MonoBehaviour[] { constraint }, skeleton.constraints);
         bone.SetActive(false);
         Assert.Empty(skeleton.constraints);
+    }
+
+    /// <summary>Launches the game as a player past the tutorial and goes to that scene.</summary>
+    static void Arrive(string scene, int skill3 = 0)
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        foreach (var k in new[] { "ftur", "rate" }) PlayerPrefs.SetInt(k, 7);
+        PlayerPrefs.SetInt("ulskill3", skill3);
+        PlayerPrefs.SetString("selectmap", "mapnormal1");
+        Engine.LoadScene(scene);
+        Engine.Frames(1);
+    }
+
+    static GameObject Root(string name) => Engine.FindAll<Transform>().FirstOrDefault(t => t.name == name)?.gameObject;
+
+    [Fact]
+    public void ALevelUpFlashesAndScrollsItsEffectThenClearsItAndItsText()
+    {
+        Arrive("GamePlay");
+        Assert.Equal(DepthTextureMode.Depth, Camera.main.depthTextureMode);
+        GameManager.Instance.ChangeExp(100000);
+        Engine.Frames(2);
+        var eff = Root("EffelevelUp");
+        Assert.Equal("Effect", eff.GetComponent<Renderer>().sortingLayerName);
+        Assert.True(eff.GetComponent<ParticleSystem>().isPlaying);
+        var light = eff.transform.Find("light").GetComponent<Light>();
+        var pillar = eff.transform.Find("pillar").GetComponent<Renderer>().material;
+        float lit = light.intensity, offset = pillar.GetTextureOffset("_MainTex").y;
+        Engine.Frames(6);
+        Assert.InRange(light.intensity, 0.1f, lit - 0.3f);
+        Assert.True(pillar.GetTextureOffset("_MainTex").y > offset + 0.05f);
+        Assert.NotNull(Root("levelup(Clone)"));
+        Engine.Wait(1.2f);
+        Assert.True(light == null);
+        Assert.NotNull(Root("EffelevelUp"));
+        Engine.Wait(1);
+        Assert.Null(Root("levelup(Clone)"));
+        Assert.Null(Root("EffelevelUp"));
+    }
+
+    [Fact]
+    public void TheRocksWarningAndCrashClearThemselvesAndTheCoinAndSkill3Turn()
+    {
+        Arrive("GamePlay", 1);
+        var rock = PoolManager.Pools["enemy"].Spawn("Rock").GetComponent<RockControl>();
+        rock.Init(PlayerControl.Instance.transform.position.x + 4, 1);
+        Engine.Frames(1);
+        Assert.NotNull(Root("EffRockInit"));
+        Engine.Wait(1.55f);
+        Assert.Null(Root("EffRockInit"));
+        for (int i = 0; i < 300 && Root("EffRock") == null; i++) Engine.Frame();
+        var flash = Root("EffRock").transform.Find("light").GetComponent<Light>();
+        Engine.Frames(2);
+        Assert.InRange(flash.intensity, 0.1f, 6.5f);
+        Engine.Wait(0.5f);
+        Assert.True(flash == null);
+        Engine.Wait(1);
+        Assert.Null(Root("EffRock"));
+
+        var coin = PoolManager.Pools["item"].Spawn("gold");
+        Engine.Frames(3);
+        Assert.Equal(15f, coin.eulerAngles.y, 3);
+        Tap("InitUIPlayerControl", "OnSkill3");
+        var wave = Root("Skill3Render").transform;
+        float x = wave.position.x;
+        Engine.Frames(3);
+        Assert.Equal(-36f, wave.Find("sword").localEulerAngles.z, 3);
+        Assert.True(System.Math.Abs(wave.position.x - x) > 0.3f);
+    }
+
+    [Fact]
+    public void TheMenusMarkerTurnsTheGemLabelReadsTheSaveAndThePanelSlidesAway()
+    {
+        Arrive("Menu");
+        Tap("MenuControl", "Campain", "true");
+        var xoay = MenuControl.Instance.EffXoay.transform;
+        Assert.True(xoay.gameObject.activeInHierarchy);
+        float z = xoay.eulerAngles.z;
+        Engine.Frames(3);
+        Assert.Equal(z - 6, xoay.eulerAngles.z, 3);
+
+        PlayerPrefs.SetFloat("gem", 12345);
+        Tap("textControl", "Change");
+        Assert.Equal("12.3K", MenuControl.Instance.TextGem[0].text);
+
+        var panel = MenuControl.Instance.sllv2.GetComponent<UIMenuControl>();
+        panel.Active();
+        Assert.True(MenuControl.Instance.sllv2.activeSelf);
+        Assert.Equal("OnUi", panel.animator.currentState);
+        panel.DeActive();
+        Engine.Wait(0.3f);
+        Assert.True(MenuControl.Instance.sllv2.activeSelf);
+        Engine.Wait(0.3f);
+        Assert.False(MenuControl.Instance.sllv2.activeSelf);
     }
 }
