@@ -167,10 +167,9 @@ public class HeroControl : PlayerControl
     {
         if (WaveManager.Instance == null) return 0;
         int count = 0;
-        int layer = LayerMask.NameToLayer("enemy");
         foreach (var e in new HashSet<EnemyBase>(WaveManager.Instance.ListEBase))
         {
-            if (e == null || !e.gameObject.activeInHierarchy || e.enemyState == EnemyBase.EnemyState.die || e.gameObject.layer != layer) continue;
+            if (!Hittable(e)) continue;
             float dx = e.transform.position.x - transform.position.x;
             if (Mathf.Abs(dx) > range || Mathf.Abs(e.transform.position.y - transform.position.y) > 2.5f || (!around && dx * Facing < -0.5f)) continue;
             float d = e.isBoss ? CurrentDame * (1 + rtValue.DamageBoss / 100) : CurrentDame;
@@ -190,6 +189,13 @@ public class HeroControl : PlayerControl
         return count;
     }
 
+    /// <summary>An enemy on the field that is alive and still on the enemy layer.</summary>
+    static bool Hittable(EnemyBase e)
+    {
+        return e != null && e.gameObject.activeInHierarchy && e.enemyState != EnemyBase.EnemyState.die
+            && e.gameObject.layer == LayerMask.NameToLayer("enemy");
+    }
+
     void Cast(string state, ref float timer, float countDown)
     {
         playerState = PlayerState.skill;
@@ -203,10 +209,8 @@ public class HeroControl : PlayerControl
     EnemyBase Nearest()
     {
         EnemyBase best = null;
-        int layer = LayerMask.NameToLayer("enemy");
         foreach (var e in WaveManager.Instance.ListEBase)
-            if (e != null && e.gameObject.activeInHierarchy && e.enemyState != EnemyBase.EnemyState.die && e.gameObject.layer == layer
-                && (best == null || Mathf.Abs(e.transform.position.x - transform.position.x) < Mathf.Abs(best.transform.position.x - transform.position.x)))
+            if (Hittable(e) && (best == null || Mathf.Abs(e.transform.position.x - transform.position.x) < Mathf.Abs(best.transform.position.x - transform.position.x)))
                 best = e;
         return best;
     }
