@@ -30,8 +30,8 @@ public class Boss3Control : EnemyControl
     protected override void DoUpdate()
     {
         base.DoUpdate();
-        if (enemyState != EnemyState.run && enemyState != EnemyState.idle) return;
         skillTimer -= Time.deltaTime;
+        if (enemyState != EnemyState.run && enemyState != EnemyState.idle) return;
         if (skillTimer > 0 || Mathf.Abs(PlayerControl.Instance.transform.position.x - transform.position.x) > skillReach) return;
         skillTimer = skillRate;
         enemyState = EnemyState.attack;

@@ -110,6 +110,8 @@ public class InitUIPlayerControl : MonoBehaviour
         if (ended) return;
         ended = true;
         PlayerPrefs.SetInt("countlose", PlayerPrefs.GetInt("countlose") + 1);
+        PlayerPrefs.SetFloat("enemykilled", PlayerPrefs.GetFloat("enemykilled") + GameManager.Instance.countEDie);
+        PlayerPrefs.SetFloat("timeplayed", PlayerPrefs.GetFloat("timeplayed") + (int)playTime);
         loseUi.Init((int)GameManager.Instance.exp, (int)GameManager.Instance.goldLevel, (int)playTime);
         if (PlayerPrefs.GetInt("countlose") >= 3 && PlayerPrefs.GetString("lose3times") == PlayerPrefs.GetString("selectmap"))
         {

@@ -293,6 +293,7 @@ public class PlayerControl : MonoBehaviour {
         }
     }
     public void DieCall(int index = 1) {
+        WaveManager.Instance.StopCoroutine("CountDownTimme");
         OutDash();
         OutHitBoss3();
         InitUIPlayerControl.Instance.textAnim.init(index);

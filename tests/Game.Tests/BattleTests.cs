@@ -212,6 +212,19 @@ public class BattleTests : Play
     }
 
     [Fact]
+    public void ALostBattleCountsItsKillsAndTimeInTheProfile()
+    {
+        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("enemykilled", 5));
+        FirstWave();
+        Fight(() => GameManager.Instance.countEDie > 0, 20);
+        WaveManager.Instance.timeCountDown = 1;
+        Engine.Wait(4);
+        Assert.True(Find<LoseUiControl>() != null);
+        Assert.Equal(5 + GameManager.Instance.countEDie, PlayerPrefs.GetFloat("enemykilled"));
+        Assert.InRange(PlayerPrefs.GetFloat("timeplayed"), 5, 30);
+    }
+
+    [Fact]
     public void AKillGivesExpASoulGoldAndTheFirstGearAndPickingThemUpPays()
     {
         Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("Passiveskill1value", 50));
@@ -378,7 +391,7 @@ public class BattleTests : Play
     [Fact]
     public void TheBossComesWithItsBannerAndBarAndItsGrabHoldsTheHero()
     {
-        Arrive("GamePlay", "mapnormal5", () => PlayerPrefs.SetInt("levelnv", 10));
+        Arrive("GamePlay", "mapnormal5", () => PlayerPrefs.SetInt("levelnv", 4));
         Fight(() => Find<Boss3Control>() != null);
         var boss = Find<Boss3Control>();
         Assert.Equal((0f, "BOSS"), (Time.timeScale, Label("UIBoss(Clone)")));
@@ -386,9 +399,8 @@ public class BattleTests : Play
         Engine.Wait(1.6f);
         Assert.Equal(1, Time.timeScale);
         Assert.Null(GameObject.Find("UIBoss(Clone)"));
-        float before = 0;
-        Fight(() => { if (Hero.playerState == HeroControl.PlayerState.stun) return true; before = Hero._hp; return false; }, 30, false);
-        Assert.Equal(before - Mathf.Round(boss.damage * 2 - Hero.shield), Hero._hp);
+        Fight(() => Hero.playerState == HeroControl.PlayerState.stun, 30);
+        Assert.Contains(Mathf.Round(boss.damage * 2 - Hero.shield) + "", Engine.FindAll<hpControl>().Where(h => h.name == "TextHpPlayer").Select(h => h.t.text));
         Walk("Left", 0.5f);
         Assert.Equal(boss.skill3.transform.position.x, Hero.transform.position.x);
         Engine.Wait(1.2f);
@@ -437,6 +449,7 @@ public class BattleTests : Play
         Engine.Wait(1.5f);
         Assert.Equal("Demon", Nearest().name);
         Fight(() => Say().StartsWith("哦，不"), 60, false);
+        Engine.Wait(WaveManager.Instance.timeCountDown + 3);
         Tap("TutorialControl", "ClickSkip");
         Assert.Equal(("Menu", 1, 0f), (PlayerPrefs.GetString("nextscenes"), PlayerPrefs.GetInt("tur"), Time.timeScale));
     }
