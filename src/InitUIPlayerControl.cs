@@ -4,8 +4,9 @@
  * ends the battle: WinCall works out the three missions, pays the map's gold and exp, unlocks the
  * next level and selects it (for Next; RePlay selects this one again), saves the stars and opens
  * the win panel; LoseCall counts the loss, opens the lose panel and, after three losses in a row
- * on the same map, a tip. During the guided first battle (ftur 1) either end also shows the menu
- * tutorial's next step.
+ * on the same map, a tip. Either end adds the battle's kills and time to the profile and, when the
+ * hero wears two pieces of a set, offers the third (the sale panel). During the guided first battle
+ * (ftur 1) either end also shows the menu tutorial's next step.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +24,7 @@ public class InitUIPlayerControl : MonoBehaviour
     public TextEndControl textAnim;
     public winUiControl winUi;
     public LoseUiControl loseUi;
+    public SaleInventoryIngame sale;
     public GameObject tip, tutorial;
     float playTime;
     bool ended;
@@ -102,6 +104,7 @@ public class InitUIPlayerControl : MonoBehaviour
         PlayerPrefs.SetFloat("enemykilled", PlayerPrefs.GetFloat("enemykilled") + gm.countEDie);
         PlayerPrefs.SetFloat("timeplayed", PlayerPrefs.GetFloat("timeplayed") + time);
         winUi.Init(missions, exp, gold, time);
+        OpenSale();
         if (PlayerPrefs.GetInt("ftur") == 1) ((GameObject)Instantiate(tutorial, transform)).GetComponent<TutorialMenu>().Init(false);
     }
 
@@ -113,11 +116,24 @@ public class InitUIPlayerControl : MonoBehaviour
         PlayerPrefs.SetFloat("enemykilled", PlayerPrefs.GetFloat("enemykilled") + GameManager.Instance.countEDie);
         PlayerPrefs.SetFloat("timeplayed", PlayerPrefs.GetFloat("timeplayed") + (int)playTime);
         loseUi.Init((int)GameManager.Instance.exp, (int)GameManager.Instance.goldLevel, (int)playTime);
+        OpenSale();
         if (PlayerPrefs.GetInt("countlose") >= 3 && PlayerPrefs.GetString("lose3times") == PlayerPrefs.GetString("selectmap"))
         {
             PlayerPrefs.SetInt("countlose", 0);
             ((GameObject)Instantiate(tip, transform)).GetComponent<notiEndgame>().Init(PlayerControl.Instance.countDash == 0 ? 0 : Random.Range(1, 6));
         }
         if (PlayerPrefs.GetInt("ftur") == 1) ((GameObject)Instantiate(tutorial, transform)).GetComponent<TutorialMenu>().Init();
+    }
+
+    /// <summary>Offers the missing piece of the set the hero wears two pieces of.</summary>
+    void OpenSale()
+    {
+        int[] s = PlayerControl.Instance.CheckDo();
+        if (s == null)
+        {
+            return;
+        }
+        sale.gameObject.SetActive(true);
+        sale.Init(s[1], s[0]);
     }
 }

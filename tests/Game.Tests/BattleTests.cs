@@ -330,6 +330,7 @@ public class BattleTests : Play
         Assert.InRange(PlayerPrefs.GetFloat("timeplayed"), 10, 60);
         Assert.Equal("幻影之剑", Label("Win/do1/name"));
         Assert.Equal("免费道具", Label("Win/do2/name"));
+        Assert.Null(Find<SaleInventoryIngame>());
     }
 
     [Fact]
@@ -373,15 +374,20 @@ public class BattleTests : Play
     }
 
     [Fact]
-    public void TheSaleOfferNamesItsGearAndBuysItsOwnProductUnpaid()
+    public void AHeroWearingTwoPiecesOfASetIsOfferedTheThirdAtTheEndAndItsBuyIsUnpaid()
     {
         Arrive("GamePlay");
+        var weapon = CreateGearControl.Instance.CreateGear(4, 0);
+        var helmet = CreateGearControl.Instance.CreateGear(5, 1);
+        AddGearControl.AddGear(weapon);
+        AddGearControl.AddGear(helmet);
+        AddGearControl.EquidWeapon(weapon, null);
+        AddGearControl.EquidHelmet(helmet, null);
+        Hero.GetInforPlayer();
+        Walk("Right", 1.8f);
+        WaveManager.Instance.timeCountDown = 1;
+        Engine.Wait(4);
         var sale = Find<SaleInventoryIngame>();
-        sale.Init(0, 0);
-        Assert.Equal(("您想要蓝色套装的武器吗", "saleweapon1", "0.99 $"), (sale.tms.text, sale.idProduct, sale.priceText.text));
-        sale.Init(1, 0);
-        Assert.Equal("您想要蓝色套装的头盔吗", sale.tms.text);
-        sale.Init(2, 1);
         Assert.Equal(("您想要黄色套装的盔甲吗", "salearmor2", "1.99 $"), (sale.tms.text, sale.idProduct, sale.priceText.text));
         Tap("SaleInventoryIngame", "Buy");
         Assert.Empty(AddGearControl.listbody.listbody);
