@@ -2,7 +2,8 @@
  * The player's gear inventory: one list per type (weapon, helmet, body, ring, wing), each kept best
  * first (base value plus upgrade, as the inventory's "+diff" and AutoEquid compare them) and saved
  * to PlayerPrefs as JSON under its own name on every change, so it survives scene loads and restarts.
- * Equipping writes the index keys that pick the hero's models (100 = none).
+ * Equipping writes the index keys that pick the hero's models (100 = none) and, in the menu, puts
+ * the new model on the hero preview.
  */
 using System;
 using System.Collections.Generic;
@@ -103,6 +104,23 @@ public static class AddGearControl
         if (newGear != null) newGear.isSelect = true;
         if (indexKey != null) PlayerPrefs.SetInt(indexKey, newGear != null ? newGear.indexImage : 100);
         Save(typeGear);
+        if (indexKey != null) ChangeModel(typeGear, PlayerPrefs.GetInt(indexKey));
+    }
+
+    // The body is a hero model of its own, so the menu hero is made again, as ThanksUpgradeControl does.
+    static void ChangeModel(int typeGear, int index)
+    {
+        if (MenuControl.Instance == null || PlayerControl.Instance == null) return;
+        switch (typeGear)
+        {
+            case 0: PlayerControl.Instance.changeKiem(index); break;
+            case 1: PlayerControl.Instance.changeMu(index); break;
+            case 2:
+                PlayerControl.Instance.Des();
+                MenuControl.Instance.CreatePlayer(index);
+                break;
+            case 4: PlayerControl.Instance.ChangeWing(index); break;
+        }
     }
 
     public static void EquidWeapon(GearBase newGear, GearBase oldGear) { Equid(0, newGear, oldGear, "indexweapon"); }

@@ -34,6 +34,8 @@ public abstract class ProgressionPlay : Play
         AddGearControl.AddGear(g);
         return g;
     }
+    /// <summary>The model worn at a mount point such as the hand (its one active child).</summary>
+    protected static string Worn(Transform at) => Enumerable.Range(0, at.childCount).Select(at.GetChild).Single(t => t.gameObject.activeSelf).name;
     protected static System.Collections.Generic.List<GearBase> Weapons => AddGearControl.listweapon.listweapon;
     protected static System.Collections.Generic.List<GearBase> Rings => AddGearControl.listring.listring;
 }
@@ -226,6 +228,22 @@ public class GearInventoryTests : ProgressionPlay
         Assert.Equal(7, PlayerPrefs.GetInt("indexbody"));
         Restart(); StartIn("Menu");
         Assert.Equal("Player7", Hero.name);
+    }
+
+    [Fact]
+    public void PuttingOnOrTakingOffGearChangesTheMenuHeroAtOnce()
+    {
+        EnterMenu();
+        Add(3, 0); Add(7, 2);
+        Tap("MenuControl", "InventoryBt", "true");
+        Tap("GearObjUI@s0", "ClickMe");
+        Tap("InfoGearUIControl@inforGear", "Equid");
+        Assert.Equal("weapon3", Worn(Hero.Sword));
+        Tap("GearUIControl", "AutoEquid");
+        Assert.Equal(("Player7", "weapon3"), (Hero.name, Worn(Hero.Sword)));
+        Tap("GearUIControl", "ShowWeapon");
+        Tap("InfoGearUIControl@inforInChar", "Remove");
+        Assert.Equal("weapon100", Worn(Hero.Sword));
     }
 
     [Fact]
