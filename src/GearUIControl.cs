@@ -629,18 +629,16 @@ public class GearUIControl : MonoBehaviour
         }
         if (PlayerControl.Instance.wi == null)
         {
-            if (AddGearControl.listwing.listwing.Count > 0)
+            if (AddGearControl.listwing.listwing.Count > 0 && PlayerPrefs.GetInt("levelnv") >= 15)
             {
-                if (PlayerPrefs.GetInt("levelnv") < 15) return;
                 AddGearControl.EquidWing(AddGearControl.listwing.listwing[0], PlayerControl.Instance.wi);
                 PlayerControl.Instance.wi = AddGearControl.listwing.listwing[0];
                 GearUIControl.Instance.ChangeImge(AddGearControl.listwing.listwing[0],4);
             }
         }
         else if (AddGearControl.listwing.listwing[0].OriValue + AddGearControl.listwing.listwing[0].valueUpgrade
-            - PlayerControl.Instance.wi.OriValue - PlayerControl.Instance.wi.valueUpgrade > 0)
+            - PlayerControl.Instance.wi.OriValue - PlayerControl.Instance.wi.valueUpgrade > 0 && PlayerPrefs.GetInt("levelnv") >= 15)
         {
-            if (PlayerPrefs.GetInt("levelnv") < 15) return;
             AddGearControl.EquidWing(AddGearControl.listwing.listwing[0], PlayerControl.Instance.wi);
             PlayerControl.Instance.wi = AddGearControl.listwing.listwing[0];
             GearUIControl.Instance.ChangeImge(AddGearControl.listwing.listwing[0],4);

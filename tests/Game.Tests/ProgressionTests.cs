@@ -356,6 +356,18 @@ public class GearInventoryTests : ProgressionPlay
     }
 
     [Fact]
+    public void AutoEquipWithAWingBelowLevel15StillRefreshesTheListAndStats()
+    {
+        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 6));
+        Add(2, 4); Add(7, 2);
+        Tap("MenuControl", "InventoryBt", "true");
+        Tap("GearUIControl", "OpenArmorPopUp");
+        Tap("GearUIControl", "AutoEquid");
+        Assert.Equal("库存: <color=green>0/15 </color>", Text("slots"));
+        Assert.Equal(Math.Round(Hero.shield, 2).ToString(), Text("stats/amor"));
+    }
+
+    [Fact]
     public void DraggingTurnsTheHeroPreview()
     {
         EnterMenu();
