@@ -1018,6 +1018,7 @@ public void checkGalaxy()
         }
             for (int i = 0; i < g.Length; i++)
             {
+                itemShop[i+indexIte.Length].gameObject.SetActive(true);
                 switch (g[i].TypeGear)
                 {
                     case 0:

@@ -121,6 +121,19 @@ public class RewardsTests : Play
         Assert.Same(M.spriteItem[3], M.itemShop[1].img.sprite);
     }
 
+    [Fact]
+    public void ADayTileShowsItsGearAfterASingleItemPopup()
+    {
+        Menu(() => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 12); PlayerPrefs.SetFloat("gem", 90); });
+        Open("storeBt");
+        Tap("StoreControl", "OpenPanel", "5");
+        Tap("GoldPackInShop@gold2", "BuyThis");
+        Tap("MenuControl", "CloseAllPanel");
+        Tap("MenuControl", "ActiveDailyBonus");
+        Tap("ItemDailyBonusControl@day12", "CollectedItem");
+        Assert.Equal("宝石|150|恶魔长袍|1", Popup());
+    }
+
     // ---------------------------------------------------------------- J53, J54 seven-day login
 
     [Fact]
