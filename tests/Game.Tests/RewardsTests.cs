@@ -451,6 +451,17 @@ public class RewardsTests : Play
     }
 
     [Fact]
+    public void TheBackKeyKeepsTheGameOverThePromotionPanel()
+    {
+        Menu(() => PlayerPrefs.SetInt("tur", 2));
+        Tap("HotPackMenuControl", "Disable");
+        Engine.Frames(1);
+        Assert.True(M.moreGameGalaxy.activeSelf);
+        Key();
+        Assert.False(Engine.ExitRequested);
+    }
+
+    [Fact]
     public void TheBackKeyDoesNothingDuringTheTutorialAndTheQuitDialogQuits()
     {
         Engine.LoadScene("Title");
