@@ -34,6 +34,8 @@ public abstract class ProgressionPlay : Play
         AddGearControl.AddGear(g);
         return g;
     }
+    /// <summary>The model worn at a mount point such as the hand (its one active child).</summary>
+    protected static string Worn(Transform at) => Enumerable.Range(0, at.childCount).Select(at.GetChild).Single(t => t.gameObject.activeSelf).name;
     protected static System.Collections.Generic.List<GearBase> Weapons => AddGearControl.listweapon.listweapon;
     protected static System.Collections.Generic.List<GearBase> Rings => AddGearControl.listring.listring;
 }
@@ -229,6 +231,22 @@ public class GearInventoryTests : ProgressionPlay
     }
 
     [Fact]
+    public void PuttingOnOrTakingOffGearChangesTheMenuHeroAtOnce()
+    {
+        EnterMenu();
+        Add(3, 0); Add(7, 2);
+        Tap("MenuControl", "InventoryBt", "true");
+        Tap("GearObjUI@s0", "ClickMe");
+        Tap("InfoGearUIControl@inforGear", "Equid");
+        Assert.Equal("weapon3", Worn(Hero.Sword));
+        Tap("GearUIControl", "AutoEquid");
+        Assert.Equal(("Player7", "weapon3"), (Hero.name, Worn(Hero.Sword)));
+        Tap("GearUIControl", "ShowWeapon");
+        Tap("InfoGearUIControl@inforInChar", "Remove");
+        Assert.Equal("weapon100", Worn(Hero.Sword));
+    }
+
+    [Fact]
     public void WingsCanBeWornFromLevel15()
     {
         EnterMenu(() => PlayerPrefs.SetInt("levelnv", 14));
@@ -335,6 +353,18 @@ public class GearInventoryTests : ProgressionPlay
         PlayerPrefs.SetInt("levelnv", 15);
         Tap("GearUIControl", "AutoEquid");
         Assert.Equal(2, PlayerPrefs.GetInt("indexwing"));
+    }
+
+    [Fact]
+    public void AutoEquipWithAWingBelowLevel15StillRefreshesTheListAndStats()
+    {
+        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 6));
+        Add(2, 4); Add(7, 2);
+        Tap("MenuControl", "InventoryBt", "true");
+        Tap("GearUIControl", "OpenArmorPopUp");
+        Tap("GearUIControl", "AutoEquid");
+        Assert.Equal("库存: <color=green>0/15 </color>", Text("slots"));
+        Assert.Equal(Math.Round(Hero.shield, 2).ToString(), Text("stats/amor"));
     }
 
     [Fact]
