@@ -104,6 +104,11 @@ public class InitUIPlayerControl : MonoBehaviour
         PlayerPrefs.SetFloat("enemykilled", PlayerPrefs.GetFloat("enemykilled") + gm.countEDie);
         PlayerPrefs.SetFloat("timeplayed", PlayerPrefs.GetFloat("timeplayed") + time);
         winUi.Init(missions, exp, gold, time);
+        if (tower)
+        {
+            winUi.mission[1].GetComponent<Text>().text = "受到伤害少于15%HP.";
+            winUi.mission[2].GetComponent<Text>().text = "受到伤害少于5%HP.";
+        }
         OpenSale();
         if (PlayerPrefs.GetInt("ftur") == 1) ((GameObject)Instantiate(tutorial, transform)).GetComponent<TutorialMenu>().Init(false);
     }

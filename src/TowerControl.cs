@@ -1,9 +1,9 @@
 /*
  * The tower panel of the menu (MenuControl.EndLessMode opens it). Each time it opens it lists the
  * floors, one UILevelTower a floor, with the stars TowerBase keeps for it; floors above indexTower
- * show locked. ClickFloor is a floor button: an unlocked floor costs 20 stamina, sets the tower game
- * type and the chosen floor (selecttower) and loads the battle scene through the loading screen;
- * without the stamina it opens the menu's out-of-stamina prompt instead.
+ * show locked. ClickFloor is a floor button: an unlocked floor sets the tower game type, the chosen
+ * floor (selecttower) and the battle scene, and opens the menu's level popup on it, whose Fight
+ * (SelectLevelControl.Play) pays the stamina and starts the floor, as for a campaign level.
  */
 using UnityEngine;
 
@@ -31,18 +31,10 @@ public class TowerControl : MonoBehaviour
         {
             return;
         }
-        if (StaminaControl.Instance.CheckStamina(20))
-        {
-            GameStatesControl.Instance.gameType = GameStatesControl.GameType.tower;
-            PlayerPrefs.SetInt("selecttower", level);
-            PlayerPrefs.SetString("nextscenes", "GamePlay");
-            StaminaControl.Instance.changeStamina(-20);
-            LoadingControl.Instance.CallNext();
-            AudioControl.Instance.OnButton(0);
-        }
-        else
-        {
-            MenuControl.Instance.outOff.InitGameObj(3);
-        }
+        GameStatesControl.Instance.gameType = GameStatesControl.GameType.tower;
+        PlayerPrefs.SetInt("selecttower", level);
+        PlayerPrefs.SetString("nextscenes", "GamePlay");
+        MenuControl.Instance.popup.activeObj(level, "tower");
+        AudioControl.Instance.OnButton(0);
     }
 }

@@ -330,6 +330,7 @@ public class BattleTests : Play
         Assert.InRange(PlayerPrefs.GetFloat("timeplayed"), 10, 60);
         Assert.Equal("幻影之剑", Label("Win/do1/name"));
         Assert.Equal("免费道具", Label("Win/do2/name"));
+        Assert.Equal("120秒内通关.", Label("Win/mission2"));
         Assert.Null(Find<SaleInventoryIngame>());
     }
 

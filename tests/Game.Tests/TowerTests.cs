@@ -25,11 +25,13 @@ public class TowerTests : Play
         Assert.Equal("Menu", Engine.SceneName);
     }
 
-    /// <summary>Opens the tower panel and climbs to that floor (1 = the first) through the loading screen.</summary>
+    /// <summary>Opens the tower panel and climbs to that floor (1 = the first) through its popup's
+    /// Fight and the loading screen.</summary>
     static void Climb(int floor)
     {
         Tap("MenuControl", "EndLessMode");
         Tap("UILevelTower@floor" + floor, "OnChose");
+        Tap("SelectLevelControl", "Play", "true");
         Engine.Wait(2.2f);
         Assert.Equal("GamePlay", Engine.SceneName);
     }
@@ -78,7 +80,7 @@ public class TowerTests : Play
         Assert.Equal(new[] { 0, 0, 0, 1 }, floors.Take(4).Select(f => Array.IndexOf(f.sprBg, f.bg.sprite)));
 
         Climb(3);
-        Assert.Equal((130f, 2), (PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("selecttower")));
+        Assert.Equal((140f, 2), (PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("selecttower")));
         Assert.Equal(GameStatesControl.GameType.tower, GameStatesControl.Instance.gameType);
         Assert.Equal((3, "tower", 20), (WaveInfo.Instace.indexMap, WaveInfo.Instace.modeMap, WaveManager.Instance.level));
         Assert.Equal(new[] { "地狱 Tower 3", "阶段 1", "波次 1/1" }, new[] { "TopUi/modeplay", "TopUi/startTower", "TopUi/wave" }.Select(Label));
@@ -96,6 +98,7 @@ public class TowerTests : Play
         Assert.Equal((GameStatesControl.GameState.win, "击杀: 9"), (GameStatesControl.Instance.gameState, Label("TopUi/misson")));
         Engine.Wait(6);
         var won = Find<winUiControl>().Star.Select(s => s.activeSelf ? 1 : 0).ToArray();
+        Assert.Equal(new[] { "通关", "受到伤害少于15%HP.", "受到伤害少于5%HP." }, new[] { 1, 2, 3 }.Select(i => Label("Win/mission" + i)));
         Assert.Equal(won, Stars(4));
         Assert.Equal((1, 30 * won[1] + 40 * won[2], 5), (won[0], (int)PlayerPrefs.GetFloat("gem"), PlayerPrefs.GetInt("indexTower")));
         Assert.Equal((4, 0), (AddGearControl.listwing.listwing.Single().TypeGear, AddGearControl.listwing.listwing[0].indexImage));
@@ -127,14 +130,35 @@ public class TowerTests : Play
         Climb(20);
         Tap("GameManager", "Next");
         Engine.Wait(2.2f);
-        Assert.Equal((110f, 20, 21), (PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("selecttower"), WaveInfo.Instace.indexMap));
+        Assert.Equal((120f, 20, 21), (PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("selecttower"), WaveInfo.Instace.indexMap));
         Tap("GameManager", "Next");
         Engine.Frame();
         Assert.True(InitUIPlayerControl.Instance.notisl.gameObject.activeSelf);
-        Assert.Equal((110f, 20), (PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("selecttower")));
+        Assert.Equal((120f, 20), (PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("selecttower")));
         Tap("GameManager", "RePlay", "GamePlay");
         Engine.Wait(2.2f);
-        Assert.Equal((90f, 21, 3), (PlayerPrefs.GetFloat("stamina"), WaveInfo.Instace.indexMap, WaveManager.Instance.listWave.Count));
+        Assert.Equal((100f, 21, 3), (PlayerPrefs.GetFloat("stamina"), WaveInfo.Instace.indexMap, WaveManager.Instance.listWave.Count));
+    }
+
+    [Fact]
+    public void AFloorOpensItsPopupOverThePanelWhoseFightStartsItWithTheArmedPowerUp()
+    {
+        ToMenu(10, 2, () => { PlayerPrefs.SetInt("startower1-2", 1); PlayerPrefs.SetInt("powerupAttack", 1); });
+        Tap("MenuControl", "EndLessMode");
+        Tap("UILevelTower@floor2", "OnChose");
+        Input.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal((false, true), (MenuControl.Instance.popup.gameObject.activeSelf, MenuControl.Instance.TowerPanel.activeSelf));
+        Tap("UILevelTower@floor2", "OnChose");
+        var popup = Find<PopUpSlLevelControl>();
+        Assert.Equal("TOWER 2", popup.txtLevel.text);
+        Assert.Equal(new[] { "通关.", "受到伤害少于15%HP.", "受到伤害少于5%HP." }, popup.textMission.Select(t => t.text));
+        Assert.Equal(new[] { false, false, true }, popup.starMission.Select(s => s.activeSelf));
+        Tap("PopUpSlLevelControl", "OnPOwerAttack");
+        Tap("SelectLevelControl", "Play", "true");
+        Engine.Wait(2.2f);
+        Assert.Equal(("GamePlay", 2, 140f, 0), (Engine.SceneName, WaveInfo.Instace.indexMap, PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetInt("powerupAttack")));
+        Assert.Equal(Hero.CalculatorBaseDamage(10) * 1.2f, Hero.OriDamage, 3);
     }
 
     [Fact]
@@ -143,11 +167,12 @@ public class TowerTests : Play
         ToMenu(10, 1);
         Tap("MenuControl", "EndLessMode");
         Tap("UILevelTower@floor3", "OnChose");
-        StaminaControl.Instance.changeStamina(-140);
+        Assert.False(MenuControl.Instance.popup.gameObject.activeSelf);
+        StaminaControl.Instance.changeStamina(-145);
         Tap("UILevelTower@floor2", "OnChose");
+        Tap("SelectLevelControl", "Play", "true");
         Engine.Wait(2.2f);
-        Assert.Equal(("Menu", 10f, false), (Engine.SceneName, PlayerPrefs.GetFloat("stamina"), PlayerPrefs.HasKey("selecttower")));
-        Assert.Equal(GameStatesControl.GameType.campaign, GameStatesControl.Instance.gameType);
+        Assert.Equal(("Menu", 5f), (Engine.SceneName, PlayerPrefs.GetFloat("stamina")));
         Assert.True(MenuControl.Instance.outOff.gameObject.activeSelf);
     }
 
