@@ -7,16 +7,39 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Text.Json;
 using UnityEngine;
 
 public static class AddGearControl
 {
-    [Serializable] public class ListWeapon { public List<GearBase> listweapon = new List<GearBase>(); }
-    [Serializable] public class ListHelmet { public List<GearBase> listhelmet = new List<GearBase>(); }
-    [Serializable] public class ListBody { public List<GearBase> listbody = new List<GearBase>(); }
-    [Serializable] public class ListRing { public List<GearBase> listring = new List<GearBase>(); }
-    [Serializable] public class ListWing { public List<GearBase> listwing = new List<GearBase>(); }
+    [Serializable]
+    public class ListWeapon
+    {
+        public List<GearBase> listweapon = new List<GearBase>();
+    }
+
+    [Serializable]
+    public class ListHelmet
+    {
+        public List<GearBase> listhelmet = new List<GearBase>();
+    }
+
+    [Serializable]
+    public class ListBody
+    {
+        public List<GearBase> listbody = new List<GearBase>();
+    }
+
+    [Serializable]
+    public class ListRing
+    {
+        public List<GearBase> listring = new List<GearBase>();
+    }
+
+    [Serializable]
+    public class ListWing
+    {
+        public List<GearBase> listwing = new List<GearBase>();
+    }
 
     public static ListWeapon listweapon = new ListWeapon();
     public static ListHelmet listhelmet = new ListHelmet();
@@ -25,7 +48,6 @@ public static class AddGearControl
     public static ListWing listwing = new ListWing();
 
     const int MaxCount = 15;
-    static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
 
     public static void Init()
     {
@@ -39,18 +61,28 @@ public static class AddGearControl
     static T Load<T>(string key) where T : new()
     {
         string s = PlayerPrefs.GetString(key);
-        return s == string.Empty ? new T() : JsonSerializer.Deserialize<T>(s, json);
+        return s == string.Empty ? new T() : JsonUtility.FromJson<T>(s);
     }
 
     static void Save(int typeGear)
     {
         switch (typeGear)
         {
-            case 0: PlayerPrefs.SetString("listweapon", JsonSerializer.Serialize(listweapon, json)); break;
-            case 1: PlayerPrefs.SetString("listhelmet", JsonSerializer.Serialize(listhelmet, json)); break;
-            case 2: PlayerPrefs.SetString("listbody", JsonSerializer.Serialize(listbody, json)); break;
-            case 3: PlayerPrefs.SetString("listring", JsonSerializer.Serialize(listring, json)); break;
-            case 4: PlayerPrefs.SetString("listwing", JsonSerializer.Serialize(listwing, json)); break;
+            case 0:
+                PlayerPrefs.SetString("listweapon", JsonUtility.ToJson(listweapon));
+                break;
+            case 1:
+                PlayerPrefs.SetString("listhelmet", JsonUtility.ToJson(listhelmet));
+                break;
+            case 2:
+                PlayerPrefs.SetString("listbody", JsonUtility.ToJson(listbody));
+                break;
+            case 3:
+                PlayerPrefs.SetString("listring", JsonUtility.ToJson(listring));
+                break;
+            case 4:
+                PlayerPrefs.SetString("listwing", JsonUtility.ToJson(listwing));
+                break;
         }
     }
 
@@ -58,11 +90,16 @@ public static class AddGearControl
     {
         switch (typeGear)
         {
-            case 0: return listweapon.listweapon;
-            case 1: return listhelmet.listhelmet;
-            case 2: return listbody.listbody;
-            case 3: return listring.listring;
-            default: return listwing.listwing;
+            case 0:
+                return listweapon.listweapon;
+            case 1:
+                return listhelmet.listhelmet;
+            case 2:
+                return listbody.listbody;
+            case 3:
+                return listring.listring;
+            default:
+                return listwing.listwing;
         }
     }
 
@@ -70,7 +107,10 @@ public static class AddGearControl
     static void Place(List<GearBase> list, GearBase g)
     {
         int i = 0;
-        while (i < list.Count && list[i].OriValue + list[i].valueUpgrade >= g.OriValue + g.valueUpgrade) i++;
+        while (i < list.Count && list[i].OriValue + list[i].valueUpgrade >= g.OriValue + g.valueUpgrade)
+        {
+            i++;
+        }
         list.Insert(i, g);
     }
 
@@ -113,21 +153,46 @@ public static class AddGearControl
         if (MenuControl.Instance == null || PlayerControl.Instance == null) return;
         switch (typeGear)
         {
-            case 0: PlayerControl.Instance.changeKiem(index); break;
-            case 1: PlayerControl.Instance.changeMu(index); break;
+            case 0:
+                PlayerControl.Instance.changeKiem(index);
+                break;
+            case 1:
+                PlayerControl.Instance.changeMu(index);
+                break;
             case 2:
                 PlayerControl.Instance.Des();
                 MenuControl.Instance.CreatePlayer(index);
                 break;
-            case 4: PlayerControl.Instance.ChangeWing(index); break;
+            case 4:
+                PlayerControl.Instance.ChangeWing(index);
+                break;
         }
     }
 
-    public static void EquidWeapon(GearBase newGear, GearBase oldGear) { Equid(0, newGear, oldGear, "indexweapon"); }
-    public static void EquidHelmet(GearBase newGear, GearBase oldGear) { Equid(1, newGear, oldGear, "indexhelmet"); }
-    public static void EquidBody(GearBase newGear, GearBase oldGear) { Equid(2, newGear, oldGear, "indexbody"); }
-    public static void EquidRing(GearBase newGear, GearBase oldGear) { Equid(3, newGear, oldGear, null); }
-    public static void EquidWing(GearBase newGear, GearBase oldGear) { Equid(4, newGear, oldGear, "indexwing"); }
+    public static void EquidWeapon(GearBase newGear, GearBase oldGear)
+    {
+        Equid(0, newGear, oldGear, "indexweapon");
+    }
+
+    public static void EquidHelmet(GearBase newGear, GearBase oldGear)
+    {
+        Equid(1, newGear, oldGear, "indexhelmet");
+    }
+
+    public static void EquidBody(GearBase newGear, GearBase oldGear)
+    {
+        Equid(2, newGear, oldGear, "indexbody");
+    }
+
+    public static void EquidRing(GearBase newGear, GearBase oldGear)
+    {
+        Equid(3, newGear, oldGear, null);
+    }
+
+    public static void EquidWing(GearBase newGear, GearBase oldGear)
+    {
+        Equid(4, newGear, oldGear, "indexwing");
+    }
 
     public static void UpgradeGear(GearBase g)
     {

@@ -22,7 +22,13 @@ public class HeroControl : PlayerControl
     float attackTimer, stateTimer, comboShown;
     Transform grab;
 
-    float Facing { get { return transform.right.x < 0 ? -1 : 1; } }
+    float Facing
+    {
+        get
+        {
+            return transform.right.x < 0 ? -1 : 1;
+        }
+    }
 
     protected override void DoAwake()
     {
@@ -33,9 +39,15 @@ public class HeroControl : PlayerControl
     protected override void DoEnable()
     {
         base.DoEnable();
-        attackHeld = isLeft = isRight = won = false;
+        attackHeld = false;
+        isLeft = false;
+        isRight = false;
+        won = false;
         grab = null;
-        TimeSkill1 = TimeSkill2 = TimeSkill3 = TimeDash = 0;
+        TimeSkill1 = 0;
+        TimeSkill2 = 0;
+        TimeSkill3 = 0;
+        TimeDash = 0;
     }
 
     protected override void DoUpdate()
@@ -43,8 +55,16 @@ public class HeroControl : PlayerControl
         base.DoUpdate();
         if (GameManager.Instance == null || playerState == PlayerState.die) return;
         float dt = Time.deltaTime;
-        TimeSkill1 -= dt; TimeSkill2 -= dt; TimeSkill3 -= dt; TimeDash -= dt; attackTimer -= dt;
-        if (comboShown > 0 && (comboShown -= dt) <= 0) InitUIPlayerControl.Instance.hitTextControl.EndHit();
+        TimeSkill1 -= dt;
+        TimeSkill2 -= dt;
+        TimeSkill3 -= dt;
+        TimeDash -= dt;
+        attackTimer -= dt;
+        if (comboShown > 0)
+        {
+            comboShown -= dt;
+            if (comboShown <= 0) InitUIPlayerControl.Instance.hitTextControl.EndHit();
+        }
 
         if (GameStatesControl.Instance.gameState == GameStatesControl.GameState.win)
         {
@@ -70,14 +90,16 @@ public class HeroControl : PlayerControl
         }
         if (playerState == PlayerState.stun || playerState == PlayerState.hit || playerState == PlayerState.skill)
         {
-            if ((stateTimer -= dt) > 0) return;
+            stateTimer -= dt;
+            if (stateTimer > 0) return;
             playerState = PlayerState.idle;
         }
         if (playerState == PlayerState.dash)
         {
             rbody.velocity = new Vector3(Facing * dashSpeed, 0, 0);
             Clamp();
-            if ((stateTimer -= dt) <= 0) OutDash();
+            stateTimer -= dt;
+            if (stateTimer <= 0) OutDash();
             return;
         }
         if (AutoPlay) AutoControl();
@@ -210,8 +232,12 @@ public class HeroControl : PlayerControl
     {
         EnemyBase best = null;
         foreach (var e in WaveManager.Instance.ListEBase)
+        {
             if (Hittable(e) && (best == null || Mathf.Abs(e.transform.position.x - transform.position.x) < Mathf.Abs(best.transform.position.x - transform.position.x)))
+            {
                 best = e;
+            }
+        }
         return best;
     }
 
@@ -220,7 +246,9 @@ public class HeroControl : PlayerControl
     void AutoControl()
     {
         if (ETarget == null || !ETarget.gameObject.activeInHierarchy || ETarget.enemyState == EnemyBase.EnemyState.die) ETarget = Nearest();
-        attackHeld = isLeft = isRight = false;
+        attackHeld = false;
+        isLeft = false;
+        isRight = false;
         if (ETarget == null)
         {
             isRight = GameManager.Instance.go.activeInHierarchy;
@@ -240,12 +268,37 @@ public class HeroControl : PlayerControl
         OnSkill3();
     }
 
-    public override void OnLeftBt(bool isTrue = false) { isLeft = true; isRight = false; }
-    public override void OutLeftBt(bool isTrue = false) { isLeft = false; }
-    public override void OnRightBt(bool isTrue = false) { isRight = true; isLeft = false; }
-    public override void OutRightBt(bool isTrue = false) { isRight = false; }
-    public override void OnAttackBt(bool isTrue = false) { attackHeld = true; }
-    public override void OutAttackBt(bool isTrue = false) { attackHeld = false; }
+    public override void OnLeftBt(bool isTrue = false)
+    {
+        isLeft = true;
+        isRight = false;
+    }
+
+    public override void OutLeftBt(bool isTrue = false)
+    {
+        isLeft = false;
+    }
+
+    public override void OnRightBt(bool isTrue = false)
+    {
+        isRight = true;
+        isLeft = false;
+    }
+
+    public override void OutRightBt(bool isTrue = false)
+    {
+        isRight = false;
+    }
+
+    public override void OnAttackBt(bool isTrue = false)
+    {
+        attackHeld = true;
+    }
+
+    public override void OutAttackBt(bool isTrue = false)
+    {
+        attackHeld = false;
+    }
 
     public override void OnJumpBt(bool isTrue = false)
     {

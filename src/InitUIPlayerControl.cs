@@ -29,7 +29,10 @@ public class InitUIPlayerControl : MonoBehaviour
     float playTime;
     bool ended;
 
-    void Awake() { Instance = this; }
+    void Awake()
+    {
+        Instance = this;
+    }
 
     void Start()
     {
@@ -42,38 +45,115 @@ public class InitUIPlayerControl : MonoBehaviour
         if (GameStatesControl.Instance.gameState == GameStatesControl.GameState.playing) playTime += Time.deltaTime;
     }
 
-    public void OnLeftBt() { PlayerControl.Instance.OnLeftBt(true); }
-    public void OutLeftBt() { PlayerControl.Instance.OutLeftBt(true); }
-    public void OnRightBt() { PlayerControl.Instance.OnRightBt(true); }
-    public void OutRightBt() { PlayerControl.Instance.OutRightBt(true); }
-    public void OnJumpBt() { PlayerControl.Instance.OnJumpBt(true); }
-    public void OnAttackBt() { PlayerControl.Instance.OnAttackBt(true); }
-    public void OutAttackBt() { PlayerControl.Instance.OutAttackBt(true); }
-    public void OnSkill1() { PlayerControl.Instance.OnSkill1(true); }
-    public void OutSkill1() { PlayerControl.Instance.OutSkill1(true); }
-    public void OnSkill2() { PlayerControl.Instance.OnSkill2(true); }
-    public void OutSkill2() { PlayerControl.Instance.OutSkill2(true); }
-    public void OnSkill3() { PlayerControl.Instance.OnSkill3(true); }
-    public void OutSkill3() { PlayerControl.Instance.OutSkill3(true); }
-    public void DashBt() { PlayerControl.Instance.DashBt(true); }
-    public void ChangeAutoPlay() { PlayerControl.Instance.AutoPlay = !PlayerControl.Instance.AutoPlay; }
+    public void OnLeftBt()
+    {
+        PlayerControl.Instance.OnLeftBt(true);
+    }
 
-    public void ChangeTitleMap(string mapName) { titleText.text = WaveInfo.replaceWaveInfo(mapName); }
+    public void OutLeftBt()
+    {
+        PlayerControl.Instance.OutLeftBt(true);
+    }
 
-    public void ChangeStageText(int current, int total) { stageText.text = "波次 " + current + "/" + total; }
+    public void OnRightBt()
+    {
+        PlayerControl.Instance.OnRightBt(true);
+    }
+
+    public void OutRightBt()
+    {
+        PlayerControl.Instance.OutRightBt(true);
+    }
+
+    public void OnJumpBt()
+    {
+        PlayerControl.Instance.OnJumpBt(true);
+    }
+
+    public void OnAttackBt()
+    {
+        PlayerControl.Instance.OnAttackBt(true);
+    }
+
+    public void OutAttackBt()
+    {
+        PlayerControl.Instance.OutAttackBt(true);
+    }
+
+    public void OnSkill1()
+    {
+        PlayerControl.Instance.OnSkill1(true);
+    }
+
+    public void OutSkill1()
+    {
+        PlayerControl.Instance.OutSkill1(true);
+    }
+
+    public void OnSkill2()
+    {
+        PlayerControl.Instance.OnSkill2(true);
+    }
+
+    public void OutSkill2()
+    {
+        PlayerControl.Instance.OutSkill2(true);
+    }
+
+    public void OnSkill3()
+    {
+        PlayerControl.Instance.OnSkill3(true);
+    }
+
+    public void OutSkill3()
+    {
+        PlayerControl.Instance.OutSkill3(true);
+    }
+
+    public void DashBt()
+    {
+        PlayerControl.Instance.DashBt(true);
+    }
+
+    public void ChangeAutoPlay()
+    {
+        PlayerControl.Instance.AutoPlay = !PlayerControl.Instance.AutoPlay;
+    }
+
+    public void ChangeTitleMap(string mapName)
+    {
+        titleText.text = WaveInfo.replaceWaveInfo(mapName);
+    }
+
+    public void ChangeStageText(int current, int total)
+    {
+        stageText.text = "波次 " + current + "/" + total;
+    }
 
     public void ChangeMissionText(int typeMission, int count, int countMission)
     {
         missionText.text = (typeMission == 1000 ? "击杀敌人: " : "击杀目标: ") + count + "/" + countMission;
     }
 
-    public void ChangeTextMission(int totalKill) { missionText.text = "击杀: " + totalKill; }
+    public void ChangeTextMission(int totalKill)
+    {
+        missionText.text = "击杀: " + totalKill;
+    }
 
-    public void ChangeTextTime(int time) { timeText.text = time / 60 + ":" + (time % 60).ToString("00"); }
+    public void ChangeTextTime(int time)
+    {
+        timeText.text = time / 60 + ":" + (time % 60).ToString("00");
+    }
 
-    public void Upgrade() { GameManager.Instance.Upgrade(); }
+    public void Upgrade()
+    {
+        GameManager.Instance.Upgrade();
+    }
 
-    public void Inventory() { GameManager.Instance.Inventory(); }
+    public void Inventory()
+    {
+        GameManager.Instance.Inventory();
+    }
 
     public void WinCall()
     {
@@ -86,7 +166,8 @@ public class InitUIPlayerControl : MonoBehaviour
         string mode = WaveInfo.Instace.modeMap;
         bool tower = GameStatesControl.Instance.gameType == GameStatesControl.GameType.tower;
         bool[] missions = tower ? new[] { true, pc.DamageTaken > 0, pc.DamageTaken2 > 0 } : new[] { true, time <= 120, pc.DamageTaken > 0 };
-        int exp = (int)gm.exp, gold = (int)gm.goldLevel;
+        int exp = (int)gm.exp;
+        int gold = (int)gm.goldLevel;
         PlayerPrefs.SetFloat("gold", PlayerPrefs.GetFloat("gold") + 100 + 10 * n);
         gm.ChangeExp(100 + 5 * n * n, true);
         if (!tower)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's services: PlayerPrefs (one file in persistentDataPath), Time,
+// Stand-in for the Unity engine's services: PlayerPrefs (one file in persistentDataPath), JsonUtility, Time,
 // Application, SceneManager, Debug (lines go to the host; exceptions are counted), Input (set by the
 // host), a fixed portrait Screen, RemoteSettings (answers the defaults it is given) and the Android
 // bridge (currentActivity logs doAction and doExitGame; no other app is installed).
@@ -78,6 +78,16 @@ namespace UnityEngine
 
         /// <summary>Every key and its value, for the host's prefs command.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All => values;
+    }
+
+    /// <summary>Unity's JSON of a [Serializable] object's public fields.</summary>
+    public static class JsonUtility
+    {
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+        public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
+
+        public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
     }
 
     public static class Time
