@@ -62,6 +62,9 @@ public static class Program
             case "tap":
                 Console.WriteLine(Engine.Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null));
                 break;
+            case "set":
+                Console.WriteLine(Engine.Set(w[1], string.Join(" ", w.Skip(2))));
+                break;
             case "key":
                 Input.PressKey(Enum.Parse<KeyCode>(w[1]));
                 Console.WriteLine("key " + w[1] + " down for the next frame");
@@ -89,7 +92,7 @@ public static class Program
             case "quit":
                 return false;
             default:
-                Console.WriteLine("commands: frames N | wait SECONDS | tap TARGET METHOD [ARG] | key KEYCODE | mouse X Y | prefs [KEY...] | text TARGET | scene | quit");
+                Console.WriteLine("commands: frames N | wait SECONDS | tap TARGET METHOD [ARG] | set OBJECT VALUE | key KEYCODE | mouse X Y | prefs [KEY...] | text TARGET | scene | quit");
                 break;
         }
         return true;

@@ -1,8 +1,10 @@
 // Stand-in for the parts of Unity a player touches: the event system that calls a UI button's
-// listener (here a public method named by the host or a test), and what the screen shows (the
-// scene's active objects and the labels under an object).
+// listener (here a public method named by the host or a test) and sets a slider, toggle or input
+// field's value, and what the screen shows (the scene's active objects and the labels under an
+// object).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -49,7 +51,21 @@ namespace UnityEngine
             return "tapped " + comp.GetType().Name + "@" + comp.name + "." + method + (arg == null ? "" : "(" + arg + ")");
         }
 
-        /// <summary>The labels (UI Text and TextMesh Pro) shown under an object, with their paths.</summary>
+        /// <summary>Sets the value of the Slider, Toggle or InputField on the named object, as a drag,
+        /// a click or typing would; the control's listener is tapped after it, as today.</summary>
+        public static string Set(string objectName, string value)
+        {
+            switch (Find("Selectable", objectName))
+            {
+                case UI.Slider s: s.value = float.Parse(value, CultureInfo.InvariantCulture); break;
+                case UI.Toggle t: t.isOn = bool.Parse(value); break;
+                case UI.InputField f: f.text = value; break;
+                default: return "no slider, toggle or input field on " + objectName;
+            }
+            return "set " + objectName + " to " + value;
+        }
+
+        /// <summary>The labels (UI Text and TextMesh Pro) and typed text (InputField) shown under an object, with their paths.</summary>
         public static List<(string path, string text)> Texts(GameObject root)
         {
             var list = new List<(string, string)>();
@@ -58,7 +74,7 @@ namespace UnityEngine
                 if (!g.activeInHierarchy) continue;
                 foreach (var c in g.components)
                 {
-                    string text = c is UI.Text t ? t.text : c is TMPro.TMP_Text tm ? tm.text : null;
+                    string text = c is UI.Text t ? t.text : c is TMPro.TMP_Text tm ? tm.text : c is UI.InputField f ? f.text : null;
                     if (text != null) list.Add((PathOf(g), text));
                 }
             }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI): graphics hold their text, sprite, colour and fill;
-// selectables hold their value. Nothing is drawn; the host's text command reads the labels.
+// selectables hold their value. Nothing is drawn; the host's text command reads the labels and
+// typed text, its set command a slider, toggle or input field's value.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

@@ -353,10 +353,10 @@ public class RewardsTests : Play
         var s = M.settingMenu;
         Assert.Equal(1f, s.Music.value);
         Assert.True(s.Efff.isOn && s.Vibra.isOn);
-        s.Music.value = 0.3f; Tap("SettingMenu", "OnChangeMusic");
-        s.Fx.value = 0.6f; Tap("SettingMenu", "OnChangeFX");
-        s.Efff.isOn = false; Tap("SettingMenu", "ChangeEnableEff");
-        s.Vibra.isOn = false; Tap("SettingMenu", "ChangeEnableVibra");
+        Engine.Set("Music", "0.3"); Tap("SettingMenu", "OnChangeMusic");
+        Engine.Set("Fx", "0.6"); Tap("SettingMenu", "OnChangeFX");
+        Engine.Set("Efff", "false"); Tap("SettingMenu", "ChangeEnableEff");
+        Engine.Set("Vibra", "false"); Tap("SettingMenu", "ChangeEnableVibra");
         Key();
         Assert.False(s.gameObject.activeSelf);
 
@@ -469,7 +469,7 @@ public class RewardsTests : Play
         Assert.All(new[] { "add", "rate", "share" }, n => Assert.False(info.Find(n).gameObject.activeSelf));
         Tap("ProfileControl", "ChangeName");
         Engine.Frames(1);
-        Assert.Equal("名称长度 6-15 个字符", Shown(Find<NameTTSTControl>()));
+        Assert.Equal("名称长度 6-15 个字符|输入名称", Shown(Find<NameTTSTControl>()));
     }
 
     [Fact]
