@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine's services: PlayerPrefs (one file in persistentDataPath), Time,
 // Application, SceneManager, Debug (lines go to the host; exceptions are counted), Input (set by the
 // host), a fixed portrait Screen, RemoteSettings (answers the defaults it is given) and the Android
-// bridge (currentActivity logs doAction and doExitGame; no other app is installed).
+// bridge (currentActivity logs doAction and doExitGame; the package manager finds installed the
+// packages listed in installed.txt in persistentDataPath).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -207,10 +209,14 @@ namespace UnityEngine
             if (methodName == "doExitGame") Engine.ExitRequested = true;
         }
 
-        /// <summary>The package manager finds no other app installed: its answers are null.</summary>
+        /// <summary>The package manager gives a launch intent for a package listed in installed.txt in
+        /// persistentDataPath (one a line); its other answers are null.</summary>
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
             if (methodName == "getPackageManager") return (ReturnType)(object)new AndroidJavaObject("android.content.pm.PackageManager");
+            var installed = Path.Combine(Application.persistentDataPath, "installed.txt");
+            if (methodName == "getLaunchIntentForPackage" && File.Exists(installed) && File.ReadAllLines(installed).Any(l => l.Trim() == (string)args[0]))
+                return (ReturnType)(object)new AndroidJavaObject("android.content.Intent");
             return default;
         }
 

@@ -261,6 +261,25 @@ public class RewardsTests : Play
         Assert.True(M.iconGalaxy == null && M.moreGameGalaxy == null && M.rewaredGalaxy == null);
     }
 
+    [Fact]
+    public void AnInstalledPromotedAppIsRewardedOnceFromTheMenuEntrysPanels()
+    {
+        File.WriteAllText(Path.Combine(Data, "installed.txt"), "com.idle.tap.tap.heroes.stickman\n");
+        Menu(() => PlayerPrefs.SetInt("tur", 2));
+        Tap("HotPackMenuControl", "Disable");
+        Engine.Frames(1);
+        Tap("rategalaxy", "Close");
+        Assert.True(M.rewaredGalaxy.gameObject.activeSelf);
+        Tap("RewardedGalaxy", "Collect");
+        Assert.Equal(200000f, PlayerPrefs.GetFloat("gold"));
+
+        Again();
+        Tap("HotPackMenuControl", "Disable");
+        Engine.Frames(1);
+        Tap("rategalaxy", "Close");
+        Assert.False(M.rewaredGalaxy.gameObject.activeSelf);
+    }
+
     // ---------------------------------------------------------------- J59 rate prompt
 
     [Fact]
