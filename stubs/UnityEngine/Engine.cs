@@ -58,6 +58,7 @@ namespace UnityEngine
             Application.persistentDataPath = dataPath;
             Directory.CreateDirectory(dataPath);
             PlayerPrefs.Load();
+            RemoteSettings.Reset();
             ResetContent();
         }
 
@@ -135,6 +136,7 @@ namespace UnityEngine
                 Time.inFixed = false;
             }
             RunStarts();
+            if (FrameCount == 1) RemoteSettings.Fetch();
             Broadcast("Update");
             RunCoroutines();
             RunInvokes();

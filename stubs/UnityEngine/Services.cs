@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's services: PlayerPrefs (one file in persistentDataPath), Time,
 // Application, SceneManager, Debug (lines go to the host; exceptions are counted), Input (set by the
-// host), a fixed portrait Screen, RemoteSettings (answers the defaults it is given) and the Android
-// bridge (currentActivity logs doAction and doExitGame; the package manager finds installed the
-// packages listed in installed.txt in persistentDataPath).
+// host), a fixed portrait Screen, RemoteSettings (its fetch after the first frame's Starts takes
+// the keys of remotesettings.json in persistentDataPath and raises Updated when that file exists;
+// else it answers the defaults it is given) and the Android bridge (currentActivity logs doAction
+// and doExitGame; the package manager finds installed the packages listed in installed.txt there).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -187,14 +188,31 @@ namespace UnityEngine
     {
         public delegate void UpdatedEventHandler();
 
-        /// <summary>No remote settings are fetched here, so Updated is never raised.</summary>
-#pragma warning disable CS0067
         public static event UpdatedEventHandler Updated;
-#pragma warning restore CS0067
 
-        public static int GetInt(string key, int defaultValue) => defaultValue;
+        private static Dictionary<string, JsonElement> values;
 
-        public static string GetString(string key, string defaultValue) => defaultValue;
+        internal static void Reset()
+        {
+            Updated = null;
+            values = null;
+        }
+
+        /// <summary>The fetch after start-up: when remotesettings.json is in persistentDataPath, its
+        /// keys are taken and Updated is raised.</summary>
+        internal static void Fetch()
+        {
+            var path = Path.Combine(Application.persistentDataPath, "remotesettings.json");
+            if (!File.Exists(path)) return;
+            values = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path));
+            Updated?.Invoke();
+        }
+
+        public static int GetInt(string key, int defaultValue)
+            => values != null && values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : defaultValue;
+
+        public static string GetString(string key, string defaultValue)
+            => values != null && values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
     }
 
     public class AndroidJavaObject

@@ -2,6 +2,7 @@
 // unlocks, rate prompt, stamina.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,18 @@ public class TitleMenuTests : Play
         Restart();
         Engine.Wait(1.1f);
         Assert.Null(Find<NameTTSTControl>());
+        Assert.NotNull(Find<tabtostartControl>());
+    }
+
+    [Fact]
+    public void ANewerRemoteVersionShowsTheUpdateNoticeAndClosingItOpensTheNamePrompt()
+    {
+        File.WriteAllText(Path.Combine(Data, "remotesettings.json"), "{\"versioncode\": 2, \"contentUpdate\": \"Version 2\"}");
+        Title();
+        Assert.Equal("Version 2", Label("Canvas/update/text"));
+        Assert.Null(Find<NameTTSTControl>());
+        Tap("tabchil", "CloseUpdate");
+        Assert.NotNull(Find<NameTTSTControl>());
         Assert.NotNull(Find<tabtostartControl>());
     }
 
