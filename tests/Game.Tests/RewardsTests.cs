@@ -274,6 +274,25 @@ public class RewardsTests : Play
         Assert.True(M.iconGalaxy == null && M.moreGameGalaxy == null && M.rewaredGalaxy == null);
     }
 
+    [Fact]
+    public void AnInstalledPromotedAppIsRewardedOnceFromTheMenuEntrysPanels()
+    {
+        File.WriteAllText(Path.Combine(Data, "installed.txt"), "com.idle.tap.tap.heroes.stickman\n");
+        Menu(() => PlayerPrefs.SetInt("tur", 2));
+        Tap("HotPackMenuControl", "Disable");
+        Engine.Frames(1);
+        Tap("rategalaxy", "Close");
+        Assert.True(M.rewaredGalaxy.gameObject.activeSelf);
+        Tap("RewardedGalaxy", "Collect");
+        Assert.Equal(200000f, PlayerPrefs.GetFloat("gold"));
+
+        Again();
+        Tap("HotPackMenuControl", "Disable");
+        Engine.Frames(1);
+        Tap("rategalaxy", "Close");
+        Assert.False(M.rewaredGalaxy.gameObject.activeSelf);
+    }
+
     // ---------------------------------------------------------------- J59 rate prompt
 
     [Fact]
@@ -366,10 +385,10 @@ public class RewardsTests : Play
         var s = M.settingMenu;
         Assert.Equal(1f, s.Music.value);
         Assert.True(s.Efff.isOn && s.Vibra.isOn);
-        s.Music.value = 0.3f; Tap("SettingMenu", "OnChangeMusic");
-        s.Fx.value = 0.6f; Tap("SettingMenu", "OnChangeFX");
-        s.Efff.isOn = false; Tap("SettingMenu", "ChangeEnableEff");
-        s.Vibra.isOn = false; Tap("SettingMenu", "ChangeEnableVibra");
+        Engine.Set("Music", "0.3"); Tap("SettingMenu", "OnChangeMusic");
+        Engine.Set("Fx", "0.6"); Tap("SettingMenu", "OnChangeFX");
+        Engine.Set("Efff", "false"); Tap("SettingMenu", "ChangeEnableEff");
+        Engine.Set("Vibra", "false"); Tap("SettingMenu", "ChangeEnableVibra");
         Key();
         Assert.False(s.gameObject.activeSelf);
 
@@ -493,7 +512,7 @@ public class RewardsTests : Play
         Assert.All(new[] { "add", "rate", "share" }, n => Assert.False(info.Find(n).gameObject.activeSelf));
         Tap("ProfileControl", "ChangeName");
         Engine.Frames(1);
-        Assert.Equal("名称长度 6-15 个字符", Shown(Find<NameTTSTControl>()));
+        Assert.Equal("名称长度 6-15 个字符|输入名称", Shown(Find<NameTTSTControl>()));
     }
 
     [Fact]
