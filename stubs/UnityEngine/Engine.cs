@@ -502,7 +502,6 @@ namespace UnityEngine
             {
                 case null: return true;
                 case WaitForSeconds _: return Time.time >= co.resumeAt - 1e-5f;
-                case WaitForSecondsRealtime _: return Time.unscaledTime >= co.resumeAt - 1e-5f;
                 case Coroutine inner: return inner.done;
                 default: return true;
             }
@@ -531,7 +530,6 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 co.waiting = y;
                 if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
-                else if (y is WaitForSecondsRealtime r) co.resumeAt = Time.unscaledTime + r.seconds;
                 return;
             }
             co.done = true;

@@ -115,8 +115,6 @@ namespace UnityEngine
             set { if (enabledFlag == value) return; enabledFlag = value; Engine.RefreshActive(owner); }
         }
 
-        public bool isActiveAndEnabled => live;
-
         /// <summary>Engine hooks for the engine's own components (Animator, AudioSource ...).</summary>
         internal virtual void EngineEnable() { }
 
@@ -157,10 +155,6 @@ namespace UnityEngine
             get => parentTransform;
             set => Engine.SetParent(this, value, true);
         }
-
-        public void SetParent(Transform p) => Engine.SetParent(this, p, true);
-
-        public void SetParent(Transform p, bool worldPositionStays) => Engine.SetParent(this, p, worldPositionStays);
 
         public Vector3 localPosition { get => local; set => local = value; }
 
@@ -208,8 +202,6 @@ namespace UnityEngine
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
-        public int GetSiblingIndex() => parentTransform != null ? parentTransform.children.IndexOf(this) : 0;
-
         public void Rotate(Vector3 eulers) => localEuler += eulers;
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => localEuler += new Vector3(xAngle, yAngle, zAngle);
@@ -249,13 +241,4 @@ namespace UnityEngine
 
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

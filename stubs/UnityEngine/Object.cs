@@ -53,10 +53,7 @@ namespace UnityEngine
     }
 
     /// <summary>An asset built from a Resources file or a blank one; it never runs Awake.</summary>
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
-    }
+    public class ScriptableObject : Object { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute { }
@@ -77,7 +74,4 @@ namespace UnityEngine
     {
         public HeaderAttribute(string header) { }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }

@@ -56,21 +56,11 @@ namespace UnityEngine
         internal Collider other;
 
         public GameObject gameObject => other.gameObject;
-
-        public Collider collider => other;
-
-        public Transform transform => other.transform;
     }
 
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
-        internal Collider hitCollider;
-
-        public Collider collider => hitCollider;
-
-        public Transform transform => hitCollider?.transform;
     }
 
     public static class LayerMask
@@ -182,7 +172,7 @@ namespace UnityEngine
                 if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 if (!RayBox(origin, direction, c.Min, c.Max, out var d) || d > maxDistance || d >= best) continue;
                 best = d;
-                hitInfo = new RaycastHit { point = origin + direction * d, distance = d, hitCollider = c };
+                hitInfo = new RaycastHit { point = origin + direction * d };
             }
             return best < float.MaxValue;
         }

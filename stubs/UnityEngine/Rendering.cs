@@ -10,8 +10,6 @@ namespace UnityEngine
 {
     public class Sprite : Object { }
 
-    public class Texture : Object { }
-
     public class Shader : Object
     {
         private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
@@ -37,8 +35,6 @@ namespace UnityEngine
         private readonly Dictionary<int, Color> colors = new Dictionary<int, Color>();
 
         public void SetColor(int nameID, Color value) => colors[nameID] = value;
-
-        public Color GetColor(int nameID) => colors.TryGetValue(nameID, out var c) ? c : new Color(0, 0, 0, 0);
     }
 
     public enum DepthTextureMode { None = 0, Depth = 1 }
@@ -76,8 +72,6 @@ namespace UnityEngine
         internal MaterialPropertyBlock block;
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) => block = properties;
-
-        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
 
         public bool isVisible
         {
@@ -145,7 +139,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
         private bool playing;
         private float startedAt;
 
@@ -200,8 +193,6 @@ namespace UnityEngine
             fired.Clear();
             if (live) FireDue();
         }
-
-        public void SetTrigger(string name) => Play(name);
 
         internal override void EngineEnable()
         {

@@ -73,12 +73,6 @@ namespace UnityEngine
             dirty = true;
         }
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-            dirty = true;
-        }
-
         /// <summary>Every key and its value, for the host's prefs command.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All => values;
     }
@@ -117,10 +111,8 @@ namespace UnityEngine
         public static float deltaTime => inFixed ? Engine.FrameTime : step * timeScale;
         public static float smoothDeltaTime => deltaTime;
         public static float unscaledDeltaTime => step;
-        public static float fixedDeltaTime => Engine.FrameTime;
         public static float time => scaledTime;
         public static float unscaledTime => realTime;
-        public static int frameCount => Engine.FrameCount;
     }
 
     public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
@@ -271,6 +263,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Events
 {
+    /// <summary>Unused, but it holds the namespace that the scripts' using lines name.</summary>
     public delegate void UnityAction();
 }
 
