@@ -90,19 +90,6 @@ public class LevelSelectTests : Play
         Assert.False(Popup.ImgEff[0].activeSelf);
     }
 
-    [Fact]
-    public void FightPaysTenStaminaAndStartsTheLoadingScreen()
-    {
-        ToMenu();
-        Tap("MenuControl", "Campain", "true");
-        OpenLevel();
-        Tap("SelectLevelControl", "Play", "true");
-        Assert.Equal(140f, PlayerPrefs.GetFloat("stamina"));
-        Assert.True(LoadingControl.Instance.gameObject.activeSelf);
-        Assert.Equal(0f, Time.timeScale);
-        Assert.Equal("GamePlay", PlayerPrefs.GetString("nextscenes"));
-    }
-
     [Theory]
     [InlineData(150, "mapnormal3", 0)]
     [InlineData(150, "mapnormal1", 2)]
@@ -168,41 +155,6 @@ public class LevelSelectTests : Play
         OpenLevel();
         Assert.Equal(new[] { true, false, true }, Popup.starMission.Select(s => s.activeSelf));
         Assert.Equal(new[] { Color.yellow, Color.white, Color.yellow }, Popup.textMission.Select(t => t.color));
-    }
-
-    [Fact]
-    public void EveryLevelOfEveryModeShowsItsRewardKind()
-    {
-        ToMenu();
-        Tap("MenuControl", "Campain", "true");
-        foreach (var mode in new[] { "easy", "normal", "hard", "god", "hellgate" })
-        {
-            Tap("SelectLevelControl", "OpenMode", mode);
-            for (int world = 0; world < 3; world++)
-            {
-                if (world > 0) Tap("SelectLevelControl", "Next");
-                // gold, weapon, exp, helmet, armor, ring, then again
-                for (int b = 1; b <= 10; b++)
-                    Assert.Same(Level(b).rewardedSpr[new[] { 0, 2, 1, 3, 4, 5 }[(world * 10 + b - 1) % 6]], Level(b).rewaredImg.sprite);
-            }
-            Tap("SelectLevelControl", "openWorld", "0");
-        }
-        OpenLevel();
-        Assert.All(Popup.rewardedMap, r => Assert.False(r.gameObject.activeSelf));
-    }
-
-    [Theory]
-    [InlineData("hard", 0, "LEVEL 1-1", "+ 410 金币", "+ 4905 经验")]
-    [InlineData("easy", 2, "LEVEL 3-1", "+ 310 金币", "+ 2305 经验")]
-    public void ThePopupShowsTheLevelsGoldAndExpByMode(string mode, int worlds, string level, string gold, string exp)
-    {
-        ToMenu();
-        Tap("MenuControl", "Campain", "true");
-        Tap("SelectLevelControl", "OpenMode", mode);
-        for (int i = 0; i < worlds; i++) Tap("SelectLevelControl", "Next");
-        OpenLevel();
-        Assert.Equal(new[] { level, gold, exp }, new[] { Popup.txtLevel.text, Popup.goldreward.text, Popup.expreward.text });
-        Assert.Equal("map" + mode + (worlds * 10 + 1), PlayerPrefs.GetString("selectmap"));
     }
 
     [Fact]

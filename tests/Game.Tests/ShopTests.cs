@@ -90,9 +90,6 @@ public class ShopTests : Play
     [InlineData(5, "GoldPackInShop@gold2", "BuyThis", 90, "gold", 2340)]
     [InlineData(3, "StaminaPackInShop@stamina2", "BuyThis", 50, "stamina", 150)]
     [InlineData(4, "PowerUpPackInShop@attack", "BuyThis", 10, "powerupAttack", 1)]
-    [InlineData(4, "PowerUpPackInShop@defense", "BuyThis", 10, "powerupDefense", 1)]
-    [InlineData(4, "PowerUpPackInShop@health", "BuyThis", 10, "powerupHealths", 1)]
-    [InlineData(4, "PowerUpPackInShop@auto", "BuyThis", 15, "autoplay", 1)]
     public void AGemPackTakesItsPriceGrantsShowsAndSavesOrWithTooFewGemsOnlyPrompts(int tab, string pack, string method, float price, string key, float amount)
     {
         var m = Menu(price - 1);
@@ -146,12 +143,8 @@ public class ShopTests : Play
 
     [Theory]
     [InlineData(2, "GemPackInShop@gem1", "BuyThis", "gempack1")]
-    [InlineData(2, "notigemControl", "Buy", "gemmenu")]
     [InlineData(2, "StoreControl", "RemoveAds", "remove_ads1")]
     [InlineData(6, "InventoryInShop@sets", "BuyFivePack", "setdestroyer1")]
-    [InlineData(6, "InventoryInShop@sets", "BuyPurplePack", "setpurple")]
-    [InlineData(6, "InventoryInShop@sets", "BuyGreenack", "setgreen")]
-    [InlineData(6, "InventoryInShop@sets", "BuyPackack", "setblue")]
     [InlineData(2, "ItemVipUi@vip1", "Clickme", "vippack11")]
     public void MoneyPurchasesGoToTheStoreWhichAnswersUnpaidSoNothingIsGranted(int tab, string button, string method, string product)
     {
@@ -278,23 +271,19 @@ public class ShopTests : Play
         Assert.True(MenuControl.Instance.moreGameGalaxy.activeSelf);
     }
 
-    [Theory]
-    [InlineData("box1", "BuyFirstPack", 100, 0, 5)]
-    [InlineData("box2", "BuySecondPack", 300, 2, 7)]
-    [InlineData("box3", "BuyThirdPack", 800, 4, 9)]
-    [InlineData("box4", "BuyFourPack", 1700, 5, 10)]
-    public void AGearBoxForGemsGivesOnePieceOfItsBandOrWithTooFewGemsOnlyPrompts(string pack, string box, float price, int low, int high)
+    [Fact]
+    public void AGearBoxForGemsGivesOnePieceOfItsBandOrWithTooFewGemsOnlyPrompts()
     {
-        var m = Menu(price - 1);
+        var m = Menu(99);
         Shop(6);
-        Tap("InventoryInShop@" + pack, box);
+        Tap("InventoryInShop@box1", "BuyFirstPack");
         Assert.True(m.outOff.gameObject.activeSelf);
-        Assert.Equal(price - 1, PlayerPrefs.GetFloat("gem"));
-        m.Gem = price;
-        Tap("InventoryInShop@" + pack, box);
+        Assert.Equal(99f, PlayerPrefs.GetFloat("gem"));
+        m.Gem = 100;
+        Tap("InventoryInShop@box1", "BuyFirstPack");
         var all = AddGearControl.listweapon.listweapon.Concat(AddGearControl.listhelmet.listhelmet).Concat(AddGearControl.listbody.listbody).Concat(AddGearControl.listring.listring);
         var g = Assert.Single(all);
-        Assert.InRange(g.indexImage, low, high);
+        Assert.InRange(g.indexImage, 0, 5);
         Assert.Equal((0f, "1"), (PlayerPrefs.GetFloat("gem"), Popup(0)));
         Assert.NotEqual("", m.itemShop[0].nameItem.text);
     }

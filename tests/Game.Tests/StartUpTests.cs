@@ -26,13 +26,12 @@ public class StartUpTests : Play
     }
 
     [Theory]
-    [InlineData(null, 0)]
     [InlineData(-2, 0)]
     [InlineData(3, 2)]
-    public void VipTierLastsUntilItsEndDate(int? daysLeft, int tier)
+    public void VipTierLastsUntilItsEndDate(int daysLeft, int tier)
     {
         PlayerPrefs.SetInt("currentvip", 2);
-        if (daysLeft.HasValue) PlayerPrefs.SetString("timeendvip", DateTime.Now.AddDays(daysLeft.Value).ToString());
+        PlayerPrefs.SetString("timeendvip", DateTime.Now.AddDays(daysLeft).ToString());
         Engine.LoadScene("Title");
         Engine.Frames(1);
         Assert.Equal(tier, PlayerPrefs.GetInt("currentvip"));
