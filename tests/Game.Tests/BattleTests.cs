@@ -499,8 +499,11 @@ public class BattleTests : Play
     {
         Win("mapnormal1", () => PlayerPrefs.SetFloat("enemykilled", 1));
         var slot = Find<winUiControl>().doG[GameManager.Instance.gbase.Count];
+        int Gear() => AddGearControl.listweapon.listweapon.Count + AddGearControl.listhelmet.listhelmet.Count + AddGearControl.listbody.listbody.Count + AddGearControl.listring.listring.Count;
+        int before = Gear();
         Tap("UIGearEndGame@" + slot.name, "ShowAds");
         Engine.Frames(2);
+        Assert.Equal(before + 1, Gear());
         Assert.NotEqual("免费道具", slot.t.text);
     }
 

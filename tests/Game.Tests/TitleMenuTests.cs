@@ -9,10 +9,6 @@ using Xunit;
 
 public class TitleMenuTests : Play
 {
-    private readonly List<string> log = new List<string>();
-
-    public TitleMenuTests() => Debug.Sink = log.Add;
-
     /// <summary>The title screen once its animation is over (the name prompt is up on a first run).</summary>
     private static void Title()
     {
@@ -77,10 +73,10 @@ public class TitleMenuTests : Play
         Tap("tabtostartControl", "DownNow");
         Engine.Frames(1);
         Assert.Equal("spl", Engine.SceneName);
-        Engine.Wait(1.2f);
+        Engine.Wait(2.5f);
         Assert.Equal("GamePlayTur", PlayerPrefs.GetString("nextscenes"));
         Assert.Equal(GameStatesControl.GameType.tutorial, GameStatesControl.Instance.gameType);
-        Assert.True(Engine.SceneName == "GamePlayTur" || log.Any(l => l.Contains("'GamePlayTur'")));
+        Assert.Equal("GamePlayTur", Engine.SceneName);
 
         Restart();
         Engine.Wait(1.1f);
