@@ -7,52 +7,7 @@ using Xunit;
 
 public class BattleTests : Play
 {
-    static PlayerControl Hero => PlayerControl.Instance;
     static GameStatesControl.GameState State => GameStatesControl.Instance.gameState;
-
-    /// <summary>Comes into a battle scene as a player who finished the intro tutorial does: title,
-    /// the loading scene, then the scene the menu chose (nextscenes, selectmap, prefs).</summary>
-    static void Arrive(string scene, string map = "mapnormal1", Action prefs = null)
-    {
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        PlayerPrefs.SetInt("tur", 2);
-        PlayerPrefs.SetInt("ftur", 7);
-        Engine.LoadScene("spl");
-        Engine.Frames(1);
-        prefs?.Invoke();
-        PlayerPrefs.SetString("nextscenes", scene);
-        PlayerPrefs.SetString("selectmap", map);
-        Engine.Wait(2.2f);
-        Assert.Equal(scene, Engine.SceneName);
-    }
-
-    static EnemyBase Nearest() => WaveManager.Instance.ListEBase
-        .Where(e => e.gameObject.activeInHierarchy && e.enemyState != EnemyBase.EnemyState.die && e.gameObject.layer == LayerMask.NameToLayer("enemy"))
-        .OrderBy(e => Math.Abs(e.transform.position.x - Hero.transform.position.x)).FirstOrDefault();
-
-    /// <summary>Plays through the HUD as a player would: holds attack and the move button toward the
-    /// nearest enemy (or on while the "go" arrow shows) until done, for at most that many seconds.</summary>
-    static void Fight(Func<bool> done, float seconds = 90, bool attack = true)
-    {
-        if (attack) Tap("InitUIPlayerControl", "OnAttackBt");
-        string held = null;
-        for (int i = 0; i < seconds * 60 && !done(); i++)
-        {
-            var e = Nearest();
-            float dx = e != null ? e.transform.position.x - Hero.transform.position.x : GameManager.Instance.go.activeInHierarchy ? 9 : 0;
-            string want = dx > 1 ? "Right" : dx < -1 ? "Left" : dx * Hero.transform.right.x < -0.3f ? (dx > 0 ? "Right" : "Left") : null;
-            if (want != held)
-            {
-                if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
-                if (want != null) Tap("InitUIPlayerControl", "On" + want + "Bt");
-                held = want;
-            }
-            Engine.Frame();
-        }
-        if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
-        Tap("InitUIPlayerControl", "OutAttackBt");
-    }
 
     static void Walk(string dir, float seconds)
     {
@@ -79,7 +34,7 @@ public class BattleTests : Play
     [Fact]
     public void BattleStartsWithTheSelectedMapAndTheSavedHero()
     {
-        Arrive("GamePlay", "mapnormal12", () => { PlayerPrefs.SetInt("indexbody", 2); PlayerPrefs.SetFloat("attacks", 2); });
+        Arrive("GamePlay", () => { PlayerPrefs.SetString("selectmap", "mapnormal12"); PlayerPrefs.SetInt("indexbody", 2); PlayerPrefs.SetFloat("attacks", 2); });
         Assert.Equal("Player2", Hero.name);
         Assert.IsType<HeroControl>(Hero);
         Assert.Equal(new Vector3(-5, -1.7f, -1), Hero.transform.position);
@@ -96,7 +51,7 @@ public class BattleTests : Play
     [Fact]
     public void HudButtonsMoveJumpDashAndCastTheUnlockedSkills()
     {
-        Arrive("GamePlay", prefs: () => PlayerPrefs.SetInt("ulskill2", 0));
+        Arrive("GamePlay", () => PlayerPrefs.SetInt("ulskill2", 0));
         Walk("Right", 1);
         Assert.InRange(Hero.transform.position.x, -0.2f, 0.1f);
         Assert.Equal(HeroControl.PlayerState.idle, Hero.playerState);
@@ -147,7 +102,7 @@ public class BattleTests : Play
     [Fact]
     public void HitsDealComboDamageWithCritsAndTheComboCounter()
     {
-        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("attack1value", 50));
+        Arrive("GamePlay", () => PlayerPrefs.SetFloat("attack1value", 50));
         var e = FirstWave();
         Reach(e);
         Tap("InitUIPlayerControl", "OnAttackBt");
@@ -170,7 +125,7 @@ public class BattleTests : Play
     [Fact]
     public void TheLargestCritStaysTheProfilesMaxCritDamage()
     {
-        Arrive("GamePlay", prefs: () => { PlayerPrefs.SetFloat("Passiveskill3value", 100); PlayerPrefs.SetFloat("attack1value", 100); });
+        Arrive("GamePlay", () => { PlayerPrefs.SetFloat("Passiveskill3value", 100); PlayerPrefs.SetFloat("attack1value", 100); });
         FirstWave();
         Fight(() => PlayerPrefs.HasKey("MaxCritDamage"), 10);
         Assert.Equal(20 * 2 * 2, PlayerPrefs.GetFloat("MaxCritDamage"));
@@ -182,7 +137,7 @@ public class BattleTests : Play
     [Fact]
     public void EnemyHitsTakeHpLessTheShieldUntilTheHeroDiesAndLoses()
     {
-        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("countlose", 0));
+        Arrive("GamePlay", () => PlayerPrefs.SetFloat("countlose", 0));
         Walk("Right", 1.8f);
         Fight(() => Hero._hp < Hero.hp, 20, false);
         Assert.Equal(200 - (10 - 5), Hero._hp);
@@ -199,7 +154,7 @@ public class BattleTests : Play
     [Fact]
     public void TheThirdLossInARowOnAMapShowsATipAndATimeOutLosesToo()
     {
-        Arrive("GamePlay", prefs: () => PlayerPrefs.SetInt("countlose", 2));
+        Arrive("GamePlay", () => PlayerPrefs.SetInt("countlose", 2));
         Walk("Right", 1.8f);
         WaveManager.Instance.timeCountDown = 2;
         Engine.Wait(2.2f);
@@ -214,7 +169,7 @@ public class BattleTests : Play
     [Fact]
     public void ALostBattleCountsItsKillsAndTimeInTheProfile()
     {
-        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("enemykilled", 5));
+        Arrive("GamePlay", () => PlayerPrefs.SetFloat("enemykilled", 5));
         FirstWave();
         Fight(() => GameManager.Instance.countEDie > 0, 20);
         WaveManager.Instance.timeCountDown = 1;
@@ -227,7 +182,7 @@ public class BattleTests : Play
     [Fact]
     public void AKillGivesExpASoulGoldAndTheFirstGearAndPickingThemUpPays()
     {
-        Arrive("GamePlay", prefs: () => PlayerPrefs.SetFloat("Passiveskill1value", 50));
+        Arrive("GamePlay", () => PlayerPrefs.SetFloat("Passiveskill1value", 50));
         var e = FirstWave();
         Fight(() => e.enemyState == EnemyBase.EnemyState.die, 20);
         int kills = GameManager.Instance.countEDie;
@@ -250,7 +205,7 @@ public class BattleTests : Play
     [Fact]
     public void ExpPastTheThresholdLevelsUpAndUnlocksTheNextSkill()
     {
-        Arrive("GamePlay", prefs: () => { PlayerPrefs.SetInt("levelnv", 5); PlayerPrefs.SetFloat("exp", 2124); PlayerPrefs.SetInt("skillpoint", 1); });
+        Arrive("GamePlay", () => { PlayerPrefs.SetInt("levelnv", 5); PlayerPrefs.SetFloat("exp", 2124); PlayerPrefs.SetInt("skillpoint", 1); });
         Assert.Equal("经验: 2124/2127", Label("TopUi/exp/text"));
         Walk("Right", 1.8f);
         Fight(() => GameManager.Instance.countEDie > 0, 20);
@@ -269,7 +224,7 @@ public class BattleTests : Play
     [Fact]
     public void AnArmedAutoPlayFightsTheLevelAndItsButtonSwitchesItOff()
     {
-        Arrive("GamePlay", prefs: () => { PowerUpControl.AutoPlay = true; PlayerPrefs.SetInt("autoplay", 1); });
+        Arrive("GamePlay", () => { PowerUpControl.AutoPlay = true; PlayerPrefs.SetInt("autoplay", 1); });
         Assert.True(InitUIPlayerControl.Instance.AutoPlayBt.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("autoplay"));
         for (int i = 0; i < 90 * 60 && State == GameStatesControl.GameState.playing; i++) Engine.Frame();
@@ -278,9 +233,9 @@ public class BattleTests : Play
         Assert.False(Hero.AutoPlay);
     }
 
-    static void Win(string map = "mapnormal1", Action prefs = null)
+    static void Win(Action prefs = null)
     {
-        Arrive("GamePlay", map, prefs);
+        Arrive("GamePlay", prefs);
         Fight(() => State != GameStatesControl.GameState.playing);
         Assert.Equal(GameStatesControl.GameState.win, State);
         Engine.Wait(6);
@@ -337,7 +292,7 @@ public class BattleTests : Play
     [Fact]
     public void SlowOrCostlyWinsMissThoseStarsButKeepTheBestEarned()
     {
-        Arrive("GamePlay", "mapnormal3", () => { PlayerPrefs.SetInt("levelnv", 3); PlayerPrefs.SetInt("unlocklevelnormal", 7); PlayerPrefs.SetInt("countStarmapnormal3-2", 1); });
+        Arrive("GamePlay", () => { PlayerPrefs.SetString("selectmap", "mapnormal3"); PlayerPrefs.SetInt("levelnv", 3); PlayerPrefs.SetInt("unlocklevelnormal", 7); PlayerPrefs.SetInt("countStarmapnormal3-2", 1); });
         Engine.Wait(121);
         Walk("Right", 1.8f);
         Fight(() => Hero._hp <= Hero.hp * 0.85f, 60, false);
@@ -364,7 +319,7 @@ public class BattleTests : Play
     [Fact]
     public void EndPanelButtonsGoBackToTheMenuPanelTheyName()
     {
-        Arrive("GamePlay", prefs: () => StaminaControl.Instance.changeStamina(-145));
+        Arrive("GamePlay", () => StaminaControl.Instance.changeStamina(-145));
         Tap("GameManager", "Next");
         Engine.Wait(1.5f);
         Assert.Equal(("GamePlay", 5f, "GamePlay"), (Engine.SceneName, PlayerPrefs.GetFloat("stamina"), PlayerPrefs.GetString("nextscenes")));
@@ -398,7 +353,7 @@ public class BattleTests : Play
     [Fact]
     public void TheBossComesWithItsBannerAndBarAndItsGrabHoldsTheHero()
     {
-        Arrive("GamePlay", "mapnormal5", () => PlayerPrefs.SetInt("levelnv", 4));
+        Arrive("GamePlay", () => { PlayerPrefs.SetString("selectmap", "mapnormal5"); PlayerPrefs.SetInt("levelnv", 4); });
         Fight(() => Find<Boss3Control>() != null);
         var boss = Find<Boss3Control>();
         Assert.Equal((0f, "BOSS"), (Time.timeScale, Label("UIBoss(Clone)")));
@@ -420,7 +375,7 @@ public class BattleTests : Play
     [Fact]
     public void GearDropsOnTheScheduledKillsAtTheTablesOdds()
     {
-        Win("mapnormal2", () => PlayerPrefs.SetFloat("enemykilled", 1));
+        Win(() => { PlayerPrefs.SetString("selectmap", "mapnormal2"); PlayerPrefs.SetFloat("enemykilled", 1); });
         var due = WaveManager.Instance.indexdo.Where(i => i >= 1 && i <= 8).Distinct().Count();
         Assert.Equal(due, GameManager.Instance.gbase.Count + Engine.FindAll<GearInGameControl>().Count());
         var imgs = CreateGearControl.Instance.ListImgWeapon.ToList();
@@ -464,7 +419,7 @@ public class BattleTests : Play
     [Fact]
     public void TryModeLendsTheSetsHeroAgainstEndlessEnemiesUntilHome()
     {
-        Arrive("GamePlayTry", prefs: () => { MenuControl.indexGeartry = 1; GameStatesControl.Instance.gameType = GameStatesControl.GameType.trymode; });
+        Arrive("GamePlayTry", () => { MenuControl.indexGeartry = 1; GameStatesControl.Instance.gameType = GameStatesControl.GameType.trymode; });
         Assert.Equal(("Player13", 13), (Hero.name, Hero.wp.indexImage));
         Fight(() => Nearest() != null && Nearest().enemyState != EnemyBase.EnemyState.spawn, 10, false);
         var first = Nearest();
@@ -497,7 +452,7 @@ public class BattleTests : Play
     [Fact]
     public void AnAdOnTheEndPanelsFreeSlotGivesAGear()
     {
-        Win("mapnormal1", () => PlayerPrefs.SetFloat("enemykilled", 1));
+        Win(() => PlayerPrefs.SetFloat("enemykilled", 1));
         var slot = Find<winUiControl>().doG[GameManager.Instance.gbase.Count];
         int Gear() => AddGearControl.listweapon.listweapon.Count + AddGearControl.listhelmet.listhelmet.Count + AddGearControl.listbody.listbody.Count + AddGearControl.listring.listring.Count;
         int before = Gear();

@@ -46,18 +46,6 @@ public class EffectTests : Play
         Assert.Empty(skeleton.constraints);
     }
 
-    /// <summary>Launches the game as a player past the tutorial and goes to that scene.</summary>
-    static void Arrive(string scene, int skill3 = 0)
-    {
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        foreach (var k in new[] { "ftur", "rate" }) PlayerPrefs.SetInt(k, 7);
-        PlayerPrefs.SetInt("ulskill3", skill3);
-        PlayerPrefs.SetString("selectmap", "mapnormal1");
-        Engine.LoadScene(scene);
-        Engine.Frames(1);
-    }
-
     static GameObject Root(string name) => Engine.FindAll<Transform>().FirstOrDefault(t => t.name == name)?.gameObject;
 
     [Fact]
@@ -88,7 +76,7 @@ public class EffectTests : Play
     [Fact]
     public void TheRocksWarningAndCrashClearThemselvesAndTheCoinAndSkill3Turn()
     {
-        Arrive("GamePlay", 1);
+        Arrive("GamePlay", () => PlayerPrefs.SetInt("ulskill3", 1));
         var rock = PoolManager.Pools["enemy"].Spawn("Rock").GetComponent<RockControl>();
         rock.Init(PlayerControl.Instance.transform.position.x + 4, 1);
         Engine.Frames(1);

@@ -7,22 +7,6 @@ using Xunit;
 
 public class LevelSelectTests : Play
 {
-    /// <summary>A player past the tutorial, with the given progress, launches the game and reaches
-    /// the menu through the loading screen.</summary>
-    static void ToMenu(int unlocklevelnormal = 1, string selectmap = "mapnormal1")
-    {
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        PlayerPrefs.SetInt("unlocklevelnormal", unlocklevelnormal);
-        PlayerPrefs.SetString("selectmap", selectmap);
-        PlayerPrefs.SetInt("rate", 1);
-        PlayerPrefs.SetInt("ftur", 7);
-        PlayerPrefs.SetInt("tur", 2);
-        Engine.LoadScene("spl");
-        Engine.Wait(2);
-        Assert.Equal("Menu", Engine.SceneName);
-    }
-
     static void OpenLevel(int button = 1)
     {
         Tap("levelControl@level" + button, "ClickMe");
@@ -37,7 +21,7 @@ public class LevelSelectTests : Play
     [Fact]
     public void CampaignOpensTheMapAndALevelOpensItsPopup()
     {
-        ToMenu();
+        Arrive();
         Tap("MenuControl", "Campain", "true");
         Assert.True(MenuControl.Instance.sllv.activeSelf);
         Assert.Equal("1-1", Level(1).t.text);
@@ -56,7 +40,7 @@ public class LevelSelectTests : Play
     [Fact]
     public void ArmedPowerUpsAreHandedToTheNextFight()
     {
-        ToMenu();
+        Arrive();
         foreach (var key in new[] { "powerupAttack", "powerupDefense", "powerupHealths", "autoplay" }) PlayerPrefs.SetInt(key, 2);
         Tap("MenuControl", "Campain", "true");
         OpenLevel();
@@ -71,7 +55,7 @@ public class LevelSelectTests : Play
     [Fact]
     public void PowerUpsArmOnlyFromStockAndATapOrAnotherLevelDisarmsThem()
     {
-        ToMenu();
+        Arrive();
         PlayerPrefs.SetInt("powerupAttack", 3);
         Tap("MenuControl", "Campain", "true");
         OpenLevel();
@@ -96,7 +80,7 @@ public class LevelSelectTests : Play
     [InlineData(5, "mapnormal3", 0)]
     public void FightResetsTheLossCountOnANewMapAndNeedsTenStamina(int stamina, string lastMap, int countlose)
     {
-        ToMenu();
+        Arrive();
         StaminaControl.Instance.changeStamina(stamina - 150);
         PlayerPrefs.SetString("lose3times", lastMap);
         PlayerPrefs.SetInt("countlose", 2);
@@ -112,7 +96,7 @@ public class LevelSelectTests : Play
     [Fact]
     public void LevelsPastTheUnlockedOneAreLockedInEveryWorldAndMode()
     {
-        ToMenu(12);
+        Arrive(prefs: () => PlayerPrefs.SetInt("unlocklevelnormal", 12));
         Tap("MenuControl", "Campain", "true");
         Assert.All(Enumerable.Range(1, 10), b => Assert.False(Locked(b)));
         Assert.False(SelectLevelControl.Instance.previous.activeSelf);
@@ -143,7 +127,7 @@ public class LevelSelectTests : Play
         PlayerPrefs.SetInt("countStarmapnormal1-3", 1);
         PlayerPrefs.SetInt("countStarnormal1", 3);
         PlayerPrefs.SetInt("countStarnormal5", 9);
-        ToMenu();
+        Arrive();
         Tap("MenuControl", "Campain", "true");
         var lv = Level(1);
         Assert.Equal(new[] { lv.StarSpr[0], lv.StarSpr[0], lv.StarSpr[1] }, lv.StarImg.Select(i => i.sprite));
@@ -160,7 +144,7 @@ public class LevelSelectTests : Play
     [Fact]
     public void TheSelectedLevelKeepsItsMarkerWhenItsModeIsTappedAgain()
     {
-        ToMenu(12, "mapnormal12");
+        Arrive(prefs: () => { PlayerPrefs.SetInt("unlocklevelnormal", 12); PlayerPrefs.SetString("selectmap", "mapnormal12"); });
         Tap("MenuControl", "Campain", "true");
         Assert.Same(Level(2).transform, MenuControl.Instance.EffXoay.transform.parent);
         Tap("SelectLevelControl", "OpenMode", "normal");
@@ -171,7 +155,7 @@ public class LevelSelectTests : Play
     [Fact]
     public void TowerProgressIsSavedAndTheTablesOutliveTheMenu()
     {
-        ToMenu();
+        Arrive();
         var tower = TowerBase.Instance;
         tower.listItemTower.itemTowers[4].star[2] = 1;
         tower.listItemTower.indexTower = 5;
@@ -181,9 +165,8 @@ public class LevelSelectTests : Play
         Assert.Same(tower, TowerBase.Instance);
         Assert.Single(Engine.FindAll<TowerBase>());
 
-        PlayerPrefs.Save();
-        Engine.Boot(Data, 7);
-        ToMenu();
+        Restart();
+        Arrive();
         Assert.Equal(5, TowerBase.Instance.listItemTower.indexTower);
         Assert.Equal(new[] { 0, 0, 1 }, TowerBase.Instance.listItemTower.itemTowers[4].star);
         Assert.Equal(30, TowerBase.Instance.hellgateReward.Length);

@@ -30,6 +30,51 @@ public abstract class Play : IDisposable
         Engine.Frames(1);
     }
 
+    /// <summary>Launches the game as a returning player past the tutorials and comes through the
+    /// loading screen to that scene, prefs set once the loading screen has started.</summary>
+    protected static void Arrive(string scene = "Menu", Action prefs = null)
+    {
+        Engine.LoadScene("Title");
+        Engine.Frames(1);
+        PlayerPrefs.SetInt("tur", 2);
+        PlayerPrefs.SetInt("ftur", 7);
+        Engine.LoadScene("spl");
+        Engine.Frames(1);
+        prefs?.Invoke();
+        PlayerPrefs.SetString("nextscenes", scene);
+        Engine.Wait(2.2f);
+        Assert.Equal(scene, Engine.SceneName);
+    }
+
+    protected static PlayerControl Hero => PlayerControl.Instance;
+
+    protected static EnemyBase Nearest() => WaveManager.Instance.ListEBase
+        .Where(e => e.gameObject.activeInHierarchy && e.enemyState != EnemyBase.EnemyState.die && e.gameObject.layer == LayerMask.NameToLayer("enemy"))
+        .OrderBy(e => Math.Abs(e.transform.position.x - Hero.transform.position.x)).FirstOrDefault();
+
+    /// <summary>Plays through the HUD as a player would: holds attack and the move button toward the
+    /// nearest enemy (or on while the "go" arrow shows) until done, for at most that many seconds.</summary>
+    protected static void Fight(Func<bool> done, float seconds = 120, bool attack = true)
+    {
+        if (attack) Tap("InitUIPlayerControl", "OnAttackBt");
+        string held = null;
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+        {
+            var e = Nearest();
+            float dx = e != null ? e.transform.position.x - Hero.transform.position.x : GameManager.Instance.go.activeInHierarchy ? 9 : 0;
+            string want = dx > 1 ? "Right" : dx < -1 ? "Left" : dx * Hero.transform.right.x < -0.3f ? (dx > 0 ? "Right" : "Left") : null;
+            if (want != held)
+            {
+                if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
+                if (want != null) Tap("InitUIPlayerControl", "On" + want + "Bt");
+                held = want;
+            }
+            Engine.Frame();
+        }
+        if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
+        Tap("InitUIPlayerControl", "OutAttackBt");
+    }
+
     /// <summary>Ends this run as the host's quit does and starts the game again on the same data.</summary>
     protected void Restart(string scene = "Title")
     {

@@ -6,18 +6,7 @@ using Xunit;
 
 public abstract class ProgressionPlay : Play
 {
-    /// <summary>A returning player (first launch done) with these prefs enters the menu.</summary>
-    protected void EnterMenu(Action prefs = null)
-    {
-        Engine.LoadScene("Title");
-        prefs?.Invoke();
-        Restart();
-        StartIn("Menu");
-        Engine.Frames(1);
-    }
-
     protected static MenuControl Menu => MenuControl.Instance;
-    protected static PlayerControl Hero => PlayerControl.Instance;
     protected static float Gold => PlayerPrefs.GetFloat("gold");
     protected static float Gem => PlayerPrefs.GetFloat("gem");
     protected static bool PromptOpen => Menu.outOff.gameObject.activeSelf;
@@ -48,14 +37,14 @@ public class CharacterTests : ProgressionPlay
     [InlineData(100, 0, false)]
     public void TheUpgradeButtonShowsARedDotWhenAStatOrSkillCanBeBought(float gold, int points, bool dot)
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); });
         Assert.Equal(dot, Active("notiObj"));
     }
 
     [Fact]
     public void TheCharacterPanelOpensOnTheStatsOrTheSkills()
     {
-        EnterMenu();
+        Arrive();
         Tap("MenuControl", "UpgreadBt", "0");
         Assert.True(Active("upgrade"));
         Assert.False(Active("skills"));
@@ -67,7 +56,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void BuyingAStatLevelTakesTheGoldSavesTheLevelAndTheHeroCheers()
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("gold", 200));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gold", 200));
         Hero.SendMessage("OutInit");  // the spawn clip has ended
         Tap("MenuControl", "UpgreadBt", "0");
         Engine.Frames(1);
@@ -88,7 +77,7 @@ public class CharacterTests : ProgressionPlay
     [InlineData(14, 29, 0)]  // 30 gems: too few
     public void EveryFifthStatLevelCostsGems(float level, float gems, float paid)
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("shields", level); PlayerPrefs.SetFloat("gem", gems); PlayerPrefs.SetFloat("gold", 1e9f); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("shields", level); PlayerPrefs.SetFloat("gem", gems); PlayerPrefs.SetFloat("gold", 1e9f); });
         Tap("MenuControl", "UpgreadBt", "0");
         Engine.Frames(1);
         Tap("ThanksUpgradeControl@shields", "ClickBuyGold");
@@ -99,7 +88,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void BuyingASkillLevelTakesAPointAndGoldAndSavesWhatTheBattleReads()
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
         Tap("MenuControl", "UpgreadBt", "1");
         Tap("SkillUIControl", "clickinforSkill", "1");
         Tap("SkillUIControl", "BuyGold");
@@ -114,7 +103,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void ALockedSkillShowsItsUnlockLevelAndCannotBeBought()
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
         Tap("MenuControl", "UpgreadBt", "1");
         Tap("SkillUIControl", "clickinforSkill", "5");
         Assert.Equal(("复苏", "提升人物最大生命值", "20级解锁", "封印"), (Text("NameSkill"), Text("InforSkill"), Text("requireLevel"), Text("goldText")));
@@ -128,7 +117,7 @@ public class CharacterTests : ProgressionPlay
     [InlineData(3, 1e9f, 20, null)]           // level 20 is the last
     public void ASkillLevelNeedsAPointGoldAndRoomToGrow(int points, float gold, int level, string opened)
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); PlayerPrefs.SetInt("skill3", level); PlayerPrefs.SetInt("levelnv", 12); PlayerPrefs.SetInt("ulskill3", 1); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); PlayerPrefs.SetInt("skill3", level); PlayerPrefs.SetInt("levelnv", 12); PlayerPrefs.SetInt("ulskill3", 1); });
         Tap("MenuControl", "UpgreadBt", "1");
         Tap("SkillUIControl", "clickinforSkill", "3");
         Tap("SkillUIControl", "BuyGold");
@@ -141,7 +130,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void OpeningTheSkillsWritesTheValuesOfTheLevelHeld()
     {
-        EnterMenu();
+        Arrive();
         Tap("MenuControl", "UpgreadBt", "1");
         Assert.Equal((2f, 10f, 30f, 3f), (PlayerPrefs.GetFloat("attack1value"), PlayerPrefs.GetFloat("skill1value"),
             PlayerPrefs.GetFloat("skill1countdown"), PlayerPrefs.GetFloat("Passiveskill5value")));
@@ -150,7 +139,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void TheMaxHpPassiveRaisesTheHerosHealth()
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("Passiveskill2value", 10));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("Passiveskill2value", 10));
         Assert.Equal(220, Hero.hp);  // 200 at level 1, + 10 %
         Tap("MenuControl", "InventoryBt", "true");
         Assert.Equal("220", Text("health"));
@@ -162,7 +151,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void TheInventoryListsTheUnequippedItemsOfATabAndClearsTheRedDot()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 15));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 15));
         Add(2, 0); Add(0, 0); Add(1, 4);
         Restart(); StartIn("Menu");
         Assert.True(Active("inventory/dot"));
@@ -181,7 +170,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void EquippingAnItemChangesTheHerosStatsAndSurvivesARestart()
     {
-        EnterMenu();
+        Arrive();
         var worse = Add(0, 0); var better = Add(3, 0, 99);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearObjUI@s1", "ClickMe");
@@ -206,7 +195,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AWornBodyIsTheHerosModelAtTheNextMenu()
     {
-        EnterMenu();
+        Arrive();
         Add(7, 2);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "OpenArmorPopUp");
@@ -220,7 +209,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void PuttingOnOrTakingOffGearChangesTheMenuHeroAtOnce()
     {
-        EnterMenu();
+        Arrive();
         Add(3, 0); Add(7, 2);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearObjUI@s0", "ClickMe");
@@ -236,7 +225,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void WingsCanBeWornFromLevel15()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 14));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 14));
         var wing = Add(0, 4);
         Tap("MenuControl", "CustomerBt", "true");
         Tap("GearObjUI@s0", "ClickMe");
@@ -251,7 +240,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AnEquippedItemCanBeViewedAndTakenOffAndAnEmptySlotGivesANotice()
     {
-        EnterMenu();
+        Arrive();
         var g = Add(5, 1);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "ShowHelmet");
@@ -267,7 +256,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void UpgradingAnItemTakesGoldUpToPlus20()
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("gold", 1e6f));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gold", 1e6f));
         var g = Add(2, 0);  // Rare, price 4 x 4 x ((2 x 3 + 1 + level)^3.3 + 5) / 5
         var top = Add(0, 0, 0, 20);  // worth more: first
         Tap("MenuControl", "InventoryBt", "true");
@@ -291,7 +280,7 @@ public class GearInventoryTests : ProgressionPlay
     [InlineData(20, 1e6f, 20, 1e6f, false)] // +20 is the last: nothing
     public void AnEquippedItemIsUpgradedFromItsView(int level, float gold, int levelAfter, float goldAfter, bool prompt)
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("gold", gold));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gold", gold));
         var g = Add(0, 3, 0, level);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "AutoEquid");
@@ -303,7 +292,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void ALockedItemIsKeptWhenSoldAloneOrWithTheRest()
     {
-        EnterMenu();
+        Arrive();
         Add(0, 3); Add(4, 3); Add(9, 3); Add(13, 3);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "OpenRingopUp");
@@ -331,7 +320,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AutoEquipWearsTheBestOfEachTypeAndWingsFromLevel15()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 14));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 14));
         Add(1, 0); var w = Add(6, 0); Add(4, 3); var ring = Add(7, 3); var wing = Add(2, 4);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "AutoEquid");
@@ -345,7 +334,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AutoEquipWithAWingBelowLevel15StillRefreshesTheListAndStats()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 6));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 6));
         Add(2, 4); Add(7, 2);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "OpenArmorPopUp");
@@ -357,7 +346,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void DraggingTurnsTheHeroPreview()
     {
-        EnterMenu();
+        Arrive();
         Input.mousePosition = new Vector3(100, 500, 0);
         Tap("MenuControl", "OnDragM");
         Input.mousePosition = new Vector3(130, 500, 0);
@@ -378,7 +367,7 @@ public class GearRuleTests : ProgressionPlay
     [InlineData(96, 4, 2)]
     public void TheRarityRollSetsTheBandOfTheValueFromTheTable(int roll, float rate, int band)
     {
-        EnterMenu();
+        Arrive();
         var table = CreateGearControl.Instance.value;
         foreach (var (type, entries) in new[] { (0, table.weapon), (1, table.helmet), (2, table.body), (3, table.ring), (4, table.wing) })
             for (int img = 0; img < entries.Length; img++)
@@ -402,7 +391,7 @@ public class GearRuleTests : ProgressionPlay
     [Fact]
     public void BattleGearComesFromTheImagesOfItsModeAndMap()
     {
-        EnterMenu();
+        Arrive();
         var c = CreateGearControl.Instance;
         for (int i = 0; i < 40; i++)
             foreach (var g in new[] { c.CreateNewWeapon("hard", 25), c.CreateNewHelmet("hard", 25), c.CreateNewBody("hard", 25), c.CreateNewRing("hard", 25) })
@@ -412,7 +401,7 @@ public class GearRuleTests : ProgressionPlay
     [Fact]
     public void TheInventoryTakesDropsAtTheirLevelKeepsTheBestFirstAndCountsFifteen()
     {
-        EnterMenu();
+        Arrive();
         AddGearControl.AddGear(null);
         var drop = Add(0, 0, 0, 3);
         Assert.Equal(3 * drop.speedUpgrade, drop.valueUpgrade);

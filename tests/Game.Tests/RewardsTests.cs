@@ -15,28 +15,6 @@ public class RewardsTests : Play
     static MenuControl M => MenuControl.Instance;
     static string Day(int days) => DateTime.Now.AddDays(days).ToString();
 
-    /// <summary>A returning player past the tutorial comes to the menu, with setup's prefs.</summary>
-    static void Menu(Action setup = null)
-    {
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        PlayerPrefs.SetInt("ftur", 7);
-        setup?.Invoke();
-        Engine.LoadScene("Menu");
-        Engine.Frames(1);
-    }
-
-    /// <summary>The game is closed and started again on the same data, back to the menu.</summary>
-    void Again(Action setup = null)
-    {
-        Assert.Equal(0, Engine.ExceptionCount);
-        setup?.Invoke();
-        Restart();
-        Engine.Frames(1);
-        Engine.LoadScene("Menu");
-        Engine.Frames(1);
-    }
-
     static string Shown(Component c) => string.Join("|", Engine.Texts(c.gameObject).Select(t => t.text));
     static string Popup() => Shown(M.rewaredObj.transform);
     static string Notice() => M.notiEndless.t.text;
@@ -52,7 +30,7 @@ public class RewardsTests : Play
     [Fact]
     public void DailyBonusOpensWhileTodayIsUnclaimedAndTodaysTileGrantsOnce()
     {
-        Menu();
+        Arrive();
         Assert.True(Find<DailyBonusButton>().redDot.activeSelf);
         M.moreGameGalaxy.SetActive(true);
         Engine.Frames(1);
@@ -80,7 +58,7 @@ public class RewardsTests : Play
     [Fact]
     public void TodaysTileMovesOnADayPerCalendarDayAndTheCalendarStartsOverAfterTheLast()
     {
-        Menu(() => { PlayerPrefs.SetString("timedailybonus", Day(-3)); PlayerPrefs.SetInt("indextime", 2); PlayerPrefs.SetInt("CollectDay2", 1); });
+        Arrive(prefs: () => { PlayerPrefs.SetString("timedailybonus", Day(-3)); PlayerPrefs.SetInt("indextime", 2); PlayerPrefs.SetInt("CollectDay2", 1); });
         Tap("MenuControl", "callDailyBonus");
         Assert.Equal(5, DailyBonusControl.Instance.indextime);
         Assert.Same(Tile(2).collectedSpr[1], Tile(2).collectedImg.sprite);
@@ -91,7 +69,10 @@ public class RewardsTests : Play
         Assert.Equal(3, PlayerPrefs.GetInt("powerupDefense"));
         Assert.Equal(0, PlayerPrefs.GetInt("CollectDay3"));
 
-        Again(() => { PlayerPrefs.SetString("timedailybonus", Day(-1)); PlayerPrefs.SetInt("indextime", 20); });
+        PlayerPrefs.SetString("timedailybonus", Day(-1));
+        PlayerPrefs.SetInt("indextime", 20);
+        Restart();
+        Arrive();
         Assert.True(Find<DailyBonusButton>().redDot.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("indextime"));
         Assert.False(PlayerPrefs.HasKey("CollectDay5") || PlayerPrefs.HasKey("CollectDay2"));
@@ -102,7 +83,7 @@ public class RewardsTests : Play
     [InlineData("ShowLogin7days", "Login7DaysControl", "x2Reward", 100000f, "get7day")]
     public void AWatchedAdDoublesTodaysRewardOnce(string open, string target, string x2, float gold, string taken)
     {
-        Menu();
+        Arrive();
         Open(open);
         for (int i = 0; i < 2; i++) { Tap(target, x2); WatchAd(); }
         Assert.Equal(gold, PlayerPrefs.GetFloat("gold"));
@@ -113,7 +94,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheAttackBoostTileShowsTheAttackBoostInThePopup()
     {
-        Menu(() => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 10); });
+        Arrive(prefs: () => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 10); });
         Tap("MenuControl", "ActiveDailyBonus");
         Tap("ItemDailyBonusControl@day10", "CollectedItem");
         Assert.Equal(5, PlayerPrefs.GetInt("powerupAttack"));
@@ -124,7 +105,7 @@ public class RewardsTests : Play
     [Fact]
     public void ADayTileShowsItsGearAfterASingleItemPopup()
     {
-        Menu(() => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 12); PlayerPrefs.SetFloat("gem", 90); });
+        Arrive(prefs: () => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 12); PlayerPrefs.SetFloat("gem", 90); });
         Open("storeBt");
         Tap("StoreControl", "OpenPanel", "5");
         Tap("GoldPackInShop@gold2", "BuyThis");
@@ -139,7 +120,7 @@ public class RewardsTests : Play
     [Fact]
     public void SevenDayRewardsComeOneADayInOrder()
     {
-        Menu();
+        Arrive();
         Open("ShowLogin7days");
         Assert.Same(Find<Login7DaysControl>().objCollect[0].transform.parent, Find<Login7DaysControl>().objXoay.parent);
         Tap("Login7DaysControl", "GetDays1");
@@ -151,7 +132,10 @@ public class RewardsTests : Play
         Assert.Equal(1, PlayerPrefs.GetInt("count7day"));
         Tap("Login7DaysControl", "Close");
 
-        Again(() => { PlayerPrefs.SetString("timelogin7days", DateTime.UtcNow.AddDays(-1).ToString()); PlayerPrefs.SetInt("count7day", 2); });
+        PlayerPrefs.SetString("timelogin7days", DateTime.UtcNow.AddDays(-1).ToString());
+        PlayerPrefs.SetInt("count7day", 2);
+        Restart();
+        Arrive();
         Open("ShowLogin7days");
         Tap("Login7DaysControl", "GetDays4");
         Tap("Login7DaysControl", "GetDays3");
@@ -163,7 +147,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheSeventhDayShowsAllFourItemsAfterASingleReward()
     {
-        Menu(() => { PlayerPrefs.SetInt("count7day", 6); PlayerPrefs.SetString("timelogin7days", DateTime.UtcNow.ToString()); });
+        Arrive(prefs: () => { PlayerPrefs.SetInt("count7day", 6); PlayerPrefs.SetString("timelogin7days", DateTime.UtcNow.ToString()); });
         Tap("MenuControl", "ActiveDailyBonus");
         Tap("ItemDailyBonusControl@day1", "CollectedItem");
         Tap("MenuControl", "Collect");
@@ -192,7 +176,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheWheelSpinsFreeOnceADayAndGrantsTheSlotItStopsOn()
     {
-        Menu();
+        Arrive();
         Spin();
         Tap("MenuControl", "Collect");
         var gems = PlayerPrefs.GetFloat("gem");
@@ -220,7 +204,7 @@ public class RewardsTests : Play
     {
         PlayerPrefs.SetInt("currentvip", 2);
         PlayerPrefs.SetString("timeendvip", DateTime.Now.AddDays(10).ToString());
-        Menu(() => PlayerPrefs.SetFloat("gem", 5));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 5));
         Assert.True(Find<VipButton>().redDot.activeSelf);
         Assert.Equal("Icon_vip2(Clone)", M.infogroud.trsImg.GetChild(0).name);
         M.vipUI.Init();
@@ -237,7 +221,10 @@ public class RewardsTests : Play
         Assert.Equal("宝石|40", Popup());
         Assert.Equal("Collected", tier.TextPrice.text);
 
-        Again(() => { PlayerPrefs.SetString("getvipdaily", Day(-1)); PlayerPrefs.SetFloat("gem", 50001); });
+        PlayerPrefs.SetString("getvipdaily", Day(-1));
+        PlayerPrefs.SetFloat("gem", 50001);
+        Restart();
+        Arrive();
         Assert.True(Find<VipButton>().redDot.activeSelf);
         M.vipUI.Init();
         Tap("ItemVipUi@vip2", "Clickme");
@@ -249,7 +236,7 @@ public class RewardsTests : Play
     [Fact]
     public void ThePromotionRewardsEachAppOnceAndGoesWhenBothAreRewarded()
     {
-        Menu(() => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 1); PlayerPrefs.SetInt("CollectDay1", 1); });
+        Arrive(prefs: () => { PlayerPrefs.SetString("timedailybonus", Day(0)); PlayerPrefs.SetInt("indextime", 1); PlayerPrefs.SetInt("CollectDay1", 1); });
         M.moreGameGalaxy.SetActive(true);
         Engine.Frames(1);
         var promo = Find<rategalaxy>();
@@ -278,7 +265,7 @@ public class RewardsTests : Play
     public void AnInstalledPromotedAppIsRewardedOnceFromTheMenuEntrysPanels()
     {
         File.WriteAllText(Path.Combine(Data, "installed.txt"), "com.idle.tap.tap.heroes.stickman\n");
-        Menu(() => PlayerPrefs.SetInt("tur", 2));
+        Arrive(prefs: () => PlayerPrefs.SetInt("tur", 2));
         Tap("HotPackMenuControl", "Disable");
         Engine.Frames(1);
         Tap("rategalaxy", "Close");
@@ -286,7 +273,8 @@ public class RewardsTests : Play
         Tap("RewardedGalaxy", "Collect");
         Assert.Equal(200000f, PlayerPrefs.GetFloat("gold"));
 
-        Again();
+        Restart();
+        Arrive();
         Tap("HotPackMenuControl", "Disable");
         Engine.Frames(1);
         Tap("rategalaxy", "Close");
@@ -298,7 +286,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheRatePromptRatesOrTakesFeedback()
     {
-        Menu(() => PlayerPrefs.SetInt("unlocklevelnormal", 10));
+        Arrive(prefs: () => PlayerPrefs.SetInt("unlocklevelnormal", 10));
         var rate = Find<RateControl>();
         Assert.True(rate.gobj[0].activeSelf && !rate.gobj[1].activeSelf);
         Tap("RateControl", "feedBack");
@@ -309,7 +297,9 @@ public class RewardsTests : Play
         Tap("MenuControl", "Rate");
         Tap("RateControl", "rate");
         Assert.Equal(1, PlayerPrefs.GetInt("rate"));
-        Again(() => PlayerPrefs.SetInt("countrate", 0));
+        PlayerPrefs.SetInt("countrate", 0);
+        Restart();
+        Arrive();
         Assert.False(M.ratenow.activeSelf);
     }
 
@@ -318,7 +308,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheProfileShowsThePlayersRecord()
     {
-        Menu(() =>
+        Arrive(prefs: () =>
         {
             PlayerPrefs.SetInt("levelnv", 3); PlayerPrefs.SetFloat("exp", 100); PlayerPrefs.SetFloat("MaxCritDamage", 1234);
             PlayerPrefs.SetInt("unlocklevelnormal", 45); PlayerPrefs.SetFloat("timeplayed", 3725); PlayerPrefs.SetFloat("enemykilled", 99);
@@ -338,7 +328,7 @@ public class RewardsTests : Play
     [Fact]
     public void ANewNameCosts30Gems()
     {
-        Menu(() => PlayerPrefs.SetFloat("gem", 50));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 50));
         Open("infoBt");
         Tap("ProfileControl", "ChangeName");
         Engine.Frames(1);
@@ -357,7 +347,7 @@ public class RewardsTests : Play
     [Fact]
     public void TooFewGemsForANameOpenTheOutOfGemsPrompt()
     {
-        Menu(() => PlayerPrefs.SetFloat("gem", 29));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 29));
         Open("infoBt");
         Tap("ProfileControl", "ChangeName");
         Engine.Frames(1);
@@ -368,7 +358,7 @@ public class RewardsTests : Play
     [Fact]
     public void ShareGoesToFacebook()
     {
-        Menu();
+        Arrive();
         Open("infoBt");
         log.Clear();
         Tap("ProfileControl", "Share");
@@ -380,7 +370,7 @@ public class RewardsTests : Play
     [Fact]
     public void SettingsAreSavedAndShownAgain()
     {
-        Menu();
+        Arrive();
         Open("settingBt");
         var s = M.settingMenu;
         Assert.Equal(1f, s.Music.value);
@@ -392,7 +382,8 @@ public class RewardsTests : Play
         Key();
         Assert.False(s.gameObject.activeSelf);
 
-        Again();
+        Restart();
+        Arrive();
         Open("settingBt");
         s = M.settingMenu;
         Assert.Equal(new[] { 0.3f, 0.6f }, new[] { s.Music.value, s.Fx.value });
@@ -403,7 +394,7 @@ public class RewardsTests : Play
     [Fact]
     public void SettingsLogInAndOutOfFacebook()
     {
-        Menu();
+        Arrive();
         Open("settingBt");
         var s = M.settingMenu;
         Assert.Same(s.imgBt[0], s.bt.sprite);
@@ -419,7 +410,7 @@ public class RewardsTests : Play
     [Fact]
     public void CloudSaveKeepsThePlayerAndLoadWritesTheServersPlayerBack()
     {
-        Menu(() => { PlayerPrefs.SetString("name", "Frost Fang"); PlayerPrefs.SetFloat("gold", 12345); });
+        Arrive(prefs: () => { PlayerPrefs.SetString("name", "Frost Fang"); PlayerPrefs.SetFloat("gold", 12345); });
         var ui = SaveUI();
         var cur = new PlayerInfoSave { levelnv = 1, name = "Frost Fang", gem = 0, gold = 12345 };
         ui.Init(cur, null, true);
@@ -430,7 +421,8 @@ public class RewardsTests : Play
         Assert.True(ui == null);
         Assert.Contains(Directory.GetFiles(Data), f => !f.EndsWith("playerprefs.json") && File.ReadAllText(f).Contains("Frost Fang"));
 
-        Again();
+        Restart();
+        Arrive();
         var load = SaveUI();
         load.Init(cur, new PlayerInfoSave { levelnv = 9, name = "Lone Wolf", gem = 77, gold = 500 }, false);
         Assert.Equal("Lv 9", load.levelSer.text);
@@ -443,7 +435,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheBackKeyClosesTheTopmostPanelThenAsksToExit()
     {
-        Menu();
+        Arrive(prefs: () => PlayerPrefs.SetInt("tur", 1));
         Open("settingBt");
         Tap("MenuControl", "OnspinBt");
         Engine.Wait(3.5f);
@@ -472,7 +464,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheBackKeyKeepsTheGameOverThePromotionPanel()
     {
-        Menu(() => PlayerPrefs.SetInt("tur", 2));
+        Arrive(prefs: () => PlayerPrefs.SetInt("tur", 2));
         Tap("HotPackMenuControl", "Disable");
         Engine.Frames(1);
         Assert.True(M.moreGameGalaxy.activeSelf);
@@ -483,10 +475,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheBackKeyDoesNothingDuringTheTutorialAndTheQuitDialogQuits()
     {
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        Engine.LoadScene("Menu");
-        Engine.Frames(1);
+        StartIn("Menu");
         Assert.NotNull(TutorialMenu.Instance);
         Key();
         Assert.False(Engine.ExitRequested);
@@ -499,7 +488,7 @@ public class RewardsTests : Play
     [Fact]
     public void TheMenusEnglishLabelsComeOutInChineseAndHiddenFeaturesStayHidden()
     {
-        Menu(() => PlayerPrefs.SetFloat("gem", 30));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 30));
         Assert.Equal("现在退出游戏吗?\n记得回来领取奖励.", Label(M.quitObj.transform, "text"));
         Open("settingBt");
         var set = M.settingpanel.transform;

@@ -6,19 +6,6 @@ using Xunit;
 
 public class ShopTests : Play
 {
-    /// <summary>A (later) launch straight into the menu with these gems, the tutorial done.</summary>
-    private MenuControl Menu(float gems = 0)
-    {
-        Restart();
-        Engine.Frames(1);
-        PlayerPrefs.SetInt("ftur", 7);
-        PlayerPrefs.SetInt("tur", 2);
-        PlayerPrefs.SetFloat("gem", gems);
-        Engine.LoadScene("Menu");
-        Engine.Frames(1);
-        return MenuControl.Instance;
-    }
-
     private static void Shop(int tab)
     {
         Tap("MenuControl", "storeBt");
@@ -31,7 +18,8 @@ public class ShopTests : Play
     [Fact]
     public void ShopOpensOnGemsAndClosedTabsGoThereTooWhileTheGetToShopPromptPicksGoldOrGems()
     {
-        var m = Menu();
+        Arrive();
+        var m = MenuControl.Instance;
         Tap("MenuControl", "storeBt");
         var store = StoreControl.Instance;
         Assert.True(m.storePanel.activeSelf && m.Black.activeSelf);
@@ -66,7 +54,8 @@ public class ShopTests : Play
     [Fact]
     public void FreeCoinsOnceADayWithTheStoreButtonsRedDotWhileTheyWait()
     {
-        var m = Menu();
+        Arrive();
+        var m = MenuControl.Instance;
         var button = Find<StoreButton>();
         Assert.True(button.img.activeSelf);
         Shop(5);
@@ -79,10 +68,12 @@ public class ShopTests : Play
         Assert.Equal(200f, PlayerPrefs.GetFloat("gold"));
         Assert.True(m.notiEndless.gameObject.activeSelf);
 
-        Menu();
+        Restart();
+        Arrive();
         Assert.False(Find<StoreButton>().img.activeSelf);
         PlayerPrefs.SetString("timefreecoin", System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
-        Menu();
+        Restart();
+        Arrive();
         Assert.True(Find<StoreButton>().img.activeSelf);
     }
 
@@ -92,7 +83,8 @@ public class ShopTests : Play
     [InlineData(4, "PowerUpPackInShop@attack", "BuyThis", 10, "powerupAttack", 1)]
     public void AGemPackTakesItsPriceGrantsShowsAndSavesOrWithTooFewGemsOnlyPrompts(int tab, string pack, string method, float price, string key, float amount)
     {
-        var m = Menu(price - 1);
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", price - 1));
+        var m = MenuControl.Instance;
         Shop(tab);
         float before = PlayerPrefs.GetFloat(key) + PlayerPrefs.GetInt(key);
         Tap(pack, method);
@@ -114,7 +106,8 @@ public class ShopTests : Play
     [Fact]
     public void TheAllInOnePackGivesEachPowerUpAndShowsTheFour()
     {
-        var m = Menu(200);
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 200));
+        var m = MenuControl.Instance;
         Shop(4);
         Tap("PowerUpPackInShop@all", "BuyThis");
         Assert.Equal(0f, PlayerPrefs.GetFloat("gem"));
@@ -125,7 +118,8 @@ public class ShopTests : Play
     [Fact]
     public void OutOfStaminaLeadsToTheStaminaTabAndOutOfGemsToTheGemOffer()
     {
-        var m = Menu();
+        Arrive();
+        var m = MenuControl.Instance;
         m.outOff.InitGameObj(3);
         Assert.Equal("体力不足", m.outOff.t.text);
         Tap("OutOffGoldControl", "GetMore");
@@ -150,7 +144,8 @@ public class ShopTests : Play
     {
         var log = new System.Collections.Generic.List<string>();
         Debug.Sink = log.Add;
-        var m = Menu(7);
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 7));
+        var m = MenuControl.Instance;
         Shop(tab);
         Tap(button, method);
         Engine.Frames(1);
@@ -163,7 +158,7 @@ public class ShopTests : Play
     [Fact]
     public void PriceLabelsComeFromTheStoresCatalogue()
     {
-        Menu();
+        Arrive();
         Shop(6);
         var sets = Find<InventoryInShop>("sets");
         Assert.Equal("9.99 $", sets.t.text);
@@ -180,7 +175,8 @@ public class ShopTests : Play
     {
         var log = new System.Collections.Generic.List<string>();
         Debug.Sink = log.Add;
-        var m = Menu(7);
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 7));
+        var m = MenuControl.Instance;
         Billing.Store.paid = true;
         Shop(2);
         Tap("GemPackInShop@gem4", "BuyThis");
@@ -201,7 +197,8 @@ public class ShopTests : Play
     [Fact]
     public void HotSaleShowsOnTheFirstMenuEntryOfALaunchAndCyclesItsSetsAtStorePrices()
     {
-        var m = Menu();
+        Arrive();
+        var m = MenuControl.Instance;
         var hot = Find<HotPackMenuControl>();
         Assert.Same(m.Cv3, hot.transform.parent);
         Assert.Equal("9.99 $", hot.price.text);
@@ -231,13 +228,7 @@ public class ShopTests : Play
     {
         PlayerPrefs.SetFloat("stamina", 5);
         PlayerPrefs.SetString("TimeStamina", System.DateTime.UtcNow.ToString());
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        PlayerPrefs.SetInt("ftur", 7);
-        Engine.LoadScene("spl");
-        Engine.Frames(1);
-        PlayerPrefs.SetString("nextscenes", "GamePlay");
-        Engine.Wait(2.2f);
+        Arrive("GamePlay");
         Tap("GameManager", "RePlay", "");
         Assert.Equal("体力不足", Find<OutOffGoldControl>().t.text);
         Tap("OutOffGoldControl", "GetMore");
@@ -249,12 +240,7 @@ public class ShopTests : Play
     [Fact]
     public void TryingAHotSaleSetLoadsTryModeAndTheMenuReopensTheSetAfter()
     {
-        Engine.LoadScene("Title");
-        PlayerPrefs.SetInt("tur", 2);
-        PlayerPrefs.SetInt("ftur", 7);
-        Engine.Wait(1.1f);
-        Tap("tabtostartControl", "DownNow");
-        Engine.Wait(2.5f);
+        Arrive();
         Tap("HotPackMenuControl", "Next");
         Tap("HotPackMenuControl", "Try");
         Assert.Equal(("GamePlayTry", 0), (PlayerPrefs.GetString("nextscenes"), MenuControl.indexGeartry));
@@ -274,7 +260,8 @@ public class ShopTests : Play
     [Fact]
     public void AGearBoxForGemsGivesOnePieceOfItsBandOrWithTooFewGemsOnlyPrompts()
     {
-        var m = Menu(99);
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 99));
+        var m = MenuControl.Instance;
         Shop(6);
         Tap("InventoryInShop@box1", "BuyFirstPack");
         Assert.True(m.outOff.gameObject.activeSelf);
@@ -291,7 +278,8 @@ public class ShopTests : Play
     [Fact]
     public void AWingWithAFullWingListGivesTheNoticeAndTakesNothing()
     {
-        var m = Menu(1000);
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gem", 1000));
+        var m = MenuControl.Instance;
         for (int i = 0; i < 15; i++) AddGearControl.AddGear(CreateGearControl.Instance.CreateGear(0, 4));
         Shop(6);
         Tap("WingPackInshop", "Buy");
@@ -303,7 +291,8 @@ public class ShopTests : Play
     [Fact]
     public void PaidGearSetsAndAVipTierGrantWhatTheCatalogueSays()
     {
-        var m = Menu();
+        Arrive();
+        var m = MenuControl.Instance;
         Billing.Store.paid = true;
         Shop(6);
         Tap("InventoryInShop@sets", "BuyFivePack");

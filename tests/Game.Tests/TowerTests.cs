@@ -7,22 +7,13 @@ using Xunit;
 
 public class TowerTests : Play
 {
-    static PlayerControl Hero => PlayerControl.Instance;
     static bool Playing() => GameStatesControl.Instance.gameState == GameStatesControl.GameState.playing;
 
-    /// <summary>A player past the tutorial at the given level, with tower progress, reaches the menu.</summary>
-    static void ToMenu(int level = 10, int indexTower = 0, Action prefs = null)
+    /// <summary>Tower progress: the player's level and the highest floor open (0 = the first).</summary>
+    static void Progress(int level, int indexTower)
     {
-        Engine.LoadScene("Title");
-        Engine.Frames(1);
-        foreach (var k in new[] { "rate", "tur" }) PlayerPrefs.SetInt(k, 2);
-        PlayerPrefs.SetInt("ftur", 7);
         PlayerPrefs.SetInt("levelnv", level);
         PlayerPrefs.SetInt("indexTower", indexTower);
-        prefs?.Invoke();
-        Engine.LoadScene("spl");
-        Engine.Wait(2);
-        Assert.Equal("Menu", Engine.SceneName);
     }
 
     /// <summary>Opens the tower panel and climbs to that floor (1 = the first) through its popup's
@@ -38,37 +29,12 @@ public class TowerTests : Play
 
     static string Label(string path) => Engine.Texts(GameObject.Find("Canvas")).First(t => t.path == "/Canvas/" + path).text;
 
-    static string held;
-
-    /// <summary>Presses the move button of that side (none: lets go) as a thumb on the HUD would.</summary>
-    static void Hold(string side)
-    {
-        if (side == held) return;
-        if (held != null) Tap("InitUIPlayerControl", "Out" + held + "Bt");
-        if (side != null) Tap("InitUIPlayerControl", "On" + side + "Bt");
-        held = side;
-    }
-
-    /// <summary>Holds attack and walks at the nearest live enemy until done.</summary>
-    static void Fight(Func<bool> done)
-    {
-        Tap("InitUIPlayerControl", "OnAttackBt");
-        for (int f = 0; f < 120 * 60 && !done(); f++, Engine.Frame())
-        {
-            float dx = WaveManager.Instance.ListEBase.Where(e => e.gameObject.activeInHierarchy && e.gameObject.layer == LayerMask.NameToLayer("enemy"))
-                .Select(e => e.transform.position.x - Hero.transform.position.x).OrderBy(Math.Abs).FirstOrDefault();
-            Hold(Math.Abs(dx) < 0.5f ? null : dx > 0 ? "Right" : "Left");
-        }
-        Hold(null);
-        Tap("InitUIPlayerControl", "OutAttackBt");
-    }
-
     static int[] Stars(int floor) => Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetInt("startower" + floor + "-" + i)).ToArray();
 
     [Fact]
     public void TheTowerOpensFromLevelTenListsItsFloorsAndStartsTheChosenOne()
     {
-        ToMenu(9, 2, () => { PlayerPrefs.SetInt("startower0-0", 1); PlayerPrefs.SetInt("startower0-2", 1); });
+        Arrive(prefs: () => { Progress(9, 2); PlayerPrefs.SetInt("startower0-0", 1); PlayerPrefs.SetInt("startower0-2", 1); });
         Tap("MenuControl", "EndLessMode");
         Assert.False(MenuControl.Instance.TowerPanel.activeSelf);
         Assert.True(MenuControl.Instance.notiEndless.gameObject.activeSelf);
@@ -92,7 +58,7 @@ public class TowerTests : Play
     [Fact]
     public void ClearingEveryMiniWaveWinsTheFloorPaysItsStarsAndUnlocksTheNext()
     {
-        ToMenu(40, 4);
+        Arrive(prefs: () => Progress(40, 4));
         Climb(5);
         Fight(() => !Playing());
         Assert.Equal((GameStatesControl.GameState.win, "击杀: 9"), (GameStatesControl.Instance.gameState, Label("TopUi/misson")));
@@ -114,7 +80,7 @@ public class TowerTests : Play
     [Fact]
     public void AStarPaysOnlyTheFirstTimeAndOnlyTheFrontierFloorMovesTheTowerOn()
     {
-        ToMenu(10, 3, () => { for (int i = 0; i < 3; i++) PlayerPrefs.SetInt("startower0-" + i, 1); });
+        Arrive(prefs: () => { Progress(10, 3); for (int i = 0; i < 3; i++) PlayerPrefs.SetInt("startower0-" + i, 1); });
         Climb(1);
         Fight(() => !Playing());
         Engine.Wait(6);
@@ -126,7 +92,7 @@ public class TowerTests : Play
     [Fact]
     public void NextClimbsForTwentyStaminaUpToTheLastFloorAndRePlayRepeatsIt()
     {
-        ToMenu(10, 20);
+        Arrive(prefs: () => Progress(10, 20));
         Climb(20);
         Tap("GameManager", "Next");
         Engine.Wait(2.2f);
@@ -143,7 +109,7 @@ public class TowerTests : Play
     [Fact]
     public void AFloorOpensItsPopupOverThePanelWhoseFightStartsItWithTheArmedPowerUp()
     {
-        ToMenu(10, 2, () => { PlayerPrefs.SetInt("startower1-2", 1); PlayerPrefs.SetInt("powerupAttack", 1); });
+        Arrive(prefs: () => { Progress(10, 2); PlayerPrefs.SetInt("startower1-2", 1); PlayerPrefs.SetInt("powerupAttack", 1); });
         Tap("MenuControl", "EndLessMode");
         Tap("UILevelTower@floor2", "OnChose");
         Input.PressKey(KeyCode.Escape);
@@ -164,7 +130,7 @@ public class TowerTests : Play
     [Fact]
     public void AFloorAboveTheFrontierOrWithoutTheStaminaDoesNotStart()
     {
-        ToMenu(10, 1);
+        Arrive(prefs: () => Progress(10, 1));
         Tap("MenuControl", "EndLessMode");
         Tap("UILevelTower@floor3", "OnChose");
         Assert.False(MenuControl.Instance.popup.gameObject.activeSelf);
@@ -179,7 +145,7 @@ public class TowerTests : Play
     [Fact]
     public void TheEndlessRunSendsWaveAfterWaveAndCountsTheKills()
     {
-        ToMenu();
+        Arrive(prefs: () => Progress(10, 0));
         GameStatesControl.Instance.gameType = GameStatesControl.GameType.endless;
         PlayerPrefs.SetString("nextscenes", "GamePlay");
         LoadingControl.Instance.CallNext();
