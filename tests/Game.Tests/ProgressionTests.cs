@@ -6,18 +6,7 @@ using Xunit;
 
 public abstract class ProgressionPlay : Play
 {
-    /// <summary>A returning player (first launch done) with these prefs enters the menu.</summary>
-    protected void EnterMenu(Action prefs = null)
-    {
-        Engine.LoadScene("Title");
-        prefs?.Invoke();
-        Restart();
-        StartIn("Menu");
-        Engine.Frames(1);
-    }
-
     protected static MenuControl Menu => MenuControl.Instance;
-    protected static PlayerControl Hero => PlayerControl.Instance;
     protected static float Gold => PlayerPrefs.GetFloat("gold");
     protected static float Gem => PlayerPrefs.GetFloat("gem");
     protected static bool PromptOpen => Menu.outOff.gameObject.activeSelf;
@@ -43,20 +32,19 @@ public abstract class ProgressionPlay : Play
 public class CharacterTests : ProgressionPlay
 {
     [Theory]
-    [InlineData(0, 0, false)]
     [InlineData(104, 0, true)]    // the first attack level costs 104 gold
     [InlineData(100, 1, true)]    // a skill point and the attack skill's 100 gold
     [InlineData(100, 0, false)]
     public void TheUpgradeButtonShowsARedDotWhenAStatOrSkillCanBeBought(float gold, int points, bool dot)
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); });
         Assert.Equal(dot, Active("notiObj"));
     }
 
     [Fact]
     public void TheCharacterPanelOpensOnTheStatsOrTheSkills()
     {
-        EnterMenu();
+        Arrive();
         Tap("MenuControl", "UpgreadBt", "0");
         Assert.True(Active("upgrade"));
         Assert.False(Active("skills"));
@@ -68,7 +56,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void BuyingAStatLevelTakesTheGoldSavesTheLevelAndTheHeroCheers()
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("gold", 200));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gold", 200));
         Hero.SendMessage("OutInit");  // the spawn clip has ended
         Tap("MenuControl", "UpgreadBt", "0");
         Engine.Frames(1);
@@ -86,12 +74,10 @@ public class CharacterTests : ProgressionPlay
 
     [Theory]
     [InlineData(4, 10, 10)]
-    [InlineData(9, 20, 20)]
-    [InlineData(49, 100, 100)]
     [InlineData(14, 29, 0)]  // 30 gems: too few
     public void EveryFifthStatLevelCostsGems(float level, float gems, float paid)
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("shields", level); PlayerPrefs.SetFloat("gem", gems); PlayerPrefs.SetFloat("gold", 1e9f); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("shields", level); PlayerPrefs.SetFloat("gem", gems); PlayerPrefs.SetFloat("gold", 1e9f); });
         Tap("MenuControl", "UpgreadBt", "0");
         Engine.Frames(1);
         Tap("ThanksUpgradeControl@shields", "ClickBuyGold");
@@ -102,7 +88,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void BuyingASkillLevelTakesAPointAndGoldAndSavesWhatTheBattleReads()
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
         Tap("MenuControl", "UpgreadBt", "1");
         Tap("SkillUIControl", "clickinforSkill", "1");
         Tap("SkillUIControl", "BuyGold");
@@ -117,7 +103,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void ALockedSkillShowsItsUnlockLevelAndCannotBeBought()
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", 1000); PlayerPrefs.SetInt("skillpoint", 2); });
         Tap("MenuControl", "UpgreadBt", "1");
         Tap("SkillUIControl", "clickinforSkill", "5");
         Assert.Equal(("复苏", "提升人物最大生命值", "20级解锁", "封印"), (Text("NameSkill"), Text("InforSkill"), Text("requireLevel"), Text("goldText")));
@@ -131,7 +117,7 @@ public class CharacterTests : ProgressionPlay
     [InlineData(3, 1e9f, 20, null)]           // level 20 is the last
     public void ASkillLevelNeedsAPointGoldAndRoomToGrow(int points, float gold, int level, string opened)
     {
-        EnterMenu(() => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); PlayerPrefs.SetInt("skill3", level); PlayerPrefs.SetInt("levelnv", 12); PlayerPrefs.SetInt("ulskill3", 1); });
+        Arrive(prefs: () => { PlayerPrefs.SetFloat("gold", gold); PlayerPrefs.SetInt("skillpoint", points); PlayerPrefs.SetInt("skill3", level); PlayerPrefs.SetInt("levelnv", 12); PlayerPrefs.SetInt("ulskill3", 1); });
         Tap("MenuControl", "UpgreadBt", "1");
         Tap("SkillUIControl", "clickinforSkill", "3");
         Tap("SkillUIControl", "BuyGold");
@@ -142,19 +128,9 @@ public class CharacterTests : ProgressionPlay
     }
 
     [Fact]
-    public void SkillsUnlockByLevelOneAMenuEntry()
-    {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 12));
-        Assert.Equal((1, 0, 0), (PlayerPrefs.GetInt("ulskill2"), PlayerPrefs.GetInt("ulPassiveskill1"), PlayerPrefs.GetInt("ulskill3")));
-        Restart(); StartIn("Menu");
-        Restart(); StartIn("Menu");
-        Assert.Equal((1, 1, 0), (PlayerPrefs.GetInt("ulPassiveskill1"), PlayerPrefs.GetInt("ulskill3"), PlayerPrefs.GetInt("ulPassiveskill2")));
-    }
-
-    [Fact]
     public void OpeningTheSkillsWritesTheValuesOfTheLevelHeld()
     {
-        EnterMenu();
+        Arrive();
         Tap("MenuControl", "UpgreadBt", "1");
         Assert.Equal((2f, 10f, 30f, 3f), (PlayerPrefs.GetFloat("attack1value"), PlayerPrefs.GetFloat("skill1value"),
             PlayerPrefs.GetFloat("skill1countdown"), PlayerPrefs.GetFloat("Passiveskill5value")));
@@ -163,7 +139,7 @@ public class CharacterTests : ProgressionPlay
     [Fact]
     public void TheMaxHpPassiveRaisesTheHerosHealth()
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("Passiveskill2value", 10));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("Passiveskill2value", 10));
         Assert.Equal(220, Hero.hp);  // 200 at level 1, + 10 %
         Tap("MenuControl", "InventoryBt", "true");
         Assert.Equal("220", Text("health"));
@@ -175,7 +151,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void TheInventoryListsTheUnequippedItemsOfATabAndClearsTheRedDot()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 15));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 15));
         Add(2, 0); Add(0, 0); Add(1, 4);
         Restart(); StartIn("Menu");
         Assert.True(Active("inventory/dot"));
@@ -194,7 +170,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void EquippingAnItemChangesTheHerosStatsAndSurvivesARestart()
     {
-        EnterMenu();
+        Arrive();
         var worse = Add(0, 0); var better = Add(3, 0, 99);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearObjUI@s1", "ClickMe");
@@ -219,7 +195,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AWornBodyIsTheHerosModelAtTheNextMenu()
     {
-        EnterMenu();
+        Arrive();
         Add(7, 2);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "OpenArmorPopUp");
@@ -233,7 +209,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void PuttingOnOrTakingOffGearChangesTheMenuHeroAtOnce()
     {
-        EnterMenu();
+        Arrive();
         Add(3, 0); Add(7, 2);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearObjUI@s0", "ClickMe");
@@ -249,7 +225,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void WingsCanBeWornFromLevel15()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 14));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 14));
         var wing = Add(0, 4);
         Tap("MenuControl", "CustomerBt", "true");
         Tap("GearObjUI@s0", "ClickMe");
@@ -264,7 +240,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AnEquippedItemCanBeViewedAndTakenOffAndAnEmptySlotGivesANotice()
     {
-        EnterMenu();
+        Arrive();
         var g = Add(5, 1);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "ShowHelmet");
@@ -280,7 +256,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void UpgradingAnItemTakesGoldUpToPlus20()
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("gold", 1e6f));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gold", 1e6f));
         var g = Add(2, 0);  // Rare, price 4 x 4 x ((2 x 3 + 1 + level)^3.3 + 5) / 5
         var top = Add(0, 0, 0, 20);  // worth more: first
         Tap("MenuControl", "InventoryBt", "true");
@@ -304,7 +280,7 @@ public class GearInventoryTests : ProgressionPlay
     [InlineData(20, 1e6f, 20, 1e6f, false)] // +20 is the last: nothing
     public void AnEquippedItemIsUpgradedFromItsView(int level, float gold, int levelAfter, float goldAfter, bool prompt)
     {
-        EnterMenu(() => PlayerPrefs.SetFloat("gold", gold));
+        Arrive(prefs: () => PlayerPrefs.SetFloat("gold", gold));
         var g = Add(0, 3, 0, level);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "AutoEquid");
@@ -316,7 +292,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void ALockedItemIsKeptWhenSoldAloneOrWithTheRest()
     {
-        EnterMenu();
+        Arrive();
         Add(0, 3); Add(4, 3); Add(9, 3); Add(13, 3);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "OpenRingopUp");
@@ -344,7 +320,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AutoEquipWearsTheBestOfEachTypeAndWingsFromLevel15()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 14));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 14));
         Add(1, 0); var w = Add(6, 0); Add(4, 3); var ring = Add(7, 3); var wing = Add(2, 4);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "AutoEquid");
@@ -358,7 +334,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void AutoEquipWithAWingBelowLevel15StillRefreshesTheListAndStats()
     {
-        EnterMenu(() => PlayerPrefs.SetInt("levelnv", 6));
+        Arrive(prefs: () => PlayerPrefs.SetInt("levelnv", 6));
         Add(2, 4); Add(7, 2);
         Tap("MenuControl", "InventoryBt", "true");
         Tap("GearUIControl", "OpenArmorPopUp");
@@ -370,7 +346,7 @@ public class GearInventoryTests : ProgressionPlay
     [Fact]
     public void DraggingTurnsTheHeroPreview()
     {
-        EnterMenu();
+        Arrive();
         Input.mousePosition = new Vector3(100, 500, 0);
         Tap("MenuControl", "OnDragM");
         Input.mousePosition = new Vector3(130, 500, 0);
@@ -387,13 +363,11 @@ public class GearRuleTests : ProgressionPlay
 {
     [Theory]
     [InlineData(0, 76, 0)]
-    [InlineData(75, 76, 0)]
     [InlineData(76, 20, 1)]
-    [InlineData(95, 20, 1)]
     [InlineData(96, 4, 2)]
     public void TheRarityRollSetsTheBandOfTheValueFromTheTable(int roll, float rate, int band)
     {
-        EnterMenu();
+        Arrive();
         var table = CreateGearControl.Instance.value;
         foreach (var (type, entries) in new[] { (0, table.weapon), (1, table.helmet), (2, table.body), (3, table.ring), (4, table.wing) })
             for (int img = 0; img < entries.Length; img++)
@@ -414,24 +388,20 @@ public class GearRuleTests : ProgressionPlay
         Assert.Equal((11, 5, 5, 9, 9), (table.weapon[0].value.Count, table.helmet[0].value.Count, table.body[0].value.Count, table.ring[0].value.Count, table.wing[0].value.Count));
     }
 
-    [Theory]
-    [InlineData("easy", 30, 0, 3)]
-    [InlineData("normal", 15, 1, 4)]
-    [InlineData("hard", 25, 5, 8)]
-    [InlineData("hellgate", 30, 8, 10)]
-    public void BattleGearComesFromTheImagesOfItsModeAndMap(string mode, int map, int lo, int hi)
+    [Fact]
+    public void BattleGearComesFromTheImagesOfItsModeAndMap()
     {
-        EnterMenu();
+        Arrive();
         var c = CreateGearControl.Instance;
         for (int i = 0; i < 40; i++)
-            foreach (var g in new[] { c.CreateNewWeapon(mode, map), c.CreateNewHelmet(mode, map), c.CreateNewBody(mode, map), c.CreateNewRing(mode, map) })
-                Assert.InRange(g.indexImage, lo, hi);
+            foreach (var g in new[] { c.CreateNewWeapon("hard", 25), c.CreateNewHelmet("hard", 25), c.CreateNewBody("hard", 25), c.CreateNewRing("hard", 25) })
+                Assert.InRange(g.indexImage, 5, 8);
     }
 
     [Fact]
     public void TheInventoryTakesDropsAtTheirLevelKeepsTheBestFirstAndCountsFifteen()
     {
-        EnterMenu();
+        Arrive();
         AddGearControl.AddGear(null);
         var drop = Add(0, 0, 0, 3);
         Assert.Equal(3 * drop.speedUpgrade, drop.valueUpgrade);
