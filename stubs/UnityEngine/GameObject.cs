@@ -127,7 +127,6 @@ namespace UnityEngine
 
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
 
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
         public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, null, methodName);
 

@@ -150,8 +150,6 @@ namespace UnityEngine
             startedAt = Time.unscaledTime;
         }
 
-        public void Stop() => playing = false;
-
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 
