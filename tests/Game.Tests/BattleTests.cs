@@ -29,8 +29,6 @@ public class BattleTests : Play
     static void Reach(EnemyBase e) => Fight(() => Math.Abs(e.transform.position.x - Hero.transform.position.x) < 1.5f
         && (e.transform.position.x - Hero.transform.position.x) * Hero.transform.right.x > 0, 10, false);
 
-    static string Label(string path) => Engine.Texts(GameObject.Find("Canvas")).First(t => t.path == "/Canvas/" + path).text;
-
     [Fact]
     public void BattleStartsWithTheSelectedMapAndTheSavedHero()
     {

@@ -46,6 +46,9 @@ public abstract class Play : IDisposable
         Assert.Equal(scene, Engine.SceneName);
     }
 
+    /// <summary>The label at that path under the battle's Canvas.</summary>
+    protected static string Label(string path) => Engine.Texts(GameObject.Find("Canvas")).First(t => t.path == "/Canvas/" + path).text;
+
     protected static PlayerControl Hero => PlayerControl.Instance;
 
     protected static EnemyBase Nearest() => WaveManager.Instance.ListEBase

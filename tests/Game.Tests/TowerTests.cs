@@ -27,8 +27,6 @@ public class TowerTests : Play
         Assert.Equal("GamePlay", Engine.SceneName);
     }
 
-    static string Label(string path) => Engine.Texts(GameObject.Find("Canvas")).First(t => t.path == "/Canvas/" + path).text;
-
     static int[] Stars(int floor) => Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetInt("startower" + floor + "-" + i)).ToArray();
 
     [Fact]
