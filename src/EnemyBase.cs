@@ -114,8 +114,8 @@ public class EnemyBase : MonoBehaviour {
         transform.right = new Vector2(-Mathf.Sign(Force.x), 0);
         gameObject.layer = LayerMask.NameToLayer("enemy");
         if (baseEnemy != null) {
-            OriHp = Mathf.Round(baseEnemy.hp * (1 + Mathf.Pow(baseEnemy.vH, baseEnemy.scaleH) - baseEnemy.vH));
-            damage = Mathf.Round(baseEnemy.damage * (1 + Mathf.Pow(baseEnemy.vA, baseEnemy.scaleA) - baseEnemy.vA));
+            OriHp = Mathf.Round(baseEnemy.hp * (1 + baseEnemy.vH * Mathf.Pow(level, baseEnemy.scaleH) - baseEnemy.vH));
+            damage = Mathf.Round(baseEnemy.damage * (1 + baseEnemy.vA * Mathf.Pow(level, baseEnemy.scaleA) - baseEnemy.vA));
             int mode = 0;
             switch (WaveInfo.Instace.modeMap) {
                 case "easy":
@@ -259,7 +259,7 @@ public class EnemyBase : MonoBehaviour {
 
     }
     public virtual void die() {
-        if (enemyState == EnemyState.die && GameStatesControl.Instance.gameState != GameStatesControl.GameState.playing) {
+        if (enemyState == EnemyState.die || GameStatesControl.Instance.gameState != GameStatesControl.GameState.playing) {
             return;
         }
         enemyState = EnemyState.die;
@@ -365,7 +365,7 @@ public class EnemyBase : MonoBehaviour {
         }
     }
     public virtual void DieCall() {
-        if (enemyState == EnemyState.die && GameStatesControl.Instance.gameState != GameStatesControl.GameState.playing) {
+        if (enemyState == EnemyState.die || GameStatesControl.Instance.gameState != GameStatesControl.GameState.playing) {
             return;
         }
         AudioControl.Instance.OpenEnemyDie();

@@ -126,6 +126,7 @@ public class PoolPlayer : MonoBehaviour
         {
             if (texthp[i].name == name && !texthp[i].gameObject.activeInHierarchy)
             {
+                texthp[i].parent = Par;
                 texthp[i].gameObject.SetActive(true);
                 return texthp[i];
             }

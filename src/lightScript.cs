@@ -22,9 +22,9 @@ public class lightScript : MonoBehaviour
 	{
 		if (Impact)
 		{
-			// The step is Sqr × 0.0001 ÷ deltaTime, so at 60 fps 49 × 0.0001 ÷ 0.0167 ≈ 0.29 per
-			// frame, gone in about 24 frames.
-			base.gameObject.GetComponent<Light>().intensity -= 1f / Time.deltaTime * Sqr * 0.0001f;
+			// The step is Sqr × 0.36 a second, 49 × 0.36 ≈ 17.6, so the light is gone in about 0.4 s
+			// at any frame rate (about 24 frames at 60 fps).
+			base.gameObject.GetComponent<Light>().intensity -= Time.deltaTime * Sqr * 0.36f;
 			if (base.gameObject.GetComponent<Light>().intensity <= 0f)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);

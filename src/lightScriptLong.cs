@@ -21,9 +21,9 @@ public class lightScriptLong : MonoBehaviour
 	{
 		if (Impact)
 		{
-			// At 60 fps 25 × 0.00005 ÷ 0.0167 ≈ 0.075 per frame, about 67 frames from 5 to 0; the
-			// step grows as frame time shrinks.
-			base.gameObject.GetComponent<Light>().intensity -= 1f / Time.deltaTime * Sqr * 0.00005f;
+			// Sqr × 0.18 a second, 25 × 0.18 = 4.5, so it fades from 5 to 0 in about 1.1 s at any
+			// frame rate (about 67 frames at 60 fps).
+			base.gameObject.GetComponent<Light>().intensity -= Time.deltaTime * Sqr * 0.18f;
 			if (base.gameObject.GetComponent<Light>().intensity <= 0f)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);

@@ -184,6 +184,9 @@ public class BattleTests : Play
         var e = FirstWave();
         Fight(() => e.enemyState == EnemyBase.EnemyState.die, 20);
         int kills = GameManager.Instance.countEDie;
+        e.die();
+        e.DieCall();
+        Assert.Equal(kills, GameManager.Instance.countEDie);
         Assert.Equal(kills * e.expValue, PlayerPrefs.GetFloat("exp"));
         Assert.Equal("击杀敌人: " + kills + "/4", Label("TopUi/misson"));
         Assert.NotEmpty(Engine.FindAll<soulControl>());

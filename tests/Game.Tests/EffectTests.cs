@@ -71,6 +71,11 @@ public class EffectTests : Play
         Engine.Wait(1);
         Assert.Null(Root("levelup(Clone)"));
         Assert.Null(Root("EffelevelUp"));
+
+        Time.timeScale = 0.2f;
+        GameManager.Instance.ChangeExp(1000000);
+        Engine.Frames(30);
+        Assert.NotNull(Root("EffelevelUp").transform.Find("light"));
     }
 
     [Fact]
@@ -91,6 +96,11 @@ public class EffectTests : Play
         Assert.True(flash == null);
         Engine.Wait(1);
         Assert.Null(Root("EffRock"));
+        Time.timeScale = 0.2f;
+        var slowFlash = PoolManager.Pools["effect"].Spawn("EffRock").Find("light");
+        Engine.Frames(12);
+        Assert.True(slowFlash != null);
+        Time.timeScale = 1;
 
         var coin = PoolManager.Pools["item"].Spawn("gold");
         Engine.Frames(3);
