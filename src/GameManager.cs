@@ -249,6 +249,11 @@ public class GameManager : MonoBehaviour
                         break;
                     }
                 }
+                // No entry matched (no rates, or a roll at the top of the range): the drop goes back.
+                if (rand >= mult)
+                {
+                    PoolManager.Pools["item"].Despawn(GID);
+                }
                 
                 
             }

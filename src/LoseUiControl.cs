@@ -28,7 +28,7 @@ public class LoseUiControl : MonoBehaviour {
         }
         _exp = exp;
         _gold = gold;
-        t[2].text = (time / 60).ToString() + ":" + (time % 60).ToString();
+        t[2].text = (time / 60).ToString() + ":" + (time % 60).ToString("00");
         for (int i = 0; i < doG.Length; i++)
         {
             if (i < GameManager.Instance.gbase.Count)

@@ -23,8 +23,11 @@ public class PlatformAction : MonoBehaviour {
 
     public static void DoAction(string action)
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        jc.GetStatic<AndroidJavaObject>("currentActivity").Call("doAction", action);
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            activity.Call("doAction", action);
+        }
     }
 
     void Awake()
@@ -46,7 +49,6 @@ public class PlatformAction : MonoBehaviour {
         {
             jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            currentActivity = null;
         }
     }
 

@@ -65,9 +65,9 @@ public class WaveManager : MonoBehaviour {
             indexE = 0;
             for (int j = 0; j < listWave.Count; j++)
             {
-                sum += listWave[j].ListE.Split(',').Length;
-                sum += listWave[j].ListEG.Split(',').Length;
-                sum += listWave[j].ListEH.Split(',').Length;
+                sum += listWave[j].ListE.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
+                sum += listWave[j].ListEG.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
+                sum += listWave[j].ListEH.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
             }
 			
             for (int j = 0; j < indexdo.Length; j++)

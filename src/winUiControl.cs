@@ -49,7 +49,7 @@ public class winUiControl : MonoBehaviour
         t[0].text = "0000";
         if(t[1] != null)
             t[1].text = "0000";
-        t[2].text = (time / 60) + ":" + (time % 60);
+        t[2].text = (time / 60) + ":" + (time % 60).ToString("00");
         _gold = gold;
 		_exp = exp;
 		curExp = 0;

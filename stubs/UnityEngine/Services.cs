@@ -216,11 +216,14 @@ namespace UnityEngine
             => values != null && values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         internal readonly string className;
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+
+        /// <summary>Releases the Java reference; here there is none to release.</summary>
+        public void Dispose() { }
 
         public void Call(string methodName, params object[] args)
         {
