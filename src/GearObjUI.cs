@@ -54,7 +54,7 @@ public class GearObjUI : MonoBehaviour {
                                 txtmesh.text = "+" + diff.ToString("F") + "<sprite=6>";
                             } else
                             {
-                                if (txt.activeInHierarchy)
+                                if (txt.activeSelf)
                                 {
                                     txt.SetActive(false);
 
@@ -122,7 +122,7 @@ public class GearObjUI : MonoBehaviour {
                             }
                             else
                             {
-                                if (txt.activeInHierarchy)
+                                if (txt.activeSelf)
                                 {
                                     txt.SetActive(false);
 
@@ -193,7 +193,7 @@ public class GearObjUI : MonoBehaviour {
                             }
                             else
                             {
-                                if (txt.activeInHierarchy)
+                                if (txt.activeSelf)
                                 {
                                     txt.SetActive(false);
 
@@ -263,7 +263,7 @@ public class GearObjUI : MonoBehaviour {
                             }
                             else
                             {
-                                if (txt.activeInHierarchy)
+                                if (txt.activeSelf)
                                 {
                                     txt.SetActive(false);
 
@@ -333,7 +333,7 @@ public class GearObjUI : MonoBehaviour {
                             }
                             else
                             {
-                                if (txt.activeInHierarchy)
+                                if (txt.activeSelf)
                                 {
                                     txt.SetActive(false);
 

@@ -168,6 +168,21 @@ public class GearInventoryTests : ProgressionPlay
     }
 
     [Fact]
+    public void ASlotShownAgainForAWeakerItemHidesTheBonusItLastShowed()
+    {
+        Arrive();
+        Add(9, 1); Add(0, 1);
+        Tap("MenuControl", "InventoryBt", "true");
+        Tap("GearUIControl", "AutoEquid");
+        Add(0, 0); Add(1, 0);
+        Tap("GearUIControl", "OpenWeaponPopUp");  // s1 shows a bonus
+        Tap("GearUIControl", "OpenRingopUp");     // no rings: s1 hidden
+        Tap("GearUIControl", "OpenHelmetPopUp");  // s1: the helmet weaker than the one worn
+        Assert.Equal("幻影帽", Text("s1/Name"));
+        Assert.False(Active("s1/d"));
+    }
+
+    [Fact]
     public void EquippingAnItemChangesTheHerosStatsAndSurvivesARestart()
     {
         Arrive();
