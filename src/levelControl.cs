@@ -623,6 +623,8 @@ public class levelControl: MonoBehaviour {
 				}else{
 					if(index>=21&&index<=30){
 						PlayerPrefs.SetString("nextscenes","GamePlay 2");
+					}else{
+						PlayerPrefs.SetString("nextscenes","GamePlay");
 					}
 				}
 			}
