@@ -24,6 +24,9 @@ public class PopUpSlLevelControl : MonoBehaviour {
                     mode = "normal";
                     break;
                 case "normal":
+                    mode = "hard";
+                    break;
+                case "hard":
                     mode = "god";
                     break;
                 case "god":
