@@ -104,11 +104,11 @@ public class StoreControl : MonoBehaviour
             }
             var textOb = parentGameObject.GetComponent<Text>().text;
             if(textOb.Contains("Gem")){
-                parentGameObject.GetComponent<Text>().text = textOb.Replace("Gem","宝石");
+                parentGameObject.GetComponent<Text>().text = textOb = textOb.Replace("Gem","宝石");
             }
             if(textOb.Contains("Item"))
             {
-                parentGameObject.GetComponent<Text>().text = textOb.Replace("Item", "道具");
+                parentGameObject.GetComponent<Text>().text = textOb = textOb.Replace("Item", "道具");
             }
             if (textOb.Equals("Full"))
             {
@@ -121,7 +121,7 @@ public class StoreControl : MonoBehaviour
             }
             if (textOb.Contains("Stamina"))
             {
-                parentGameObject.GetComponent<Text>().text = textOb.Replace("Stamina", "体力");
+                parentGameObject.GetComponent<Text>().text = textOb = textOb.Replace("Stamina", "体力");
             }
             if (textOb.Equals("FREE"))
             {
