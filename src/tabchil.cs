@@ -18,6 +18,11 @@ public class tabchil : MonoBehaviour
 		RemoteSettings.Updated += this.HandleRemoteUpdate;
 	}
 
+	private void OnDestroy()
+	{
+		RemoteSettings.Updated -= this.HandleRemoteUpdate;
+	}
+
 	private void HandleRemoteUpdate()
 	{
 		// Missing keys fall back to the inspector defaults, and a version equal to DefaultVersion
