@@ -60,7 +60,7 @@ public class ItemDailyBonusControl : MonoBehaviour {
                 CountItem.text = "1 "+ rewaredSelectMapUI.replaceWord(CreateGearControl.Instance.ListNameRing[5]);
                 break;
             case 11:
-                CountItem.text = rewaredSelectMapUI.replaceWord(CreateGearControl.Instance.ListNameBody[8]) + " + 100 宝石";
+                CountItem.text = rewaredSelectMapUI.replaceWord(CreateGearControl.Instance.ListNameBody[8]) + " + 150 宝石";
                 break;
             case 12:
                 khung.sprite = khungSpr[3];
