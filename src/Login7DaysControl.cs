@@ -48,10 +48,10 @@ public class Login7DaysControl : MonoBehaviour
 			}
 			else
 			{
-				// A new day means the stored time is earlier and its day-of-month differs, e.g.
+				// A new day means the stored time is earlier and its date differs, e.g.
 				// stored 23:50 on the 3rd and now 00:10 on the 4th resets the flag.
 				DateTime d = Convert.ToDateTime(PlayerPrefs.GetString("timelogin7days"));
-				if (DateTime.Compare(d, DateTime.UtcNow) < 0 && d.Day != DateTime.UtcNow.Day)
+				if (DateTime.Compare(d, DateTime.UtcNow) < 0 && d.Date != DateTime.UtcNow.Date)
 				{
 					PlayerPrefs.SetInt("get7day", 0);
 					PlayerPrefs.SetString("timelogin7days", DateTime.UtcNow.ToString());
