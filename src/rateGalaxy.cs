@@ -51,7 +51,7 @@ public class rategalaxy : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("rateidletap") == 0)
             {
-                indexw = 2;
+                indexw = 1;
                 Init(indexw);
             }
             else if (PlayerPrefs.GetInt("reateninjago") == 0)
