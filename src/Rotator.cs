@@ -15,7 +15,6 @@ public class Rotator : MonoBehaviour
 	private void Update()
 	{
 		time += Time.deltaTime;
-		float num = curve.Evaluate(time);
-		base.transform.rotation = Quaternion.Euler(new Vector3(0f, base.transform.rotation.eulerAngles.y + num * speed, 0f));
+		base.transform.rotation = Quaternion.Euler(new Vector3(0f, base.transform.rotation.eulerAngles.y + curve.Evaluate(time) * speed, 0f));
 	}
 }
