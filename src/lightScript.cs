@@ -15,7 +15,7 @@ public class lightScript : MonoBehaviour
 	{
 		Impact = true;
 		base.gameObject.GetComponent<Light>().intensity = 7f;
-		Sqr = base.gameObject.GetComponent<Light>().intensity * base.gameObject.GetComponent<Light>().intensity * (float)((base.gameObject.GetComponent<Light>().intensity < 0f) ? (-1) : 1);
+		Sqr = base.gameObject.GetComponent<Light>().intensity * base.gameObject.GetComponent<Light>().intensity * ((base.gameObject.GetComponent<Light>().intensity < 0f) ? (-1) : 1);
 	}
 
 	private void Update()
