@@ -7,12 +7,12 @@ public class rategalaxy : MonoBehaviour
     public Sprite[] spr;
     public GameObject[] bt;
     public GameObject[] video;
-    bool x;
+    bool firstClose;
     int indexw;
     // Use this for initialization
     void Start()
     {
-        x = true;
+        firstClose = true;
         if (PlayerPrefs.GetInt("rateidletap") == 0)
         {
             indexw = 1;
@@ -132,10 +132,10 @@ public class rategalaxy : MonoBehaviour
                 MenuControl.Instance.rewaredGalaxy.Init(0);
                 break;
             case 1000:
-                if (x)
+                if (firstClose)
                     MenuControl.Instance.callDailyBonus();
                 break;
         }
-        x = false;
+        firstClose = false;
     }
 }
