@@ -3,13 +3,13 @@ using UnityEngine;
 public class Skill3RenderControl : MonoBehaviour
 {
 	public float speed;
-	float d;
+	float damage;
 
 	public void Init(Transform trs)
 	{
 		transform.position = trs.position + new Vector3(0, 0, -1f);
 		transform.right = trs.right;
-		d = PlayerControl.Instance.CurrentDame;
+		damage = PlayerControl.Instance.CurrentDame;
 		Invoke("Deactive", 5);
 	}
 
@@ -23,11 +23,11 @@ public class Skill3RenderControl : MonoBehaviour
 		{
 			if (Random.Range(0, 100) <= PlayerControl.Instance.PerScreat + PlayerControl.Instance.critalBonus)
 			{
-				col.GetComponent<EnemyBase>().hit(d * (2f + PlayerControl.Instance.CreateDamageSacle), true, true);
+				col.GetComponent<EnemyBase>().hit(damage * (2f + PlayerControl.Instance.CreateDamageSacle), true, true);
 			}
 			else
 			{
-				col.GetComponent<EnemyBase>().hit(d, true, false);
+				col.GetComponent<EnemyBase>().hit(damage, true, false);
 			}
 			InitUIPlayerControl.Instance.hitTextControl.Hit(1);
 		}
