@@ -19,7 +19,7 @@ public class SaveGaemUIControl : MonoBehaviour
 
     
 
-    private PlayerInfoSave p;
+    private PlayerInfoSave serverInfo;
 
     public void Init(PlayerInfoSave cur,PlayerInfoSave server, bool issave)
     {
@@ -41,7 +41,7 @@ public class SaveGaemUIControl : MonoBehaviour
         gemCur.text =GetString((int)cur.gem);
         goldCur.text = GetString((int)cur.gold);
 
-        // Without a server record, the nu object replaces the sev comparison and p becomes null.
+        // Without a server record, the nu object replaces the sev comparison and serverInfo becomes null.
         if (server != null)
         {
             levelSer.text = "Lv " + server.levelnv;
@@ -53,7 +53,7 @@ public class SaveGaemUIControl : MonoBehaviour
         }
         else { sev.SetActive(false); nu.SetActive(true); }
 
-        p = server;
+        serverInfo = server;
     }
 
     public void cancle()
@@ -72,7 +72,7 @@ public class SaveGaemUIControl : MonoBehaviour
         }
         else
         {
-            SaveGame.Instance.LoadGame(p);
+            SaveGame.Instance.LoadGame(serverInfo);
         }
         cancle();
     }
