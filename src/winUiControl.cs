@@ -236,9 +236,9 @@ public class winUiControl : MonoBehaviour
             }
         }
 
-        foreach (Transform gameobject in parentGameObject.transform)
+        foreach (Transform child in parentGameObject.transform)
         {
-            Recursive(gameobject.gameObject);
+            Recursive(child.gameObject);
         }
     }
 }
