@@ -385,8 +385,8 @@ public void checkGalaxy()
         }
 
         // Without a canvas the method returns here, so the hierarchy walks below do not run.
-        var eventSystem = this.GetUIRoot();
-        if (eventSystem == null)
+        var uiRoot = this.GetUIRoot();
+        if (uiRoot == null)
         {
             AndroidAgent.log("unity::canvas::null");
             return;
@@ -1190,8 +1190,8 @@ public void checkGalaxy()
             try {     
                 while (enumerator.MoveNext())  
                 {     
-                    Transform roleLobbyItemTransItem = (Transform) enumerator.Current;    
-                    this.Recursive (roleLobbyItemTransItem.gameObject);
+                    Transform child = (Transform) enumerator.Current;    
+                    this.Recursive (child.gameObject);
                 }     
             }  
             finally {     
