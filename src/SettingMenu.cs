@@ -48,16 +48,12 @@ public class SettingMenu : MonoBehaviour {
 
 	public void ChangeEnableEff()
 	{
-		string key = "enableEff";
-		int value = Efff.isOn ? 0 : 1;
-		PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.SetInt("enableEff", Efff.isOn ? 0 : 1);
 	}
 
 	public void ChangeEnableVibra()
 	{
-		string key = "enableVibra";
-		int value = Vibra.isOn ? 0 : 1;
-		PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.SetInt("enableVibra", Vibra.isOn ? 0 : 1);
         Debug.Log("x");
 	}
 
