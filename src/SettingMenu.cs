@@ -85,20 +85,20 @@ public class SettingMenu : MonoBehaviour {
 		if (parentGameObject.GetComponent<Text>() != null)
 		{
 			AndroidAgent.log("unity::gameObjectName::" + parentGameObject.name + "::" + parentGameObject.GetComponent<Text>().text);
-			string name = parentGameObject.GetComponent<Text>().text;
-			if (name.Equals("MUSIC"))
+			string text = parentGameObject.GetComponent<Text>().text;
+			if (text.Equals("MUSIC"))
 			{
 				parentGameObject.GetComponent<Text>().text = "音乐";
 			}
-			else if (name.Equals("SOUND FX"))
+			else if (text.Equals("SOUND FX"))
 			{
 				parentGameObject.GetComponent<Text>().text = "音效";
 			}
-			else if (name.Equals("EFFECT"))
+			else if (text.Equals("EFFECT"))
 			{
 				parentGameObject.GetComponent<Text>().text = "特效";
 			}
-			else if (name.Equals("VIBRATION"))
+			else if (text.Equals("VIBRATION"))
 			{
 				parentGameObject.GetComponent<Text>().text = "震动";
 			}
