@@ -16,9 +16,7 @@ public class GetoShopMenu : MonoBehaviour {
 	int index;
 	public Sprite[] sprValue;
 	public void Init(int _index){
-		// This local holds the saved level and shadows the field, which is set from _index just
-		// below.
-		int index = PlayerPrefs.GetInt ("levelnv");
+		int level = PlayerPrefs.GetInt ("levelnv");
 		gameObject.SetActive(true);
 		this.index = _index;
 		switch (this.index) {
@@ -31,7 +29,7 @@ public class GetoShopMenu : MonoBehaviour {
 				// For each of four baseGame entries this adds level×basePriceUp +
 				// (level+1)×level³×valuePriceUp. At level 2 each entry adds 2×basePriceUp +
 				// 24×valuePriceUp, and level 0 gives 0 before the 1.5 multiplier.
-				valueBym +=index * MenuControl.Instance.baseGame [i].basePriceUp + ((index +1)*index*index*index) * MenuControl.Instance.baseGame [i].valuePriceUp;
+				valueBym +=level * MenuControl.Instance.baseGame [i].basePriceUp + ((level +1)*level*level*level) * MenuControl.Instance.baseGame [i].valuePriceUp;
 			}
 			Namepack.text = ("少量金币");
 			textValue.text = "" + GetString (System.Convert.ToInt32 (valueBym * 1.5f)) + "<sprite=0>";
