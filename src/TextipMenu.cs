@@ -29,7 +29,7 @@ public class TextipMenu : MonoBehaviour
 		LoadingControl.Instance.ListTip = LoadingControl.Instance.getListTip();
 		// For a non-empty list, the integer Random.Range excludes its upper bound, so the index
 		// always falls between 0 and Length minus 1.
-		this.txt.text = LoadingControl.Instance.ListTip[global::UnityEngine.Random.Range(0, LoadingControl.Instance.ListTip.Length)];
+		this.txt.text = LoadingControl.Instance.ListTip[UnityEngine.Random.Range(0, LoadingControl.Instance.ListTip.Length)];
 		AndroidAgent.log("unity:tip:change:" + this.txt.text + " leng:" + LoadingControl.Instance.ListTip.Length);
 	}
 
