@@ -68,8 +68,7 @@ public class HotPackMenuControl : MonoBehaviour {
 		// the more-games flag, any CheckFailApp result other than 1000 shows that panel; otherwise
 		// CheckApp's result picks the daily bonus or a reward popup.
 		if (mgame) {
-			int ret = MenuControl.Instance.CheckFailApp ();
-			if (ret != 1000) {
+			if (MenuControl.Instance.CheckFailApp () != 1000) {
 				MenuControl.Instance.moreGameGalaxy.SetActive (true);
 			} else {
 				switch (MenuControl.Instance.CheckApp ()) {
