@@ -48,16 +48,12 @@ public class SettingMenu : MonoBehaviour {
 
 	public void ChangeEnableEff()
 	{
-		string key = "enableEff";
-		int value = Efff.isOn ? 0 : 1;
-		PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.SetInt("enableEff", Efff.isOn ? 0 : 1);
 	}
 
 	public void ChangeEnableVibra()
 	{
-		string key = "enableVibra";
-		int value = Vibra.isOn ? 0 : 1;
-		PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.SetInt("enableVibra", Vibra.isOn ? 0 : 1);
         Debug.Log("x");
 	}
 
@@ -89,20 +85,20 @@ public class SettingMenu : MonoBehaviour {
 		if (parentGameObject.GetComponent<Text>() != null)
 		{
 			AndroidAgent.log("unity::gameObjectName::" + parentGameObject.name + "::" + parentGameObject.GetComponent<Text>().text);
-			string name = parentGameObject.GetComponent<Text>().text;
-			if (name.Equals("MUSIC"))
+			string text = parentGameObject.GetComponent<Text>().text;
+			if (text.Equals("MUSIC"))
 			{
 				parentGameObject.GetComponent<Text>().text = "音乐";
 			}
-			else if (name.Equals("SOUND FX"))
+			else if (text.Equals("SOUND FX"))
 			{
 				parentGameObject.GetComponent<Text>().text = "音效";
 			}
-			else if (name.Equals("EFFECT"))
+			else if (text.Equals("EFFECT"))
 			{
 				parentGameObject.GetComponent<Text>().text = "特效";
 			}
-			else if (name.Equals("VIBRATION"))
+			else if (text.Equals("VIBRATION"))
 			{
 				parentGameObject.GetComponent<Text>().text = "震动";
 			}
