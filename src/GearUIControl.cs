@@ -672,7 +672,7 @@ public class GearUIControl : MonoBehaviour
         string kq = "";
         if (value < 10000)
         {
-            kq = System.Math.Round((double)value, 2).ToString();
+            kq = System.Math.Round(value, 2).ToString();
         }
         else
         {
