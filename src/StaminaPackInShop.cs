@@ -41,7 +41,7 @@ public class StaminaPackInShop : MonoBehaviour
 	{
 		if (value < 10000f)
 		{
-			return Math.Round((double)value, 2).ToString();
+			return Math.Round(value, 2).ToString();
 		}
 		if (value < 1000000f)
 		{
