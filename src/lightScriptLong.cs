@@ -14,7 +14,7 @@ public class lightScriptLong : MonoBehaviour
 	{
 		Impact = true;
 		base.gameObject.GetComponent<Light>().intensity = 5f;
-		Sqr = base.gameObject.GetComponent<Light>().intensity * base.gameObject.GetComponent<Light>().intensity * (float)((base.gameObject.GetComponent<Light>().intensity < 0f) ? (-1) : 1);
+		Sqr = base.gameObject.GetComponent<Light>().intensity * base.gameObject.GetComponent<Light>().intensity * ((base.gameObject.GetComponent<Light>().intensity < 0f) ? (-1) : 1);
 	}
 
 	private void Update()
