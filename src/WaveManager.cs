@@ -77,16 +77,16 @@ public class WaveManager : MonoBehaviour {
                 else indexdo[j] = -1;
             }
 			
-            var del = 0;
+            var hasDrop = 0;
             for (int m = 0; m < indexdo.Length; m++)
             {
                 if (indexdo[m] != -1)
                 {
-                    del = 1;
+                    hasDrop = 1;
                     break;
                 }
             }
-            if (del != 1)
+            if (hasDrop != 1)
             {
                 indexdo[2] = UnityEngine.Random.Range(1, sum);
             }
