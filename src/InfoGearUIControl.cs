@@ -616,7 +616,7 @@ public class InfoGearUIControl : MonoBehaviour
     }
     float ReturnPriceSell(float basev)
     {
-        return (int)((_g.indexImage / 4) + 1);
+        return (_g.indexImage / 4) + 1;
     }
     public void Upgrade()
     {
