@@ -19,11 +19,11 @@ public class Particle_Controller : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)base.GetComponent<ParticleSystem>())
+		if (base.GetComponent<ParticleSystem>())
 		{
 			base.GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingLayerName = sortingLayerName;
 		}
-		else if ((bool)base.GetComponent<ParticleEmitter>())
+		else if (base.GetComponent<ParticleEmitter>())
 		{
 			base.GetComponent<ParticleEmitter>().GetComponent<Renderer>().sortingLayerName = sortingLayerName;
 		}
@@ -42,7 +42,7 @@ public class Particle_Controller : MonoBehaviour
 	/// </summary>
 	private bool ParticlePlaying(Transform p_Transform)
 	{
-		if ((bool)p_Transform.GetComponent<ParticleSystem>() && p_Transform.GetComponent<ParticleSystem>().isPlaying)
+		if (p_Transform.GetComponent<ParticleSystem>() && p_Transform.GetComponent<ParticleSystem>().isPlaying)
 		{
 			return true;
 		}
