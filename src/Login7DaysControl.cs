@@ -33,9 +33,9 @@ public class Login7DaysControl : MonoBehaviour
 		{
 			for (int i = 0; i < objCollect.Length; i++)
 			{
-				objCollect[i].SetActive(value: true);
+				objCollect[i].SetActive(true);
 			}
-			objXoay.gameObject.SetActive(value: false);
+			objXoay.gameObject.SetActive(false);
 		}
 		else
 		{
@@ -63,11 +63,11 @@ public class Login7DaysControl : MonoBehaviour
 			{
 				if (i < PlayerPrefs.GetInt("count7day"))
 				{
-					objCollect[i].SetActive(value: true);
+					objCollect[i].SetActive(true);
 				}
 				else
 				{
-					objCollect[i].SetActive(value: false);
+					objCollect[i].SetActive(false);
 				}
 			}
 			// Unclaimed today puts the highlight on index count, the next day (count 2 → third
@@ -93,13 +93,13 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			objnotnetwork.SetActive(value: false);
-			ibj.SetActive(value: true);
+			objnotnetwork.SetActive(false);
+			ibj.SetActive(true);
 		}
 		else
 		{
-			objnotnetwork.SetActive(value: true);
-			ibj.SetActive(value: false);
+			objnotnetwork.SetActive(true);
+			ibj.SetActive(false);
 		}
 	}
 
@@ -112,7 +112,7 @@ public class Login7DaysControl : MonoBehaviour
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 0)
 		{
 			// The marker index is the count before the increment, i.e. the day being claimed.
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			// Setting the flag blocks further claims and x2Reward until Start sees a later day.
 			PlayerPrefs.SetInt("get7day", 1);
@@ -125,7 +125,7 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 1)
 		{
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			PlayerPrefs.SetInt("get7day", 1);
 			GearBase gb = CreateGearControl.Instance.CreateGear(2, 4, 101, 0);
@@ -143,7 +143,7 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 2)
 		{
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			PlayerPrefs.SetInt("get7day", 1);
 			MenuControl.Instance.Gem += 200f;
@@ -159,7 +159,7 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 3)
 		{
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			PlayerPrefs.SetInt("get7day", 1);
 			GearBase gb = CreateGearControl.Instance.CreateGear(9, 0, 101, 0);
@@ -176,7 +176,7 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 4)
 		{
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			PlayerPrefs.SetInt("get7day", 1);
 			// These four counters are raised directly in PlayerPrefs; the display call gets
@@ -197,7 +197,7 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 5)
 		{
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			PlayerPrefs.SetInt("get7day", 1);
 			MenuControl.Instance.Gold += 4000000f;
@@ -213,7 +213,7 @@ public class Login7DaysControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("get7day") == 0 && PlayerPrefs.GetInt("count7day") == 6)
 		{
-			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+			objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 			PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 			PlayerPrefs.SetInt("get7day", 1);
 			// Four gears are created and added, differing only in the second argument, 0 to 3.
@@ -236,7 +236,7 @@ public class Login7DaysControl : MonoBehaviour
 	/// </summary>
 	public void Close()
 	{
-		base.gameObject.SetActive(value: false);
+		base.gameObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -327,7 +327,7 @@ public class Login7DaysControl : MonoBehaviour
 		}
 		// Same bookkeeping as the GetDaysN methods: mark the slot at the old count, increment it,
 		// then set the flag.
-		objCollect[PlayerPrefs.GetInt("count7day")].SetActive(value: true);
+		objCollect[PlayerPrefs.GetInt("count7day")].SetActive(true);
 		PlayerPrefs.SetInt("count7day", PlayerPrefs.GetInt("count7day") + 1);
 		PlayerPrefs.SetInt("get7day", 1);
 	}
