@@ -272,12 +272,12 @@ public class Login7DaysControl : MonoBehaviour
 			break;
 		case 1:
 		{
-			GearBase[] gb3 = new GearBase[2];
-			gb3[0] = CreateGearControl.Instance.CreateGear(2, 4, 101, 0);
-			AddGearControl.AddGear(gb3[0]);
-			gb3[1] = CreateGearControl.Instance.CreateGear(2, 4, 101, 0);
-			AddGearControl.AddGear(gb3[1]);
-			MenuControl.Instance.ShowAllInventory(gb3, new float[2] { 1f, 1f });
+			GearBase[] gb = new GearBase[2];
+			gb[0] = CreateGearControl.Instance.CreateGear(2, 4, 101, 0);
+			AddGearControl.AddGear(gb[0]);
+			gb[1] = CreateGearControl.Instance.CreateGear(2, 4, 101, 0);
+			AddGearControl.AddGear(gb[1]);
+			MenuControl.Instance.ShowAllInventory(gb, new float[2] { 1f, 1f });
 			break;
 		}
 		case 2:
@@ -286,12 +286,12 @@ public class Login7DaysControl : MonoBehaviour
 			break;
 		case 3:
 		{
-			GearBase[] gb2 = new GearBase[2];
-			gb2[0] = CreateGearControl.Instance.CreateGear(9, 0, 101, 0);
-			AddGearControl.AddGear(gb2[0]);
-			gb2[1] = CreateGearControl.Instance.CreateGear(9, 0, 101, 0);
-			AddGearControl.AddGear(gb2[1]);
-			MenuControl.Instance.ShowAllInventory(gb2, new float[2] { 1f, 1f });
+			GearBase[] gb = new GearBase[2];
+			gb[0] = CreateGearControl.Instance.CreateGear(9, 0, 101, 0);
+			AddGearControl.AddGear(gb[0]);
+			gb[1] = CreateGearControl.Instance.CreateGear(9, 0, 101, 0);
+			AddGearControl.AddGear(gb[1]);
+			MenuControl.Instance.ShowAllInventory(gb, new float[2] { 1f, 1f });
 			break;
 		}
 		case 4:
