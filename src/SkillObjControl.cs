@@ -42,7 +42,7 @@ public class SkillObjControl : MonoBehaviour
 				value1 = new float[value.Length];
 				for (int i = 0; i < value.Length; i++)
 				{
-					value1[i] = value[i] / (float)10f;
+					value1[i] = value[i] / 10f;
 				}
 				PlayerPrefs.SetFloat(name + "value", value[level - 1] / 10f);
 			}
