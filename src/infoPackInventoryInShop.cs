@@ -65,9 +65,9 @@ public class infoPackInventoryInShop : MonoBehaviour
             }
         }
         
-        foreach (Transform gameObject in parentGameObject.transform)
+        foreach (Transform child in parentGameObject.transform)
         {
-            Recursive (gameObject.gameObject);
+            Recursive (child.gameObject);
         }
     }
 }
