@@ -50,7 +50,6 @@ public class PlayerControl : MonoBehaviour {
 
     public PlayerControl()
     {
-        // Constructor logic
         Instance = this;   
     }
 

@@ -13,7 +13,7 @@ public class itemRewardShop : MonoBehaviour
 
     string GetString(float value) {
         if (value < 10000) {
-            return MobileNativePlugin.round(value,2).ToString();
+            return System.Math.Round(value,2).ToString();
         }
         if (value < 1000000) {
             value /= 1000;
