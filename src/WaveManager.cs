@@ -77,16 +77,16 @@ public class WaveManager : MonoBehaviour {
                 else indexdo[j] = -1;
             }
 			
-            var hasDrop = 0;
+            bool hasDrop = false;
             for (int m = 0; m < indexdo.Length; m++)
             {
                 if (indexdo[m] != -1)
                 {
-                    hasDrop = 1;
+                    hasDrop = true;
                     break;
                 }
             }
-            if (hasDrop != 1)
+            if (!hasDrop)
             {
                 indexdo[2] = UnityEngine.Random.Range(1, sum);
             }
